@@ -575,8 +575,6 @@ namespace AtesakiDb
                 MinLength = new int[] { -1, -1, -1, -1, -1 };
                 MaxLines = new int[] { -1, -1, -1, -1, -1 };
                 MinLines = new int[] { -1, -1, -1, -1, -1 };
-
-                System.Threading.Thread.ResetAbort();
             }
             finally
             {
@@ -813,11 +811,11 @@ namespace AtesakiDb
 
             if (0 < limit)
             {
-                DataTable buf = dataview.ToTable(false, cols);
+                DataTable buf = dataview.ToTable();
 
                 if (limit < buf.Rows.Count)
                 {
-                    condition += string.Format(" and 整理番号<{0}", buf.Rows[limit][0]);
+                    dataview.RowFilter = (condition == "" ? "" : "(" + condition + ") and ") + string.Format("整理番号<{0}", buf.Rows[limit][0]);
                 }
             }
 
@@ -1033,6 +1031,7 @@ namespace AtesakiDb
                     // and SetImportedData read the columns back by that same index.
                     ExecuteWithParameters(cmd, string.Format("insert into t_data (id_import,id_table,id_column,id_row,data,length,lines) values ({0},{1},{2},{3},?,{4},{5})", Import.IdImport, Import.CurrentTable.IdTable, i, MaxIdRow, GetMaxLengthPerLine(columns[i]), GetLines(columns[i])), columns[i]);
                 }
+                result = MaxIdRow;
 
                 if (updateStatus)
                 {
