@@ -3,14 +3,13 @@
 using System;
 using System.Collections.Generic;
 using System.Management;
-using System.Reflection;
 
 namespace ZENRIVEXSetup
 {
     static class Program
     {
-        // PrinterSetup.Program が探すドライバ名(その定数を読む)
-        static readonly string DriverName = (string)typeof(PrinterSetup.Program).GetField("DriverName", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        // PrinterSetup.Program が探すドライバ名
+        const string DriverName = "BizFAX スマートキャスティングツール";
 
         static void Main()
         {
