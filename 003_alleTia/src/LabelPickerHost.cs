@@ -13,5 +13,10 @@ namespace alleTia
             : base(new Label())
         {
         }
+
+        public new Label Control
+        {
+            get { return (Label)base.Control; }
+        }
     }
 }

@@ -107,13 +107,13 @@ namespace alleTia
             string sql;
             if (IsTest)
             {
-                sql = _db.GetSqlWithLimit(_page, _splitNum, -1, string.Format("整理番号={0}", IdRow), Db.Order.ASC, ref _nextIndex, ref _prevIndex);
+                sql = _db.GetSqlWithLimit(_page, _splitNum, -1, string.Format("整理番号={0}", IdRow), Db.Order.Ascending, ref _nextIndex, ref _prevIndex);
                 _targetNum = 1;
                 _pageMax = 1;
             }
             else
             {
-                sql = _db.GetSqlWithLimit(_page, _splitNum, -1, condition, Db.Order.ASC, ref _nextIndex, ref _prevIndex);
+                sql = _db.GetSqlWithLimit(_page, _splitNum, -1, condition, Db.Order.Ascending, ref _nextIndex, ref _prevIndex);
             }
             // Rounds up so a short last batch still counts. 10,001 rows split by 3,000 gives 4
             // pages; test mode gives 1.
@@ -190,7 +190,7 @@ namespace alleTia
             // Paging back passes _nextIndex as the anchor and asks for descending order. Both
             // indexes come back through ref, so each click depends on what the previous click
             // left.
-            StringBuilder sql = new StringBuilder(_db.GetSqlWithLimit(_page, _splitNum, _nextIndex, condition, Db.Order.DESC, ref _nextIndex, ref _prevIndex));
+            StringBuilder sql = new StringBuilder(_db.GetSqlWithLimit(_page, _splitNum, _nextIndex, condition, Db.Order.Descending, ref _nextIndex, ref _prevIndex));
             Match matches = Regex.Match(sql.ToString(), @"^[^0-9]*([0-9]+).*?([0-9]+)[^0-9]*$");
 
             SetPageLabel(_page);
@@ -214,7 +214,7 @@ namespace alleTia
 
             _page++;
 
-            StringBuilder sql = new StringBuilder(_db.GetSqlWithLimit(_page, _splitNum, _prevIndex, condition, Db.Order.ASC, ref _nextIndex, ref _prevIndex));
+            StringBuilder sql = new StringBuilder(_db.GetSqlWithLimit(_page, _splitNum, _prevIndex, condition, Db.Order.Ascending, ref _nextIndex, ref _prevIndex));
             Match matches = Regex.Match(sql.ToString(), @"^[^0-9]*([0-9]+).*?([0-9]+)[^0-9]*$");
 
             SetPageLabel(_page);
@@ -501,14 +501,14 @@ namespace alleTia
                 if (IsTest)
                 {
                     // In test mode _pageMax is 1, so this runs once for the single chosen row.
-                    senddestlist.Append(_db.GetSqlWithLimit(_page, _splitNum, -1, string.Format("整理番号={0}", IdRow), Db.Order.ASC, ref nextIndex, ref prevIndex));
+                    senddestlist.Append(_db.GetSqlWithLimit(_page, _splitNum, -1, string.Format("整理番号={0}", IdRow), Db.Order.Ascending, ref nextIndex, ref prevIndex));
                 }
                 else
                 {
                     // Uses the local indexes, which start at -1, so the preview's _nextIndex and
                     // _prevIndex are not disturbed. Each call updates both through ref, and
                     // prevIndex is passed on as the anchor for the next page.
-                    senddestlist.Append(_db.GetSqlWithLimit(i, _splitNum, prevIndex, condition, Db.Order.ASC, ref nextIndex, ref prevIndex));
+                    senddestlist.Append(_db.GetSqlWithLimit(i, _splitNum, prevIndex, condition, Db.Order.Ascending, ref nextIndex, ref prevIndex));
                 }
                 senddestlist = MakeSendList(_mode, senddestlist.ToString());
 

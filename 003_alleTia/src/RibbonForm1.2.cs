@@ -28,7 +28,7 @@ namespace alleTia
                  || !System.IO.File.Exists(Properties.Settings.Default.AtesakiDbPath))
             {
                 // 初期DBを設定する.
-                this.SetDefaultAtesakiDbPath("bfsct.bfs");
+                SetDefaultAtesakiDbPath("bfsct.bfs");
             }
 
             // 宛先DBをロード.

@@ -2,10 +2,8 @@ namespace alleTia
 {
     using BizDraw;
     using BizDraw.Core;
-    using BizDraw.Export;
     using BizDraw.IO;
     using BizDraw.Objects;
-    using BizDraw.Properties;
     using BizDraw.Tools;
     using C1.Win.C1Ribbon;
     using C1.Win.C1TrueDBGrid;
@@ -188,8 +186,8 @@ namespace alleTia
                         if (match.Groups[1].Success)
                         {
                             // Keeps the larger of the current candidate and this match, padded to
-                            // width 10. Trim removes the padding before comparing and parsing.
-                            str = string.Format("{0, 10}", (string.Compare(match.Groups[1].Value, str.Trim()) < 0) ? str : match.Groups[1].Value);
+                            // width 10 so that the ordinal comparison orders the numbers by value.
+                            str = string.Format("{0, 10}", (string.CompareOrdinal(string.Format("{0, 10}", match.Groups[1].Value), str) < 0) ? str : match.Groups[1].Value);
                         }
                     }
                     fileNameWithoutExtension = "" == str ? (fileNameWithoutExtension + "_1") : (fileNameWithoutExtension + "_" + (int.Parse(str.Trim()) + 1).ToString());
@@ -342,17 +340,17 @@ namespace alleTia
                         Dictionary<int, Document.SashikomiStatus> dictionary = this.documentArea1.Document.ValidateSashikomi(graphics);
                         foreach (int num in dictionary.Keys)
                         {
-                            if (dictionary[num] == Document.SashikomiStatus.OverflowSashikomi)
+                            if (dictionary[num] == Document.SashikomiStatus.枠サイズオーバー)
                             {
                                 MessageBox.Show(this, "インポートされている宛先データが収まらない差し込み枠があります。差し込み枠の設定を修正してください。", "操作の確認", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
                             }
-                            if (dictionary[num] == Document.SashikomiStatus.EmptySashikomi)
+                            if (dictionary[num] == Document.SashikomiStatus.設定なし)
                             {
                                 MessageBox.Show(this, "未設定の差し込み枠があります。差し込み枠の設定を修正してください。", "操作の確認", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
                             }
-                            if (dictionary[num] == Document.SashikomiStatus.OverMaxSheetArea)
+                            if (dictionary[num] == Document.SashikomiStatus.差し込み枠数オーバー)
                             {
                                 MessageBox.Show(this, "利用可能な差し込み枠数をオーバーしています。差し込み枠の設定を修正してください。", "操作の確認", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
@@ -362,7 +360,7 @@ namespace alleTia
                         // even though only one message was shown.
                         foreach (int num2 in dictionary.Keys)
                         {
-                            (this.documentArea1.Document.Items[num2] as DrawRectangle).IsValid = dictionary[num2] == Document.SashikomiStatus.WithinSashikomi;
+                            (this.documentArea1.Document.Items[num2] as DrawRectangle).IsValid = dictionary[num2] == Document.SashikomiStatus.エラーなし;
                         }
                     }
                     this.documentArea1.Document.Filename = filename;
@@ -601,14 +599,6 @@ namespace alleTia
             this.documentArea1.FitPage = false;
             this.SetZoomText("ページ幅");
             this.ResetZoom();
-        }
-
-        private void SetPictureFrame(string picture, int frame)
-        {
-            Console.WriteLine("SetPictureFrame : {0}, {1}", Path.GetFileName(picture), frame);
-            this.documentArea1.Document.Pictures.SetActivePicture(picture);
-            this.documentArea1.Document.BackGround.SelectedFrame = frame;
-            this.ResetPageMenu();
         }
 
         private void SetRibbonCheckBoxUseSashikomiEnable(bool flag)

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using BizDraw.Core;
-using BizDraw.Db;
 using BizDraw.Objects;
 using BizDraw.Tools;
 
@@ -105,11 +104,11 @@ namespace alleTia
 
     private bool CanEnablePreviewRecord()
     {
-      // In DraftTest and FinalTest modes, records can be browsed even without frames. Longest-data
+      // In the q and s modes, records can be browsed even without frames. Longest-data
       // display disables record browsing.
       return ribbonToggleButtonPreview1.Pressed && !ribbonCheckBoxCheckLongestData1.Checked &&
         documentArea1.Document != null && documentArea1.Document.Db != null &&
-        0 < documentArea1.Document.Db.RowCount && (documentArea1.Document.BackGround.Mode == Common.MergeMode.DraftTest || documentArea1.Document.BackGround.Mode == Common.MergeMode.FinalTest ||
+        0 < documentArea1.Document.Db.RowCount && (documentArea1.Document.BackGround.Mode == Common.MergeMode.q || documentArea1.Document.BackGround.Mode == Common.MergeMode.s ||
         1 < documentArea1.Document.Items.Count);
     }
 
@@ -210,8 +209,8 @@ namespace alleTia
         // Every selected object is cast to DrawRectangle, so the selection must hold only
         // rectangles. Otherwise an InvalidCastException is thrown.
         FontSizeCalculation = ((DrawRectangle)SelectedObjects[0]).fontSizeCalculation;
-        can_change_v_align = FontSizeCalculation == Common.FontSizeCalculation.AutoOneLine;
-        if (FontSizeCalculation == Common.FontSizeCalculation.Fixed)
+        can_change_v_align = FontSizeCalculation == Common.FontSizeCalculation.FitToRect;
+        if (FontSizeCalculation == Common.FontSizeCalculation.FixedSize)
         {
           FontSize = ((DrawRectangle)SelectedObjects[0]).fontSize;
         }
@@ -223,8 +222,8 @@ namespace alleTia
         {
           // The vertical group is locked if any selected frame uses AutoOneLine, not only when all
           // of them do.
-          can_change_v_align |= ((DrawRectangle)SelectedObjects[i]).fontSizeCalculation == Common.FontSizeCalculation.AutoOneLine;
-          if (FontSizeCalculation == Common.FontSizeCalculation.Fixed &&
+          can_change_v_align |= ((DrawRectangle)SelectedObjects[i]).fontSizeCalculation == Common.FontSizeCalculation.FitToRect;
+          if (FontSizeCalculation == Common.FontSizeCalculation.FixedSize &&
               FontSizeCalculation != ((DrawRectangle)SelectedObjects[i]).fontSizeCalculation)
           {
             FontSizeCalculation = (Common.FontSizeCalculation)(-1);
@@ -258,7 +257,7 @@ namespace alleTia
         {
           FontSizeComboBox.Text = "";
         }
-        FontSizeComboBox.Enabled = FontSizeCalculation == Common.FontSizeCalculation.Fixed;
+        FontSizeComboBox.Enabled = FontSizeCalculation == Common.FontSizeCalculation.FixedSize;
 
         // update font name combo
         FontNameComboBox.Text = FontName;
@@ -296,7 +295,7 @@ namespace alleTia
           case Common.VerticalAlign.Bottom:
             ParagraphAlignBottomButton.Pressed = true;
             break;
-          case Common.VerticalAlign.Even:
+          case Common.VerticalAlign.Evenly:
             ParagraphAlignEvenButton.Pressed = true;
             break;
           default:

@@ -38,20 +38,20 @@ namespace alleTia
                     // The preview shows only the sample rows of the sheet chosen for this file,
                     // not the full data.
                     c1fgPreview.DataSource
-                        = tfTargets[c1fgFiles.Row - 1].Sheets[tfTargets[c1fgFiles.Row - 1].TargetSheetIndex].Sample;
+                        = tfTargets.Item(c1fgFiles.Row - 1).Sheets(tfTargets.Item(c1fgFiles.Row - 1).TargetSheetIndex).Sample;
 
                     // Only Excel files have several sheets, so only they get the sheet name in the
                     // label.
-                    if (tfTargets[c1fgFiles.Row - 1].Type == "Excel")
+                    if (tfTargets.Item(c1fgFiles.Row - 1).Type == "Excel")
                     {
                         lbPreview.Text = string.Format("（ {0} : {1} ）"
-                            , shortenFilename(tfTargets[c1fgFiles.Row - 1].Name)
-                            , tfTargets[c1fgFiles.Row - 1].TargetSheetName);
+                            , shortenFilename(tfTargets.Item(c1fgFiles.Row - 1).Name)
+                            , tfTargets.Item(c1fgFiles.Row - 1).TargetSheetName);
                     }
                     else
                     {
                         lbPreview.Text = string.Format("（ {0} ）"
-                            , shortenFilename(tfTargets[c1fgFiles.Row - 1].Name));
+                            , shortenFilename(tfTargets.Item(c1fgFiles.Row - 1).Name));
                     }
 
                     if (0 < c1fgPreview.Cols.Count)
@@ -110,7 +110,7 @@ namespace alleTia
             {
                 // Only the first minColumns headers are offered. A sheet with fewer headers keeps
                 // all of them.
-                string[] headers = tfTargets[c1fgFiles.Row - 1].Sheets[tfTargets[c1fgFiles.Row - 1].TargetSheetIndex].Headers.ToArray();
+                string[] headers = tfTargets.Item(c1fgFiles.Row - 1).Sheets(tfTargets.Item(c1fgFiles.Row - 1).TargetSheetIndex).Headers.ToArray();
                 if (minColumns <= headers.Length)
                 {
                     Array.Resize(ref headers, minColumns);
@@ -183,14 +183,14 @@ namespace alleTia
                 // Condition columns also start with an empty entry at index 0. Here the full
                 // header list is used, not the one truncated to minColumns.
                 _mySetCondition.Columns.Add("");
-                _mySetCondition.Columns.AddRange(tfTargets[c1fgFiles.Row - 1].Sheets[tfTargets[c1fgFiles.Row - 1].TargetSheetIndex].Headers.ToArray());
+                _mySetCondition.Columns.AddRange(tfTargets.Item(c1fgFiles.Row - 1).Sheets(tfTargets.Item(c1fgFiles.Row - 1).TargetSheetIndex).Headers.ToArray());
 
                 // There are always five filter conditions. One that points past the last header is
                 // reset to 0, meaning unused.
                 for (i = 0; i < 5; i++)
                 {
                     _mySetCondition._conditions[i].Column = _mySetCondition._conditions[i].Column
-                        <= tfTargets[c1fgFiles.Row - 1].Sheets[tfTargets[c1fgFiles.Row - 1].TargetSheetIndex].Headers.Count
+                        <= tfTargets.Item(c1fgFiles.Row - 1).Sheets(tfTargets.Item(c1fgFiles.Row - 1).TargetSheetIndex).Headers.Count
                         ? _mySetCondition._conditions[i].Column : 0;
                 }
 
@@ -288,7 +288,7 @@ namespace alleTia
                     {
                         // The path column shows the full file name from tfTargets, not the
                         // shortened text that is displayed.
-                        txt = tfTargets[r - 1].Name;
+                        txt = tfTargets.Item(r - 1).Name;
                     }
                     else
                     {
@@ -602,7 +602,7 @@ namespace alleTia
                     // The sum of row counts over every file's target sheet is checked against the
                     // limit before any data is written, so an import over the limit writes
                     // nothing.
-                    nTotalRowCount += ((TargetFiles)((System.Collections.ArrayList)e.Argument)[0])[i].Sheets[((TargetFiles)((System.Collections.ArrayList)e.Argument)[0])[i].TargetSheetIndex].RowCount;
+                    nTotalRowCount += ((TargetFiles)((System.Collections.ArrayList)e.Argument)[0]).Item(i).Sheets(((TargetFiles)((System.Collections.ArrayList)e.Argument)[0]).Item(i).TargetSheetIndex).RowCount;
                 }
 
                 if (common.DataRowMax() < nTotalRowCount)
@@ -621,13 +621,8 @@ namespace alleTia
                         return;
                     }
 
-                    // AddTable returning -3 skips this file without reading it.
-                    switch (documentArea1.Document.Db.Import.AddTable(_f.Name, _f.TargetSheetName))
+                    documentArea1.Document.Db.Import.AddTable(_f.Name, _f.TargetSheetName);
                     {
-                        case -3:
-                            break;
-
-                        default:
                             m = (int)((System.Collections.ArrayList)e.Argument)[1];
                             for (int s = 0; s < ((Sashikomi[])(((System.Collections.ArrayList)e.Argument)[2])).Length; s++)
                             {
@@ -642,7 +637,7 @@ namespace alleTia
                                 m = ((Sashikomi[])(((System.Collections.ArrayList)e.Argument)[2]))[s].Columns[0];
                                 if (-1 < m)
                                 {
-                                    documentArea1.Document.Db.Import.CurrentTable.AddColumn(m, _f.Sheets[_f.TargetSheetIndex].Headers[m]);
+                                    documentArea1.Document.Db.Import.CurrentTable.AddColumn(m, _f.Sheets(_f.TargetSheetIndex).Headers[m]);
                                 }
                             }
 
@@ -804,8 +799,6 @@ namespace alleTia
                                 nTotalErrorCount -= n;
                                 nTotalVoidCount += n;
                             }
-
-                            break;
                     }
                 }
                 // The duplicate mode decides which passes run. In the FAX-plus-item-1 mode, the

@@ -11,7 +11,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 using C1.C1Excel;
 using BizDraw.Core;
-using alleTia.Log;
 using LumenWorks.Framework.IO.Csv;
 using C1.Win.C1Ribbon;
 using ComboBoxEx;
@@ -39,7 +38,9 @@ namespace alleTia
             /// The user chose to leave the characters in place. Any row that contains them is
             /// dropped as ignored and is not inserted.
             /// </summary>
-            そのまま
+            そのまま,
+            /// <summary>無いの別名</summary>
+            未検出 = 無い
         }
 
         /// <summary>Excelファイルを読み込んで宛先リストに登録する C1XLBook用</summary>
@@ -864,7 +865,7 @@ namespace alleTia
                         {
                             // A fax number found in the exclusion list is still inserted, flagged
                             // with an error reason.
-                            CheckResult(ref reason, AtesakiDb.STATUS.SHUUSEI_FILE_EXCLUSIVE);
+                            CheckResult(ref reason, AtesakiDb.STATUS.除外番号);
                         }
                     }
                     if (bRetVal)

@@ -127,11 +127,11 @@ namespace alleTia
                     {
                         // A strict > leaves out rows whose status equals NOFAX exactly, while >=
                         // keeps them.
-                        condition.AppendFormat("エラー>{0}", (int)STATUS.NOFAX);
+                        condition.AppendFormat("エラー>{0}", (int)STATUS.FAX番号なし);
                     }
                     else
                     {
-                        condition.AppendFormat("エラー>={0}", (int)STATUS.NOFAX);
+                        condition.AppendFormat("エラー>={0}", (int)STATUS.FAX番号なし);
                     }
                     break;
             }
@@ -146,8 +146,8 @@ namespace alleTia
             // everything from EXCLUSION up. A row can fall into both ranges depending on how
             // STATUS is defined, so the totals need not add up.
             ErrorNum = documentArea1.Document.Db.GetConditionedRowCount("2<=エラー and エラー<=1023");
-            ExclusiveNum = documentArea1.Document.Db.GetConditionedRowCount(string.Format("{0}<=エラー", (int)STATUS.EXCLUSION));
-            NoFaxNum = documentArea1.Document.Db.GetConditionedRowCount(string.Format("エラー={0}", (int)STATUS.NOFAX));
+            ExclusiveNum = documentArea1.Document.Db.GetConditionedRowCount(string.Format("{0}<=エラー", (int)STATUS.除外番号));
+            NoFaxNum = documentArea1.Document.Db.GetConditionedRowCount(string.Format("エラー={0}", (int)STATUS.FAX番号なし));
 
             setNumText(DataNum, SendNum, ErrorNum, ExclusiveNum, NoFaxNum);
 
@@ -317,13 +317,13 @@ namespace alleTia
                     // This looks for other rows (整理番号 not equal to Index) whose digits-only number
                     // matches and whose status is NONE. If any exist, the duplicate setting and
                     // the 項目1 match below decide between DUPE and CHECK.
-                    strSb.AppendFormat("ハイフン無し='{0}' and 整理番号<>{1} and エラー={2}", Regex.Replace(faxNoEntered, "[^0-9]+", ""), Index, (int)STATUS.NONE);
+                    strSb.AppendFormat("ハイフン無し='{0}' and 整理番号<>{1} and エラー={2}", Regex.Replace(faxNoEntered, "[^0-9]+", ""), Index, (int)STATUS.エラーなし);
                     DataTable dT = documentArea1.Document.Db.GetRows(strSb.ToString());
                     if (dT.Rows.Count != 0)
                     {
                         if (cmbDupeCondition.SelectedIndex == 1)
                         {
-                            _status_dupe = STATUS.DUPE;
+                            _status_dupe = STATUS.FAX番号重複;
                         }
                         if (c1db.Columns.Count > 5)
                         {
@@ -334,7 +334,7 @@ namespace alleTia
                                 // columns, which is the same test that guards this loop.
                                 if (dT.Rows[rowIndex]["項目1"].ToString() == _param[0])
                                 {
-                                    _status_dupe = STATUS.CHECK;
+                                    _status_dupe = STATUS.UnknownError;
                                     break;
                                 }
                             }
@@ -373,7 +373,7 @@ namespace alleTia
 
                     if (chkUseExclusive.Checked && documentArea1.Document.Db.IsExclusive(faxNoEntered))
                     {
-                        _status |= STATUS.EXCLUSION;
+                        _status |= STATUS.除外番号;
                     }
 
                     object[] _objs = ((DataRowView)c1db[rdsrRow]).Row.ItemArray;
@@ -430,7 +430,7 @@ namespace alleTia
                                     Dictionary<int, BizDraw.Core.Document.SashikomiStatus> result = documentArea1.Document.ValidateSashikomi(g);
                                     foreach (int key in result.Keys)
                                     {
-                                        if (result[key] == BizDraw.Core.Document.SashikomiStatus.Overflow)
+                                        if (result[key] == BizDraw.Core.Document.SashikomiStatus.枠サイズオーバー)
                                         {
                                             // The first Overflow or Error found stops the scan.
                                             // The choice made for that one slot decides whether
@@ -438,7 +438,7 @@ namespace alleTia
                                             flg_canceledSahsikomi = (DialogResult.No == MessageBox.Show(this, string.Format("既に設定されている差し込み枠に文字が収まりません。このまま変更してよろしいですか？{0}{0}　はい ⇒ データを変更します（差し込み枠の修正が必要です）。{0}　いいえ ⇒ データは変更されません。", Environment.NewLine), "操作の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk));
                                             break;
                                         }
-                                        if (result[key] == BizDraw.Core.Document.SashikomiStatus.Error)
+                                        if (result[key] == BizDraw.Core.Document.SashikomiStatus.差し込み枠数オーバー)
                                         {
                                             MessageBox.Show(this, "既に設定されている差し込み枠に収まりません。この操作はキャンセルされます。", "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                             flg_canceledSahsikomi = true;
@@ -456,7 +456,7 @@ namespace alleTia
                                         // for the user to correct.
                                         foreach (int key in result.Keys)
                                         {
-                                            ((DrawRectangle)documentArea1.Document.Items[key]).IsValid = (result[key] == BizDraw.Core.Document.SashikomiStatus.Success);
+                                            ((DrawRectangle)documentArea1.Document.Items[key]).IsValid = (result[key] == BizDraw.Core.Document.SashikomiStatus.エラーなし);
                                         }
                                     }
                                 }
@@ -485,7 +485,7 @@ namespace alleTia
                         else
                         {
                             oldFlag = false;
-                            if ((_status & STATUS.NOFAX) > 0)
+                            if ((_status & STATUS.FAX番号なし) > 0)
                             {
                                 NoFaxNum++;
                             }
@@ -508,7 +508,7 @@ namespace alleTia
                             // A row with no error whose flag was turned off is counted in
                             // ExclusiveNum here. Any error other than EXCLUSION is counted as an
                             // error instead.
-                            if (_status == 0 || (_status & STATUS.EXCLUSION) == STATUS.EXCLUSION)
+                            if (_status == 0 || (_status & STATUS.除外番号) == STATUS.除外番号)
                             {
                                 ExclusiveNum++;
                             }
@@ -638,11 +638,11 @@ namespace alleTia
                     DataNum--;
                     // Counters are adjusted per row and later replaced by the re-count in
                     // setNumText.
-                    if (int.Parse(((object)c1db[c1db.SelectedRows[colIdx], "エラー"]).ToString()) == (int)STATUS.NOFAX)
+                    if (int.Parse(((object)c1db[c1db.SelectedRows[colIdx], "エラー"]).ToString()) == (int)STATUS.FAX番号なし)
                     {
                         NoFaxNum--;
                     }
-                    else if (int.Parse(((object)c1db[c1db.SelectedRows[colIdx], "エラー"]).ToString()) != (int)STATUS.NONE)
+                    else if (int.Parse(((object)c1db[c1db.SelectedRows[colIdx], "エラー"]).ToString()) != (int)STATUS.エラーなし)
                     {
                         ErrorNum--;
                     }
@@ -756,15 +756,15 @@ namespace alleTia
                         while (reader.Read())
                         {
                             Index.Add(int.Parse(reader[0].ToString()));
-                            if ((int.Parse(reader[1].ToString()) & (int)STATUS.DUPE) == (int)STATUS.DUPE)
+                            if ((int.Parse(reader[1].ToString()) & (int)STATUS.FAX番号重複) == (int)STATUS.FAX番号重複)
                             {
                                 // When DUPE is set, subtracting it clears exactly that bit before
                                 // CHECK is OR-ed in.
-                                status.Add((STATUS)(int.Parse(reader[1].ToString()) - (int)STATUS.DUPE | (int)STATUS.CHECK));
+                                status.Add((STATUS)(int.Parse(reader[1].ToString()) - (int)STATUS.FAX番号重複 | (int)STATUS.UnknownError));
                             }
                             else
                             {
-                                status.Add((STATUS)(int.Parse(reader[1].ToString()) | (int)STATUS.CHECK));
+                                status.Add((STATUS)(int.Parse(reader[1].ToString()) | (int)STATUS.UnknownError));
                             }
                         }
                         reader.Close();
@@ -772,7 +772,7 @@ namespace alleTia
                         if (status.Count > 0)
                         {
                             //重複要確認を除去
-                            status[0] = (STATUS)(status[0] - (int)STATUS.CHECK);
+                            status[0] = (STATUS)(status[0] - (int)STATUS.UnknownError);
                         }
 
                         for (int i = 0; i < Index.Count; i++)
@@ -809,10 +809,10 @@ namespace alleTia
                     reader = cmd.ExecuteReader();
                     while (reader.Read())
                     {
-                        if ((int.Parse(reader[1].ToString()) & (int)STATUS.CHECK) == 0)
+                        if ((int.Parse(reader[1].ToString()) & (int)STATUS.UnknownError) == 0)
                         {
                             Index.Add(int.Parse(reader[0].ToString()));
-                            status.Add((STATUS)(int.Parse(reader[1].ToString()) | (int)STATUS.DUPE));
+                            status.Add((STATUS)(int.Parse(reader[1].ToString()) | (int)STATUS.FAX番号重複));
                             data11.Add(reader[2].ToString());
                         }
                         else
@@ -821,7 +821,7 @@ namespace alleTia
                             // import, so Add does not see duplicate keys.
                             data12.Add(int.Parse(reader[0].ToString()), reader[2].ToString());
                             nohyphen2.Add(int.Parse(reader[0].ToString()), reader[3].ToString());
-                            status2.Add(int.Parse(reader[0].ToString()), (STATUS)(int.Parse(reader[1].ToString()) - (int)STATUS.CHECK | (int)STATUS.DUPE));
+                            status2.Add(int.Parse(reader[0].ToString()), (STATUS)(int.Parse(reader[1].ToString()) - (int)STATUS.UnknownError | (int)STATUS.FAX番号重複));
                         }
                     }
                     reader.Close();
@@ -829,7 +829,7 @@ namespace alleTia
                     if (status.Count > 0)
                     {
                         //重複要確認を除去
-                        status[0] = (STATUS)(status[0] - (int)STATUS.DUPE);
+                        status[0] = (STATUS)(status[0] - (int)STATUS.FAX番号重複);
 
                         if (data12.Count > 0)
                         {
@@ -870,7 +870,7 @@ namespace alleTia
                                         {
                                             // The first row of a group is promoted only when no
                                             // row in the group is error-free or already DUPE.
-                                            if (_new_status[i] == 0 || (_new_status[i] & STATUS.DUPE) == STATUS.DUPE)
+                                            if (_new_status[i] == 0 || (_new_status[i] & STATUS.FAX番号重複) == STATUS.FAX番号重複)
                                             {
                                                 canProc = false;
                                                 break;
@@ -882,7 +882,7 @@ namespace alleTia
                                             // The first row loses CHECK. It gets DUPE when there
                                             // are no data fields (fewer than six columns) or when
                                             // number duplicates count as errors.
-                                            _new_status[0] = (STATUS)((int)_new_status[0] - (int)STATUS.CHECK | ((c1dbEntered < 6 || doCheckNumDupe) ? (int)STATUS.DUPE : 0)); //データ項目が実装されていなければ「重複チェックNG」で扱う
+                                            _new_status[0] = (STATUS)((int)_new_status[0] - (int)STATUS.UnknownError | ((c1dbEntered < 6 || doCheckNumDupe) ? (int)STATUS.FAX番号重複 : 0)); //データ項目が実装されていなければ「重複チェックNG」で扱う
 
                                             qry.Length = 0;
                                             qry.AppendFormat("update t_row as r set r.status={0} where r.id_import={1} and r.id_row={2}", (int)_new_status[0], documentArea1.Document.Db.Import.IdImport, (int)_new_Index[0]);
@@ -898,9 +898,9 @@ namespace alleTia
                     for (int i = 0; i < Index.Count; i++)
                     {
                         //データ項目が実装されていなければ「重複チェックNG」で扱う
-                        if (c1dbEntered >= 6 && !doCheckNumDupe && (status[i] & STATUS.DUPE) == STATUS.DUPE)
+                        if (c1dbEntered >= 6 && !doCheckNumDupe && (status[i] & STATUS.FAX番号重複) == STATUS.FAX番号重複)
                         {
-                            status[i] = status[i] - (int)STATUS.DUPE;
+                            status[i] = status[i] - (int)STATUS.FAX番号重複;
                         }
 
                         qry.Length = 0;

@@ -376,16 +376,6 @@ namespace alleTia
 		}
 
 		/// <summary>
-		/// NULL文字の扱い
-		/// </summary>
-		private enum DeleteNull
-		{
-			未検出 = 0,
-			削除,
-			そのまま
-		}
-
-		/// <summary>
 		/// 送信時刻のチェック結果
 		/// </summary>
 		private enum CheckSendTimeResult

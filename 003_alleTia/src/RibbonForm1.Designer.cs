@@ -7,8 +7,6 @@ namespace alleTia
 
 		#region Windows フォーム デザイナで生成されたコード
 
-		const int CanReserveInterval = 75;
-
 		/// <summary>
 		/// デザイナ サポートに必要なメソッドです。このメソッドの内容を
 		/// コード エディタで変更しないでください。
@@ -2383,18 +2381,6 @@ namespace alleTia
 			this.PerformLayout();
 
 		}
-		#endregion
-
-		#region ribbonMenu
-		private C1.Win.C1Ribbon.RibbonButton fontMincho;
-		private C1.Win.C1Ribbon.RibbonButton fontGothic;
-		#endregion
-		#region c1dbResult
-		private System.Windows.Forms.Label lbMaxColumns;
-		private System.Windows.Forms.Button btnAdvanceConditions;
-		private System.Windows.Forms.Label lbOptionalConditions;
-		private System.Windows.Forms.Button btnClearColumn;
-		private System.Windows.Forms.Button btnResetFile;
 		#endregion
 	}
 }

@@ -15,13 +15,8 @@ using System.Data;
 
 using C1.Win.C1Ribbon;
 
-using cc = BizDraw.cc;
 using BizDraw.Controls;
-using BizDraw.Win32;
 using BizDraw.Core;
-using BizDraw.RectObjects;
-using BizDraw.Interfaces;
-using BizDraw.SmartMenu;
 using System.Reflection.Emit;
 using System.Text.RegularExpressions;
 using System.Media;
@@ -57,7 +52,7 @@ namespace alleTia
 		private bool NoUpdate = false;
 
 		//delete null
-		private DeleteNull deleteNull = null;
+		private DeleteNull deleteNull = DeleteNull.無い;
 
 		//Recent Document List
 		private RecentDocumentList recentDocuments;

@@ -321,7 +321,7 @@ namespace alleTia
             }
 
             // 送信中ならワーニング
-            if (this.common.IsNowSending())
+            if (common.IsNowSending())
             {
                 MessageBox.Show(
                     this,
@@ -445,7 +445,7 @@ namespace alleTia
             }
 
             // 送信中ならワーニング
-            if (this.common.IsNowSending())
+            if (common.IsNowSending())
             {
                 MessageBox.Show(
                     this,
@@ -586,7 +586,7 @@ namespace alleTia
             {
                 // In normal mode, merge data counts as present as soon as any import column
                 // exists. Overlay mode needs more than one document item, which is checked below.
-                mode = (this.documentArea1.Document.Db.Import.CurrentTable.Columns.Count == 0) ? SendingMode.差し込みなし : SendingMode.差し込みあり;
+                mode = (this.documentArea1.Document.Db.Import.CurrentTable.Columns.Count == 0) ? SendingMode.差し込みなし : SendingMode.宛名のみ;
                 address = string.Format("address-j{0}@fax-gateway.example", this.GetOptionString(isTest));
             }
             else

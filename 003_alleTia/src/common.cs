@@ -126,6 +126,64 @@ namespace alleTia
 		public const string RIYO_INFO_URL = "http://www.faxinfo.example/bizfax/smart/data/function_other_webservice04.html";
 
 		/// <summary>
+		/// 抽出条件のつなぎ（ConditionStruct.AndOr の値、cmbAndOr の項目順）
+		/// </summary>
+		public static class CONDITION_AND_OR_VALUE
+		{
+			/// <summary>
+			/// つなぎなし（この条件で終わり）
+			/// </summary>
+			public const int IS_ONLY = 0;
+
+			/// <summary>
+			/// かつ
+			/// </summary>
+			public const int IS_AND = 1;
+		}
+
+		/// <summary>
+		/// 宛先行の状態（t_row.status のビット）
+		/// </summary>
+		public enum DataRowStatus
+		{
+			/// <summary>
+			/// 正常
+			/// </summary>
+			正常 = 0,
+
+			/// <summary>
+			/// FAX番号の重複（STATUS.FAX番号重複）
+			/// </summary>
+			重複 = 64,
+
+			/// <summary>
+			/// FAX番号＋項目１の重複（STATUS.UnknownError、「重複データ」）
+			/// </summary>
+			条件に合わない = 128
+		}
+
+		/// <summary>
+		/// 重複の扱い（cmbDupeCondition の項目順）
+		/// </summary>
+		public enum DataOverlayMode
+		{
+			/// <summary>
+			/// 重複していても除外しない
+			/// </summary>
+			重複を探さずにすべて上書きする = 0,
+
+			/// <summary>
+			/// FAX番号重複データを除外
+			/// </summary>
+			ファックス番号が同じ行を重複とみなす = 1,
+
+			/// <summary>
+			/// FAX＋ヘッダー文字の重複データを除外
+			/// </summary>
+			ファックス番号と項目１が同じ行を重複とみなす = 2
+		}
+
+		/// <summary>
 		/// 許可されている局番フォーマット
 		/// </summary>
 		public static string[] AllowKyokuban()
@@ -344,7 +402,7 @@ namespace alleTia
 			// 番号なし
 			if (buf.Length == 0)
 			{
-				ans = STATUS.STRING_EMPTY;
+				ans = STATUS.FAX番号なし;
 			}
 			else
 			{
@@ -353,17 +411,17 @@ namespace alleTia
 				if (buf.Substring(0, 1) != "0")
 				{
 					// 0から始まっていない
-					ans = STATUS.FIRST_LETTER_NOT_ZERO;
+					ans = STATUS.Oから始まらないFAX番号;
 				}
 				else if (buf.Length <= FAX_MIN_LENGTH)
 				{
 					// 番号9桁以下
-					ans = STATUS.FAX_SHORT;
+					ans = STATUS.FAX番号桁数不足;
 				}
 				else if (Regex.Replace(buf, @"[0-9]+", "") != "")
 				{
 					// 数字以外を使っている
-					ans = STATUS.BAD_FAX;
+					ans = STATUS.無効なFAX番号;
 				}
 				else if (Regex.Match(buf, @"^(00|01[1-9]0|0570|0750|0990|0[1-9]0)").Groups[1].Success)
 				{
@@ -374,12 +432,12 @@ namespace alleTia
 						if (FAX_INTERNATIONAL_MAX_LENGTH < buf.Length)
 						{
 							// 一応18ケタまで
-							ans = STATUS.FAX_LONG;
+							ans = STATUS.FAX番号桁数過剰;
 						}
 						else if (buf.Length < FAX_MAX_LENGTH)
 						{
 							// 11桁未満ならエラー
-							ans = STATUS.FAX_SHORT;
+							ans = STATUS.FAX番号桁数不足;
 						}
 					}
 					else if (AllowKyokuban() != null && IsValidKyokuban(buf, AllowKyokuban()))
@@ -389,29 +447,29 @@ namespace alleTia
 						if (FAX_MAX_LENGTH < buf.Length)
 						{
 							// 長すぎる
-							ans = STATUS.FAX_LONG;
+							ans = STATUS.FAX番号桁数過剰;
 						}
 						else if ((IsValidKyokuban(buf, new string[] { "00", "01[1-9]0", "0570", "0750", "0990" }) && FAX_MAX_LENGTH <= buf.Length))
 						{
 							// These service prefixes must have fewer than 11 digits.
-							ans = STATUS.FAX_LONG;
+							ans = STATUS.FAX番号桁数過剰;
 						}
 						else if (IsValidKyokuban(buf, new string[] { "0[1-9]0[1-9]" }) && buf.Length < FAX_MAX_LENGTH)
 						{
 							// A 0X0 prefix followed by a non-zero digit, like mobile numbers,
 							// needs exactly 11 digits.
-							ans = STATUS.FAX_SHORT;
+							ans = STATUS.FAX番号桁数不足;
 						}
 					}
 					else
 					{
-						ans = STATUS.BAD_FAX;
+						ans = STATUS.無効なFAX番号;
 					}
 				}
 				else if (FAX_MAX_LENGTH <= buf.Length)
 				{
 					// 通常の局番で11桁以上
-					ans = STATUS.FAX_LONG;
+					ans = STATUS.FAX番号桁数過剰;
 				}
 			}
 
@@ -431,13 +489,13 @@ namespace alleTia
 				{
 					// Because && binds tighter than ||, the 255-byte limit is checked whatever the
 					// value of IsNormal.
-					ans |= STATUS.STRING_SHORT;
+					ans |= STATUS.差込文字数超過;
 				}
 
 				// 代替文字見つかった=文字化け
 				if (!CharCommon.IsJISX208ex(str))
 				{
-					ans |= STATUS.STRING_NOT_JIS;
+					ans |= STATUS.文字化けの可能性;
 				}
 			}
 			return ans;
@@ -509,57 +567,55 @@ namespace alleTia
 			StringBuilder message = new StringBuilder();
 
 			//番号なし・短すぎる番号・長すぎる番号
-			if (0 < ((int)reason & (int)STATUS.STRING_EMPTY))
+			if (0 < ((int)reason & (int)STATUS.FAX番号なし))
 			{
 				// Only one of empty, short or long is reported, in that order of precedence.
 				message.Append("番号なし・");
 			}
-			else if (0 < ((int)reason & (int)STATUS.FAX_SHORT))
+			else if (0 < ((int)reason & (int)STATUS.FAX番号桁数不足))
 			{
 				message.Append("短すぎる番号・");
 			}
-			else if (0 < ((int)reason & (int)STATUS.FAX_LONG))
+			else if (0 < ((int)reason & (int)STATUS.FAX番号桁数過剰))
 			{
 				message.Append("長すぎる番号・");
 			}
-			if (0 < ((int)reason & (int)STATUS.BAD_FAX))
+			if (0 < ((int)reason & (int)STATUS.無効なFAX番号))
 			{
 				message.Append("無効な番号・");
 			}
-			if (0 < ((int)reason & (int)STATUS.FIRST_LETTER_NOT_ZERO))
+			if (0 < ((int)reason & (int)STATUS.Oから始まらないFAX番号))
 			{
 				//0から始まらない番号
 				message.Append("0から始まらない番号・");
 			}
 
 			//宛先文字数オーバー
-			if (0 < ((int)reason & (int)STATUS.STRING_SHORT))
+			if (0 < ((int)reason & (int)STATUS.差込文字数超過))
 			{
 				message.Append("宛先文字数オーバー・");
 			}
 
 			//文字化けの可能性
-			if (0 < ((int)reason & (int)STATUS.STRING_NOT_JIS))
+			if (0 < ((int)reason & (int)STATUS.文字化けの可能性))
 			{
 				message.Append("文字化けの可能性・");
 			}
 
 			//_台帳に登録済
-			if (0 < ((int)reason & (int)DB_STATUS.OKINI))
+			if (0 < ((int)reason & (int)STATUS.FAX番号重複))
 			{
-				// This tests DB_STATUS flags against the same STATUS value, so both enums must
-				// keep bits that do not overlap.
 				message.Append("FAX番号重複・");
 			}
 
 			//_重複データ
-			if (0 < ((int)reason & (int)STATUS.STRING_REPIT))
+			if (0 < ((int)reason & (int)STATUS.UnknownError))
 			{
 				message.Append("重複データ・");
 			}
 
 			//_除外文字列の一致
-			if (0 < ((int)reason & (int)DB_STATUS.EXCLUDE))
+			if (0 < ((int)reason & (int)STATUS.除外番号))
 			{
 				message.Append("除外番号・");
 			}

@@ -502,7 +502,7 @@ using BizDraw.Tools;
 			// hRuler2
 			// 
 			this.hRuler2.BackColor = System.Drawing.Color.White;
-			this.hRuler2.Direction = BizDraw.Controls.Ruler.RulerDirection.Vertical;
+			this.hRuler2.Direction = BizDraw.Controls.HRuler.RulerDirection.Vertical;
 			this.hRuler2.Dock = System.Windows.Forms.DockStyle.Left;
 			this.hRuler2.ExtraLeftMargin = 20;
 			this.hRuler2.Location = new System.Drawing.Point(0, 18);
@@ -516,7 +516,7 @@ using BizDraw.Tools;
 			// hRuler1
 			// 
 			this.hRuler1.BackColor = System.Drawing.Color.White;
-			this.hRuler1.Direction = BizDraw.Controls.Ruler.RulerDirection.Horizontal;
+			this.hRuler1.Direction = BizDraw.Controls.HRuler.RulerDirection.Horizontal;
 			this.hRuler1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.hRuler1.ExtraLeftMargin = 20;
 			this.hRuler1.Location = new System.Drawing.Point(0, 0);

@@ -7,7 +7,7 @@ namespace BizDraw.Controls
 {
     [System.ComponentModel.DesignTimeVisible(false)]
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
-    public class Ruler : UserControl
+    public class HRuler : UserControl
     {
         public enum RulerDirection
         {
@@ -34,7 +34,7 @@ namespace BizDraw.Controls
         /// Reads the screen DPI once, here. PaintH scales by dpiX, so a later DPI change is not
         /// picked up. MaxLength 25 replaces the field's initial 30.
         /// </summary>
-        public Ruler()
+        public HRuler()
         {
             InitializeComponent();
             Graphics g = this.CreateGraphics();

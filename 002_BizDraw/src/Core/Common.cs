@@ -1015,7 +1015,7 @@ namespace BizDraw.Core {
 						// (72/dpi). Height overflow is spread over the lines. Width overflow is
 						// spread over the byte count rounded up to even, so 5 bytes divide by 6.
 						currentFontSize -= Math.Max(
-							(Math.Ceiling((float)resultSize.Height) - size.Height) / lines * (72f / g.DpiY),
+							(Math.Ceiling((float)resultSize.Height * lines) - size.Height) / lines * (72f / g.DpiY),
 							(Math.Ceiling((float)resultSize.Width) - size.Width) / (Common.LenB(str) + Common.LenB(str)%2) * (72f / g.DpiX));
 					} else {
 						// A measured area of 1 or less ends the loop. Execution then falls through

@@ -614,8 +614,6 @@ namespace BizDraw.Core
 		public Document(SerializationInfo info, StreamingContext context)
 		{
 			this._filename = info.GetString("Name");
-			this._height = info.GetInt32("Height");
-			this._width = info.GetInt32("Width");
 			this._items = (GraphicsList)(info.GetValue("Items", typeof(GraphicsList)));
 			// Points the restored list back at this document, as Defaults does for new documents.
 			_items.parentDocument = this;

@@ -130,7 +130,7 @@ namespace BizDraw.Objects {
                                     tmpPicture.SelectActiveFrame( FrameDimension.Page, i );
                                     // 各ページ毎の検証
                                     if( result ) {
-                                        if( tmpPicture.PixelFormat != PixelFormat.Format1bppIndexed ) {
+                                        if( tmpPicture.PixelFormat != PixelFormat.Format1bppIndexed && !IsOneBitPerSample( tmpPicture ) ) {
                                             sb.Append( "・カラーTIFFファイルが指定されました。" + Environment.NewLine );
                                             result = false;
                                         }
@@ -205,6 +205,17 @@ namespace BizDraw.Objects {
             }
 
             message = sb.ToString();
+        }
+
+        /// <summary>
+        /// TIFF自身の BitsPerSample(0x0102) が 1 かどうか（Mono は1ビットの画像を24bppで展開するため）
+        /// </summary>
+        private static bool IsOneBitPerSample( Image tmpPicture ) {
+            if( Array.IndexOf( tmpPicture.PropertyIdList, 0x0102 ) < 0 ) {
+                return false;
+            }
+            byte[] value = tmpPicture.GetPropertyItem( 0x0102 ).Value;
+            return 2 <= value.Length && BitConverter.ToUInt16( value, 0 ) == 1;
         }
 
         /// <summary>
@@ -409,11 +420,11 @@ namespace BizDraw.Objects {
         /// </summary>
         private void UpdatePreviewPicrute() {
             // ヘッダを描画しないモードでは通常の色、それ以外は薄く表示する
-            if( this.Mode == Common.MergeMode.通常
+            if( this.Mode == Common.MergeMode.なし
                 || this.Mode == Common.MergeMode.差し込み
-                || this.Mode == Common.MergeMode.メール送信
+                || this.Mode == Common.MergeMode.s
                 || this.Mode == Common.MergeMode.日付
-               || (this.Mode == Common.MergeMode.副伝票 && !this.IsFirstPage()) ) {
+               || (this.Mode == Common.MergeMode.q && !this.IsFirstPage()) ) {
                 _PreviewPicture = Common.GetColoredImage( _picture, _PreviewColor );
             } else {
                 _PreviewPicture = Common.GetColoredImage( _picture, _PreviewColor, 40 );
@@ -579,7 +590,7 @@ namespace BizDraw.Objects {
                     g.DrawImage( this._PreviewPicture, 0, 0, this.Rect.Width, this.Rect.Height );
 
                     // 差し込みと通常以外なら、ヘッダを描画
-                    if( this.Mode != Common.MergeMode.通常
+                    if( this.Mode != Common.MergeMode.なし
                         && this.Mode != Common.MergeMode.差し込み) {
                         // Header text from data is used only when a current row exists, the import
                         // has tables, and the row has at least six columns.
@@ -598,7 +609,7 @@ namespace BizDraw.Objects {
                             case Common.MergeMode.日付:
                                 break;
 
-                            case Common.MergeMode.副伝票:
+                            case Common.MergeMode.q:
                                 if( this.IsFirstPage() ) {
                                     this.DrawHeaderText( g, this.HeaderText, false, this._PreviewColor );
                                 }
@@ -681,10 +692,10 @@ namespace BizDraw.Objects {
         /// <param name="context">コンテキスト</param>
         public DrawBackground( SerializationInfo info, StreamingContext context )
             : base( info, context ) {
-            // PicturePath is assigned second and replaces this image. It reloads from the file, or
-            // clears the image when the saved path is empty, and a missing file makes it throw.
-            this.Picture = (Image)info.GetValue( "Picture", typeof( Image ) );
-            this.PicturePath = info.GetString( "PicturePath" );
+            // Parent is not set yet while deserializing, so the fields are restored without the
+            // setters, which read Parent.
+            this._picture = (Image)info.GetValue( "Picture", typeof( Image ) );
+            this._picturePath = info.GetString( "PicturePath" );
         }
         #endregion
 

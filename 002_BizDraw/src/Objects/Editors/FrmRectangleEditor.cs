@@ -164,7 +164,7 @@ namespace BizDraw.Objects.Editors {
             // 文字の配置
             cmbHorizontalAlign.SelectedIndex = (int)_drawRect.horizontalAlign;
             // 行の配置
-            cmbVerticalAlign.SelectedIndex = (cmbFontSizeCalculation.SelectedIndex == (int)Common.FontSizeCalculation.ExpandToHeight) ? (int)Common.VerticalAlign.Top : ((int)_drawRect.verticalAlign);
+            cmbVerticalAlign.SelectedIndex = (cmbFontSizeCalculation.SelectedIndex == (int)Common.FontSizeCalculation.FitToRect) ? (int)Common.VerticalAlign.Top : ((int)_drawRect.verticalAlign);
             // フィールドのつなげ方
             cmbTypeConcatenate.SelectedIndex = Math.Min(1, (int)_drawRect.separator);
 
@@ -638,7 +638,7 @@ namespace BizDraw.Objects.Editors {
                 if (detailTemp.tooSmallFont) {
                     NumFrames.ForeColor = SystemColors.ControlText;
                     ErrorMessage.Visible = true;
-                    if (cmbFontSizeCalculation.SelectedIndex == (int)Common.FontSizeCalculation.ManualFontSize) {
+                    if (cmbFontSizeCalculation.SelectedIndex == (int)Common.FontSizeCalculation.FixedSize) {
                         BytesLines.ForeColor = SystemColors.ControlText;
                         ErrorMessage.Text = string.Format("文字が小さすぎます。サイズを{0:0.0}ポイント以上にしてください", 5f);
                     } else {
@@ -846,16 +846,16 @@ namespace BizDraw.Objects.Editors {
         private void chkDoWordWrap_CheckedChanged(object sender, EventArgs e) {
             // Wrapping forces manual font size and locks the sizing-mode choice.
             cmbFontSizeCalculation.Enabled = !chkDoWordWrap.Checked;
-            if (chkDoWordWrap.Checked) { cmbFontSizeCalculation.SelectedIndex = (int)Common.FontSizeCalculation.ManualFontSize; }
+            if (chkDoWordWrap.Checked) { cmbFontSizeCalculation.SelectedIndex = (int)Common.FontSizeCalculation.FixedSize; }
             SetPreview();
             SetMaxLengthToLabel();
         }
 
         private void cmbFontSizeCalculation_SelectedIndexChanged(object sender, EventArgs e) {
-            // The size box only shows in manual mode. ExpandToHeight pins the vertical alignment
+            // The size box only shows in manual mode. FitToRect pins the vertical alignment
             // to top and locks it, as at load.
-            pnlFontSize.Visible = cmbFontSizeCalculation.SelectedIndex == (int)Common.FontSizeCalculation.ManualFontSize ;
-            if (cmbFontSizeCalculation.SelectedIndex == (int)Common.FontSizeCalculation.ExpandToHeight) {
+            pnlFontSize.Visible = cmbFontSizeCalculation.SelectedIndex == (int)Common.FontSizeCalculation.FixedSize ;
+            if (cmbFontSizeCalculation.SelectedIndex == (int)Common.FontSizeCalculation.FitToRect) {
                 cmbVerticalAlign.SelectedIndex = 0;
                 cmbVerticalAlign.Enabled = false;
             } else {

@@ -1,0 +1,27 @@
+using System;
+
+namespace BizDraw.Attributes
+{
+	/// <summary>
+	/// ツールの名前・アイコン・並び順を表す属性です
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+	public class ToolAtributeAttribute : Attribute
+	{
+		private string name;
+		private string imageResource;
+		private int order;
+
+		public ToolAtributeAttribute(string name, string imageResource)
+		{
+			this.name = name;
+			this.imageResource = imageResource;
+		}
+
+		public int Order
+		{
+			get { return order; }
+			set { order = value; }
+		}
+	}
+}

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using alleTia;
+using Xunit;
+
+namespace Tests
+{
+    // 003_alleTia's main window, started as Program starts it (its own Load and Shown run), under
+    // Xvfb. Every dialog it shows is answered by closing it, and recorded.
+    public class MainWindowTests
+    {
+        static readonly Type SettingsType = typeof(RibbonForm1).Assembly.GetType("alleTia.Properties.Settings");
+        static readonly object Settings = SettingsType.GetProperty("Default").GetValue(null);
+
+        static object Setting(string name) { return SettingsType.GetProperty(name).GetValue(Settings); }
+        static void Setting(string name, object value) { SettingsType.GetProperty(name).SetValue(Settings, value); }
+        static object Field(Form form, string name) { return typeof(RibbonForm1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form); }
+
+        static void Pump(Func<bool> until, int seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!until() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        // shows the window with the given customer number and sender name; returns the dialogs
+        // seen (type name and title) while it starts, then runs check on the window and closes it
+        static List<string> Start(string user, string sender, Action<RibbonForm1> check)
+        {
+            Setting("HasUpgraded", true);
+            Setting("teldeZaUser", user);
+            Setting("teldeZaPassword", user);
+            Setting("SenderName", sender);
+            List<string> seen = new List<string>();
+            using (RibbonForm1 form = new RibbonForm1())
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).ToList())
+                    {
+                        seen.Add(f.GetType().Name + ":" + f.Text);
+                        f.Close();
+                    }
+                };
+                timer.Start();
+                form.Show();
+                Pump(() => seen.Any(s => s.StartsWith("MailSettingsForm")), 8);
+                Pump(() => false, 1);
+                check(form);
+                form.Close();
+                Pump(() => false, 1);
+            }
+            return seen;
+        }
+
+        [Fact]
+        public void StartsWithItsTabsPanelAndStatusBarAndDropsTheTemporaryListOnClose()
+        {
+            Setting("DropOnExit", true);
+            string db = null;
+
+            List<string> seen = Start("", "", form =>
+            {
+                foreach (string tab in new[] { "ribbonTabAtesaki", "ribbonTabSashikomi", "ribbonTabSend", "ribbonTabConfig" })
+                {
+                    // the frame tab shows only in merge mode
+                    Assert.Equal(tab != "ribbonTabSashikomi", ((C1.Win.C1Ribbon.RibbonTab)Field(form, tab)).Visible);
+                }
+                Assert.True(((Control)Field(form, "stStatus")).Visible);
+                Assert.True(((Control)Field(form, "panelList")).Visible);
+                db = (string)Setting("AtesakiDbPath");
+                Assert.True(File.Exists(db));
+            });
+
+            // an empty customer number: the notice, then the settings dialog
+            Assert.Equal(2, seen.Count);
+            Assert.Equal("MailSettingsForm", seen[1].Split(':')[0]);
+            Assert.False(File.Exists(db));
+        }
+
+        [Theory]
+        [InlineData("", "Sender", true)]
+        [InlineData("12345", "送信者", true)]
+        [InlineData("12345", "Sender Name", false)]
+        public void StartUpChecksAskForSettingsWhenCustomerNumberIsEmptyOrSenderNameIsNotAscii(string user, string sender, bool asks)
+        {
+            List<string> seen = Start(user, sender, form => { });
+
+            Assert.Equal(asks, seen.Any(s => s.StartsWith("MailSettingsForm")));
+        }
+    }
+}
