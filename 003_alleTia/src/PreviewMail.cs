@@ -401,14 +401,15 @@ namespace alleTia
         }
         
         /// <summary>
-        /// Doubles backslashes that precede a quote and turns each quote into three quotes. It also
-        /// doubles trailing backslashes so the closing quote added by the caller still closes. For
-        /// example, C:\dir\ becomes C:\dir\\.
+        /// Doubles backslashes that precede a quote and escapes each quote with a backslash, which
+        /// both Windows and Mono (shell rules) read back as a quote. It also doubles trailing
+        /// backslashes so the closing quote added by the caller still closes. For example,
+        /// C:\dir\ becomes C:\dir\\.
         /// </summary>
         private string EscapeArgument(string arg)
         {
             // http://blogs.msdn.com/b/twistylittlepassagesallalike/archive/2011/04/23/everyone-quotes-command-line-arguments-the-wrong-way.aspx
-            return Regex.Replace(Regex.Replace(arg, @"(\\+)("")", @"$1$1$2").Replace("\"", "\"\"\""), @"(\\+)$", @"$1$1");
+            return Regex.Replace(Regex.Replace(arg, @"(\\+)("")", @"$1$1$2").Replace("\"", "\\\""), @"(\\+)$", @"$1$1");
         }
 
         private void MakeList()
@@ -612,8 +613,8 @@ namespace alleTia
             try
             {
                 // Written only when flag2 survived: a non-test send run that was not stopped and
-                // was not declined at the repeat prompt.
-                if (flag2) File.WriteAllText(Path.ChangeExtension(check2, ""), nowHash, Encoding.UTF8);
+                // was not declined at the repeat prompt. IsSamePrevJob reads it back from check2.
+                if (flag2) File.WriteAllText(check2, nowHash, Encoding.UTF8);
             }
             catch (Exception ex)
             {
@@ -808,8 +809,9 @@ namespace alleTia
                 default:
                     break;
             }
-            // The mode header is followed by a line break even when no header was written.
-            sb.Append(Environment.NewLine);
+            // The mode header is followed by CRLF, as each record is, even when no header was
+            // written.
+            sb.Append("\r\n");
 
             try
             {

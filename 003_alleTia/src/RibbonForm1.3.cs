@@ -81,13 +81,14 @@ namespace alleTia
 
         private void documentArea1_FilesDropped(object sender, EventArgs e)
         {
-            this.ResetPageMenu();
             if (0 < this.documentArea1.Document.Pictures.Count)
             {
                 // The first dropped picture becomes the background.
                 this.documentArea1.Document.BackGround.PicturePath = this.documentArea1.Document.Pictures[0].Filename;
                 this.documentArea1.Panel.Refresh();
             }
+            // The page menu is rebuilt once the background shows its page, so the shown page is found.
+            this.ResetPageMenu();
             this.panelGuide.Refresh();
         }
 
@@ -392,6 +393,8 @@ namespace alleTia
             this.documentArea1.Document.Items.Clear();
             this.documentArea1.Document.Filename = Document.DefaultFilename;
             this.documentArea1.Document.AddBackground(picturePath);
+            // The new background keeps the fine-image rule of merge mode.
+            this.documentArea1.Document.BackGround.MustFine = !this.IsNormal;
             this.documentArea1.Document.BackGround.PreviewColor = Settings.Default.PreviewColor;
             this.documentArea1.Document.BackGround.DesignColor = Settings.Default.DesignColor;
             this.documentArea1.Document.SetDirtyFlag(false);

@@ -496,7 +496,8 @@ namespace alleTia
     private void ribbonEditBoxRecord1_ChangeCommitted(object sender, EventArgs e)
     {
       documentArea1.Document.Items.UnselectAll();
-      if (Common.IsNumeric(ribbonEditBoxRecord1.Text))
+      int number;
+      if (int.TryParse(ribbonEditBoxRecord1.Text, out number))
       {
         SetMouseCursorWait();
         // The typed number is clamped to the range 1..RowCount. A value equal to RowCount falls

@@ -40,6 +40,9 @@ namespace alleTia
             // 列選択コンボボックス：通常の FAX、ヘッダー文字１～３、差し込みありの FAX
             cmbArray = new ComboBox[] { cmbFAX2, cmbAtena1, cmbAtena2, cmbAtena3, cmbFAX };
 
+            // 重複の扱いは、宛先データベースの既定（dupe_condition=1）と同じ「FAX番号重複データを除外」から始める
+            cmbDupeCondition.SelectedIndex = 1;
+
             // 宛先ファイル一覧：種類のアイコンと（短くした）ファイル名
             tfTargets = new TargetFiles();
             dtTargets = new DataTable("TargetFiles");
@@ -797,12 +800,28 @@ namespace alleTia
 
             if (0 < index && dgvImportColums.Rows[index - 1].Cells[1].Value != null)
             {
+                // 追加を確定した行は、ここで初めて表の行になる
+                setColumnValue(dgvImportColums.Rows[index - 1]);
                 prev = int.Parse(dgvImportColums.Rows[index - 1].Cells[1].Value.ToString());
             }
             row.Cells[0].Value = index + 1;
             row.Cells[1].Value = (0 < prev && prev + 1 < dataColumnTable.Rows.Count) ? prev + 1 : 0;
             ((DataGridViewCheckBoxCell)row.Cells[2]).ThreeState = false;
             row.Cells[2].Value = false;
+        }
+
+        /// <summary>
+        /// Mono の DataGridViewComboBoxCell は選んだ項目の表示の文字を値にするので、項目の値（列の番号）に直す
+        /// </summary>
+        private void setColumnValue(DataGridViewRow row)
+        {
+            foreach (DataRow column in dataColumnTable.Rows)
+            {
+                if (row.Cells[1].Value is string && column[0].ToString() == (string)row.Cells[1].Value)
+                {
+                    row.Cells[1].Value = column[1];
+                }
+            }
         }
 
         /// <summary>
@@ -842,6 +861,12 @@ namespace alleTia
         private void SetAllowUserToAddRows(DataGridView dgv, bool flag)
         {
             int rows = dgv.Rows.Count - (dgv.AllowUserToAddRows ? 1 : 0);
+
+            // Mono は新しい行にいるまま追加をやめると、あとで新しい行を作り直さないので、先にその行の編集を取り消す
+            if (dgv.CurrentCell != null && dgv.CurrentCell.RowIndex == dgv.NewRowIndex)
+            {
+                dgv.CancelEdit();
+            }
             dgv.AllowUserToAddRows = flag && rows < Common.MAX_NUM_DATACOLUMNS;
         }
 
@@ -916,6 +941,7 @@ namespace alleTia
             {
                 return;
             }
+            setColumnValue(dgv.Rows[e.RowIndex]);
             if (dgv.Rows[e.RowIndex].Cells[0].Value == null)
             {
                 SetDefaultColumnValues(dgv.Rows[e.RowIndex], e.RowIndex);

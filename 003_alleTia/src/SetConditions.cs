@@ -493,10 +493,11 @@ namespace alleTia
 
         private void cmbSavedCondition_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Both buttons need an index above 0 and the setting that allows saved lists.
-            this.btnApplyCondition.Enabled = 0 < this.cmbSavedCondition.SelectedIndex &&
+            // Both buttons need a saved condition (not the placeholder string, which is there only
+            // while the list is unbound) and the setting that allows saved lists.
+            this.btnApplyCondition.Enabled = this.cmbSavedCondition.DataSource != null && -1 < this.cmbSavedCondition.SelectedIndex &&
                 Properties.Settings.Default.CanUseExclusiveList;
-            this.btnDeleteCondition.Enabled = 0 < this.cmbSavedCondition.SelectedIndex &&
+            this.btnDeleteCondition.Enabled = this.cmbSavedCondition.DataSource != null && -1 < this.cmbSavedCondition.SelectedIndex &&
                 Properties.Settings.Default.CanUseExclusiveList;
         }
 

@@ -306,7 +306,7 @@ using BizDraw.Tools;
 						
 						fi = new Core.FaxImage(
 							files[i]
-							, (((Document.BackGround.MustFine && delPageNum == -1 && Document.Pictures.Count == 0) || delPageNum > 0) ? true : false)
+							, ((Document.BackGround.MustFine && ((delPageNum == -1 && Document.Pictures.Count == 0) || delPageNum > 0)) ? true : false)
 							, (Document.BackGround.MustFine && Document.Pictures.Count > 0 ? true : false)	);
 
 						// ５ファイル以下　かつ 32ページ以下であることをチェック

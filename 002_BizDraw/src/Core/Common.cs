@@ -1157,6 +1157,15 @@ namespace BizDraw.Core {
 							((DrawRectangle)drawObject).fitCharSizeToMaxLengthPerLine != ((DrawRectangle)src_selected).fitCharSizeToMaxLengthPerLine ||
 							((DrawRectangle)drawObject).font != ((DrawRectangle)src_selected).font ||
 							((DrawRectangle)drawObject).insertColumn1 != ((DrawRectangle)src_selected).insertColumn1 ||
+							((DrawRectangle)drawObject).insertColumn2 != ((DrawRectangle)src_selected).insertColumn2 ||
+							((DrawRectangle)drawObject).insertColumn3 != ((DrawRectangle)src_selected).insertColumn3 ||
+							((DrawRectangle)drawObject).separator != ((DrawRectangle)src_selected).separator ||
+							((DrawRectangle)drawObject).forceInsertPrePostString != ((DrawRectangle)src_selected).forceInsertPrePostString ||
+							((DrawRectangle)drawObject).doWordWrap != ((DrawRectangle)src_selected).doWordWrap ||
+							((DrawRectangle)drawObject).fontSizeCalculation != ((DrawRectangle)src_selected).fontSizeCalculation ||
+							(float)((DrawRectangle)drawObject).fontSize != (float)((DrawRectangle)src_selected).fontSize ||
+							((DrawRectangle)drawObject).horizontalAlign != ((DrawRectangle)src_selected).horizontalAlign ||
+							((DrawRectangle)drawObject).verticalAlign != ((DrawRectangle)src_selected).verticalAlign ||
 							((DrawRectangle)drawObject).postInsertString != ((DrawRectangle)src_selected).postInsertString ||
 							((DrawRectangle)drawObject).preInsertString != ((DrawRectangle)src_selected).preInsertString ||
 							((DrawRectangle)drawObject).Rect != ((DrawRectangle)src_selected).Rect) {
@@ -1450,19 +1459,12 @@ namespace BizDraw.Core {
 
 			using (Graphics graph = Graphics.FromImage(bitmap)) {
                 try {
-                    // A multi-page image is re-encoded as a 1-bit CCITT4 TIFF and decoded again,
-                    // and that result is drawn.
+                    // A multi-page image is copied as the selected page alone, and that copy is
+                    // drawn (saving a multi-page TIFF to a stream crashes libgdiplus).
                     if (1 < sourceImage.GetFrameCount(FrameDimension.Page)) {
-                        using (var ms = new MemoryStream()) {
-                            //マルチページTIFFの最初の名を１つの画像にする処理
-                            EncoderParameters ep = new EncoderParameters(2);
-                            ImageCodecInfo ici = GetEncoderInfo("image/tiff");
-                            ep.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.ColorDepth, 1L);
-                            ep.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)EncoderValue.CompressionCCITT4);
-                            sourceImage.Save(ms, ici, ep);
-                            using (Bitmap source = (Bitmap)Image.FromStream(ms)) {
-                                DrawImage(graph, source, imageWidth, imageHeight, targetColor, TopMergin);
-                            }
+                        //マルチページTIFFの表示中のページを１つの画像にする処理
+                        using (Bitmap source = new Bitmap(sourceImage)) {
+                            DrawImage(graph, source, imageWidth, imageHeight, targetColor, TopMergin);
                         }
 
                     } else {
