@@ -36,6 +36,7 @@ namespace Tests
         static List<string> Start(string user, string sender, Action<RibbonForm1> check)
         {
             Setting("HasUpgraded", true);
+            Setting("IsNormal", true);
             Setting("teldeZaUser", user);
             Setting("teldeZaPassword", user);
             Setting("SenderName", sender);

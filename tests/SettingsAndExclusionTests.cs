@@ -134,6 +134,8 @@ namespace Tests
 
         void Start(bool withImage)
         {
+            // the open dialogs start in the last list folder, which an earlier test may have removed
+            Set("PrevAtesakiFolder", Directory.CreateDirectory(dir).FullName);
             form = new RibbonForm1();
             System.Windows.Forms.Timer timer = Answering();
             form.FormClosed += delegate { timer.Dispose(); };
