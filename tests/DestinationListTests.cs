@@ -15,6 +15,7 @@ using C1.Win.C1Ribbon;
 using Timer = System.Windows.Forms.Timer;
 using alleTia;
 using Xunit;
+using static Tests.WindowTest;
 
 namespace Tests
 {
@@ -25,8 +26,6 @@ namespace Tests
     public class DestinationListTests : IDisposable
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-        static readonly Type SettingsType = typeof(RibbonForm1).Assembly.GetType("alleTia.Properties.Settings");
-        static readonly object Settings = SettingsType.GetProperty("Default").GetValue(null);
         readonly string dir = Path.Combine(Path.GetTempPath(), "lists-" + Guid.NewGuid().ToString("N"));
         readonly List<string> seen = new List<string>();
         readonly Queue<string> files = new Queue<string>();
@@ -78,12 +77,6 @@ namespace Tests
         {
             DataTable rows = Db.GetRows("", "");
             return rows == null ? new List<string>() : rows.Rows.Cast<DataRow>().Select(r => r["FAX番号"] + "=" + r["エラー"]).ToList();
-        }
-
-        static void Pump(Func<bool> until, double seconds)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(seconds); !until() && DateTime.Now < end; Thread.Sleep(20))
-                Application.DoEvents();
         }
 
         // records a dialog (Mono keeps a message box's text in a private field) and answers it

@@ -14,14 +14,13 @@ using BizDraw.Core;
 using BizDraw.Objects;
 using C1.Win.C1Ribbon;
 using Xunit;
+using static Tests.WindowTest;
 
 namespace Tests
 {
     // 003_alleTia's fax-image controls and frame tab, driven in the main window as a user would.
     public class FaxPageTests : IDisposable
     {
-        static readonly Type SettingsType = typeof(RibbonForm1).Assembly.GetType("alleTia.Properties.Settings");
-        static readonly object Settings = SettingsType.GetProperty("Default").GetValue(null);
         const Common.TextFont G = Common.TextFont.G;
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         readonly string dir = Path.Combine(Path.GetTempPath(), "faxpage-" + Guid.NewGuid().ToString("N"));

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using alleTia;
 using Xunit;
+using static Tests.WindowTest;
 
 namespace Tests
 {
@@ -14,22 +15,10 @@ namespace Tests
     // Xvfb. Every dialog it shows is answered by closing it, and recorded.
     public class MainWindowTests
     {
-        static readonly Type SettingsType = typeof(RibbonForm1).Assembly.GetType("alleTia.Properties.Settings");
-        static readonly object Settings = SettingsType.GetProperty("Default").GetValue(null);
 
         static object Setting(string name) { return SettingsType.GetProperty(name).GetValue(Settings); }
         static void Setting(string name, object value) { SettingsType.GetProperty(name).SetValue(Settings, value); }
         static object Field(Form form, string name) { return typeof(RibbonForm1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form); }
-
-        static void Pump(Func<bool> until, int seconds)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!until() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
         // shows the window with the given customer number and sender name; returns the dialogs
         // seen (type name and title) while it starts, then runs check on the window and closes it

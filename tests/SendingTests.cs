@@ -13,6 +13,7 @@ using AtesakiDb;
 using alleTia;
 using C1.Win.C1Ribbon;
 using Xunit;
+using static Tests.WindowTest;
 
 namespace Tests
 {
@@ -23,7 +24,6 @@ namespace Tests
     public class SendingTests : IDisposable
     {
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-        static readonly Type SettingsType = typeof(RibbonForm1).Assembly.GetType("alleTia.Properties.Settings");
         static readonly Encoding Sjis = Encoding.GetEncoding(932);
         static readonly string[] Names = { "山田商店", "鈴木工業", "佐藤物産", "田中電機", "高橋製作所" };
 
@@ -63,16 +63,6 @@ namespace Tests
             return o.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
         }
         static string Text(object o, string name) { return ((Control)Get(o, name)).Text; }
-
-        static void Pump(Func<bool> until, double seconds)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!until() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
         // Answers what the window shows: a message box with its first button (Yes, OK), or No/Cancel
         // when its text holds _no; a preview with _preview; a folder dialog with the folder set.

@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using alleTia;
 using Xunit;
+using static Tests.WindowTest;
 
 namespace Tests
 {
@@ -19,8 +20,6 @@ namespace Tests
     public class SettingsAndExclusionTests : IDisposable
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-        static readonly Type SettingsType = typeof(RibbonForm1).Assembly.GetType("alleTia.Properties.Settings");
-        static readonly System.Configuration.ApplicationSettingsBase Settings = (System.Configuration.ApplicationSettingsBase)SettingsType.GetProperty("Default").GetValue(null);
 
         readonly string dir = Path.Combine(Path.GetTempPath(), "config-" + Guid.NewGuid().ToString("N"));
         readonly List<string> seen = new List<string>();
@@ -79,16 +78,6 @@ namespace Tests
             object item = F<object>(form, button);
             item.GetType().GetMethod("OnViewClick", Any).Invoke(item, new object[] { null });
             Pump(() => false, 0.3);
-        }
-
-        static void Pump(Func<bool> until, double seconds)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!until() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         void Answer(Form f)
