@@ -40,7 +40,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(_dir, "config"));
             Environment.SetEnvironmentVariable("IFAXM2F_DELAY", "1");
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            Set("HasUpgraded", true); Set("teldeZaUser", "12345"); Set("teldeZaPassword", "pw");
+            Set("HasUpgraded", true); Set("IsNormal", true); Set("DropOnExit", true); Set("AtesakiDbPath", ""); Set("teldeZaUser", "12345"); Set("teldeZaPassword", "pw");
             Set("SenderName", "Sender \"S\" \\"); Set("MailAddress", "me@example.com"); Set("SmtpAddress", "smtp.example.com");
             Set("FaxNumber", "03-9999-0000"); Set("SplitNum", 2m); Set("Interval", 30m); Set("PrevDouhouFolder", _dir);
             Set("SmtpPort", 25m); Set("SmtpAuth", false); Set("Cram", false); Set("Login", false); Set("Plain", false); Set("UseSmime", false);
