@@ -377,6 +377,10 @@ namespace Tests
             Assert.Equal(256, Result[8]["エラー"]);
             Assert.Equal(false, Result[8]["送信フラグ"]);
 
+            // the fax number itself is not edited in the grid
+            grid.CurrentCell = grid.Rows[8].Cells["FAX番号"];
+            Assert.False(grid.BeginEdit(true));
+
             // the excluded number's send flag can be set, the short number's not
             foreach (int row in new[] { 6, 2 })
             {
