@@ -23,6 +23,8 @@ namespace C1.Win.C1TrueDBGrid
         private bool _extendRightColumn;
         private bool _fetchRowStyles;
         private bool _binding;
+        // 結び付けた列を名前で。DataGridView が表示の時に列を作り直すと、その設定をここから移す。
+        private Dictionary<string, C1DataColumn> _fields = new Dictionary<string, C1DataColumn>();
         private bool _layingOut;
         private int _lastColumnWidth = 100;
         private bool _suppressAfterColEdit;
@@ -108,8 +110,10 @@ namespace C1.Win.C1TrueDBGrid
                         new C1DataColumn(this, col);
                     }
                 }
+                _fields.Clear();
                 foreach (DataGridViewColumn col in base.Columns)
                 {
+                    _fields[((C1DataColumn)col.Tag).DataField] = (C1DataColumn)col.Tag;
                     // チェックボックスは DataGridView に任せず、クリックとスペースキーでここで切り替える。
                     if (col is DataGridViewCheckBoxColumn)
                     {
@@ -197,6 +201,26 @@ namespace C1.Win.C1TrueDBGrid
             {
                 _layingOut = false;
             }
+        }
+
+        protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
+        {
+            base.OnColumnAdded(e);
+            C1DataColumn dc;
+            if (!_binding && _fields.TryGetValue(e.Column.DataPropertyName, out dc))
+            {
+                dc.Attach(e.Column);
+                e.Column.ReadOnly |= e.Column is DataGridViewCheckBoxColumn;
+                // 右端の列は、全部の列ができてから広げる。
+                _layingOut = true;
+            }
+        }
+
+        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        {
+            base.OnDataBindingComplete(e);
+            _layingOut = false;
+            applyLayout();
         }
 
         internal void ColumnVisibilityChanged()
