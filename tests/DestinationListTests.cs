@@ -404,6 +404,26 @@ namespace Tests
             Assert.Contains("[FAX番号] DESC", Db.SortCondition);
         }
 
+        // the grid is bound again after every edit; the rows in view stay where they were
+        [Fact]
+        public void AnEditInTheResultGridKeepsTheRowsInView()
+        {
+            Start();
+            Drop(Text("六十.csv", new[] { "会社名,FAX番号" }.Concat(Enumerable.Range(1, 60).Select(n => "会社" + n + ",03-5" + n.ToString("D3") + "-0000")).ToArray()));
+            Choose("cmbFAX2", 2);
+            Choose("cmbAtena1", 1);
+            Import();
+            C1.Win.C1TrueDBGrid.C1TrueDBGrid grid = C<C1.Win.C1TrueDBGrid.C1TrueDBGrid>("c1dbResult");
+            grid.FirstRow = 25;
+            grid.CurrentCell = grid.Rows[30].Cells["項目1"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "会社三十一";
+            grid.EndEdit();
+            Pump(() => false, 0.5);
+            Assert.Equal("会社三十一", Result[30]["項目1"]);
+            Assert.Equal(25, grid.FirstRow);
+        }
+
         [Fact]
         public void SavesAsBfsAndCsvAndOpensTheBfsFromTheRecentList()
         {

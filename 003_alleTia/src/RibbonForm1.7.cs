@@ -71,7 +71,7 @@ namespace alleTia
             // SetDataBinding.
             C1.Win.C1TrueDBGrid.SortDirEnum[] ColumnSortDirection = new C1.Win.C1TrueDBGrid.SortDirEnum[c1dbResult.Columns.Count];
 
-            int frstRow = dgvImportColums.FirstDisplayedScrollingRowIndex;
+            int frstRow = c1dbResult.FirstRow;
 
             for (colIdx = 0; colIdx < c1dbResult.Columns.Count; colIdx++)
             {
@@ -97,11 +97,11 @@ namespace alleTia
             // example when the list got shorter, so it falls back to the top.
             try
             {
-                dgvImportColums.FirstDisplayedScrollingRowIndex = frstRow;
+                c1dbResult.FirstRow = frstRow;
             }
             catch
             {
-                dgvImportColums.FirstDisplayedScrollingRowIndex = 0;
+                c1dbResult.FirstRow = 0;
             }
         }
 

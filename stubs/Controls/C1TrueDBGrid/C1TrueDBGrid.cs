@@ -275,6 +275,36 @@ namespace C1.Win.C1TrueDBGrid
             }
         }
 
+        /// <summary>一番上に見えている行</summary>
+        /// <remarks>
+        /// Mono の DataGridView は FirstDisplayedScrollingRowIndex がスクロールに付いてこず、値を入れてもスクロールしないので、
+        /// 縦のスクロールバーの位置で数え、スクロールバーを動かした時と同じ Mono の処理でスクロールさせる。
+        /// </remarks>
+        public int FirstRow
+        {
+            get
+            {
+                int offset = Math.Min(VerticalScrollBar.Value, VerticalScrollBar.Maximum - VerticalScrollBar.LargeChange + 1), row = 0;
+                while (row < base.RowCount - 1 && base.Rows[row].Height <= offset)
+                {
+                    offset -= base.Rows[row++].Height;
+                }
+                return row;
+            }
+            set
+            {
+                int offset = 0;
+                for (int row = 0; row < Math.Min(value, base.RowCount - 1); row++)
+                {
+                    offset += base.Rows[row].Height;
+                }
+                offset = Math.Max(0, Math.Min(offset, VerticalScrollBar.Maximum - VerticalScrollBar.LargeChange + 1));
+                System.Reflection.MethodInfo scroll = typeof(DataGridView).GetMethod("OnVScrollBarScroll", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                VerticalScrollBar.Value = offset;
+                scroll.Invoke(this, new object[] { VerticalScrollBar, new ScrollEventArgs(ScrollEventType.ThumbPosition, offset) });
+            }
+        }
+
         /// <summary>現在の列（データ表の列の番号）</summary>
         public int Col
         {
