@@ -78,18 +78,8 @@ namespace C1.Win.C1TrueDBGrid
         /// </summary>
         public void SetDataBinding(object dataSource, string dataMember, bool holdFields)
         {
-            Dictionary<string, C1DataColumn> held = new Dictionary<string, C1DataColumn>();
-            if (holdFields)
-            {
-                foreach (DataGridViewColumn col in base.Columns)
-                {
-                    C1DataColumn dc = col.Tag as C1DataColumn;
-                    if (dc != null && !held.ContainsKey(dc.DataField))
-                    {
-                        held.Add(dc.DataField, dc);
-                    }
-                }
-            }
+            Dictionary<string, C1DataColumn> held = holdFields ? _fields : new Dictionary<string, C1DataColumn>();
+            _fields = new Dictionary<string, C1DataColumn>();
             _binding = true;
             try
             {
@@ -107,13 +97,9 @@ namespace C1.Win.C1TrueDBGrid
                     }
                     else
                     {
-                        new C1DataColumn(this, col);
+                        dc = new C1DataColumn(this, col);
                     }
-                }
-                _fields.Clear();
-                foreach (DataGridViewColumn col in base.Columns)
-                {
-                    _fields[((C1DataColumn)col.Tag).DataField] = (C1DataColumn)col.Tag;
+                    _fields[dc.DataField] = dc;
                     // チェックボックスは DataGridView に任せず、クリックとスペースキーでここで切り替える。
                     if (col is DataGridViewCheckBoxColumn)
                     {
@@ -144,6 +130,7 @@ namespace C1.Win.C1TrueDBGrid
                     {
                         _dataSource = null;
                         base.DataSource = null;
+                        _fields.Clear();
                         _rowStyles.Clear();
                     }
                     finally
@@ -284,7 +271,7 @@ namespace C1.Win.C1TrueDBGrid
         {
             get
             {
-                int offset = Math.Min(VerticalScrollBar.Value, VerticalScrollBar.Maximum - VerticalScrollBar.LargeChange + 1), row = 0;
+                int offset = Math.Min(VerticalScrollBar.Value, scrollLimit()), row = 0;
                 while (row < base.RowCount - 1 && base.Rows[row].Height <= offset)
                 {
                     offset -= base.Rows[row++].Height;
@@ -298,11 +285,17 @@ namespace C1.Win.C1TrueDBGrid
                 {
                     offset += base.Rows[row].Height;
                 }
-                offset = Math.Max(0, Math.Min(offset, VerticalScrollBar.Maximum - VerticalScrollBar.LargeChange + 1));
+                offset = Math.Min(offset, scrollLimit());
                 System.Reflection.MethodInfo scroll = typeof(DataGridView).GetMethod("OnVScrollBarScroll", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 VerticalScrollBar.Value = offset;
                 scroll.Invoke(this, new object[] { VerticalScrollBar, new ScrollEventArgs(ScrollEventType.ThumbPosition, offset) });
             }
+        }
+
+        // 縦のスクロールバーが一番下まで行った時の位置
+        private int scrollLimit()
+        {
+            return Math.Max(0, VerticalScrollBar.Maximum - VerticalScrollBar.LargeChange + 1);
         }
 
         /// <summary>現在の列（データ表の列の番号）</summary>
