@@ -32,6 +32,7 @@ namespace Tests
         readonly Dictionary<string, Action<Form>> scripts = new Dictionary<string, Action<Form>>();
         readonly HashSet<Form> busy = new HashSet<Form>();
         Func<string, DialogResult?> answer = s => null;
+        Exception failed;
         RibbonForm1 form;
 
         public DestinationListTests()
@@ -65,7 +66,7 @@ namespace Tests
         static T Field<T>(object o, string name) { return (T)o.GetType().GetField(name, Any).GetValue(o); }
         static object Call(object o, string name, params object[] args) { return o.GetType().GetMethods(Any).First(x => x.Name == name && x.GetParameters().Length == args.Length).Invoke(o, args); }
         T C<T>(string name) { return Field<T>(form, name); }
-        void Click(string handler) { Call(form, handler, form, EventArgs.Empty); Pump(() => false, 0.3); }
+        void Click(string handler) { Call(form, handler, form, EventArgs.Empty); Pump(() => false, 0.3); if (failed != null) throw failed; }
         void Choose(string combo, int index) { C<ComboBox>(combo).SelectedIndex = index; }
         void Reply(string text, DialogResult r) { answer = s => s.Contains(text) ? r : (DialogResult?)null; }
         string State { get { return C<Button>("btnStart").Text; } }
@@ -91,10 +92,11 @@ namespace Tests
             seen.Add(what);
             if (scripts.TryGetValue(f.GetType().Name, out script))
             {
-                // worked by the test outside the timer's tick, so the dialogs it opens are answered too
+                // worked by the test outside the timer's tick, so the dialogs it opens are answered too; a
+                // script that fails closes its dialog, and the click that opened it raises the failure
                 busy.Add(f);
                 scripts.Remove(f.GetType().Name);
-                f.BeginInvoke((Action)(() => { script(f); busy.Remove(f); }));
+                f.BeginInvoke((Action)(() => { try { script(f); } catch (Exception e) { failed = e; f.Close(); } busy.Remove(f); }));
             }
             else if (f.GetType().Name == "DialogForm" && name != null)
             {
@@ -261,7 +263,8 @@ namespace Tests
             DataGridView merge = C<DataGridView>("dgvImportColums");
             Pick(merge, 1);
             Call(form, "dgvImportColums_CellContentClick", merge, new DataGridViewCellEventArgs(2, 0));
-            Assert.Equal(new object[] { 1, 2, 3 }, merge.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+            // the import reads the column's number, the cell shows its name
+            Assert.Equal(new[] { "1=会社名", "2=FAX番号", "3=担当者" }, merge.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + "=" + r.Cells[1].FormattedValue));
             Click("btnClearColumn_Click");
             Assert.True(merge.Rows[0].IsNewRow);
             Click("btnStart_Click");
@@ -296,20 +299,28 @@ namespace Tests
                 pick("cmbColumn2", 3);
                 pick("cmbCondition2", 4);
                 c("tbValue2").Text = "伊藤";
+                Action<Form, string> save = (d, name) => { d.Controls.Find("cmbName", true)[0].Text = name; ((Button)d.Controls.Find("btnOK", true)[0]).PerformClick(); };
                 foreach (string name in new[] { "仮", "株式会社か伊藤さん" })
                 {
-                    scripts["SaveConditionForm"] = d => { c = n => d.Controls.Find(n, true)[0]; c("cmbName").Text = name; ((Button)c("btnOK")).PerformClick(); };
+                    // a save without a name is refused, and the name dialog stays open for one
+                    scripts["SaveConditionForm"] = d => { save(d, ""); scripts["SaveConditionForm"] = e => save(e, name); };
                     ((Button)c("btnSaveCondition")).PerformClick();
-                    c = n => f.Controls.Find(n, true)[0];
                 }
-                pick("cmbSavedCondition", 0);
-                Reply("削除してもよろしいですか", DialogResult.OK);
-                ((Button)c("btnDeleteCondition")).PerformClick();
-                c("tbValue2").Text = "変更";
-                pick("cmbSavedCondition", 0);
-                ((Button)c("btnApplyCondition")).PerformClick();
-                saved = ((ComboBox)c("cmbSavedCondition")).Items.Cast<DataRowView>().Select(r => r["name_condition"].ToString()).ToList();
-                ((Button)c("btnOK")).PerformClick();
+                // 保存 and 削除 leave the dialog open: what follows each runs at a later tick
+                scripts["SetConditions"] = g =>
+                {
+                    pick("cmbSavedCondition", 0);
+                    Reply("削除してもよろしいですか", DialogResult.OK);
+                    ((Button)c("btnDeleteCondition")).PerformClick();
+                    scripts["SetConditions"] = h =>
+                    {
+                        c("tbValue2").Text = "変更";
+                        pick("cmbSavedCondition", 0);
+                        ((Button)c("btnApplyCondition")).PerformClick();
+                        saved = ((ComboBox)c("cmbSavedCondition")).Items.Cast<DataRowView>().Select(r => r["name_condition"].ToString()).ToList();
+                        ((Button)c("btnOK")).PerformClick();
+                    };
+                };
             };
             Click("btnAdvanceConditions_Click");
             Assert.Equal(new[] { "株式会社か伊藤さん" }, saved);
@@ -391,14 +402,14 @@ namespace Tests
             Assert.Equal(true, Result[6]["送信フラグ"]);
             Assert.Equal(false, Result[2]["送信フラグ"]);
 
-            // deleting the first 株式会社あいう makes its twin the original
+            // deleting the first 株式会社あいう and the row after it (the current one) makes its twin the original
             Reply("データを削除します", DialogResult.OK);
-            grid.CurrentCell = grid.Rows[0].Cells["FAX番号"];
-            grid.Rows[0].Selected = true;
+            grid.CurrentCell = grid.Rows[1].Cells["FAX番号"];
+            grid.Rows[0].Selected = grid.Rows[1].Selected = true;
             Call(grid, "OnKeyDown", new KeyEventArgs(Keys.Delete));
             Pump(() => false, 0.5);
-            Assert.Equal("0312345678=0", Rows()[3]);
-            Assert.Equal(9, Rows().Count);
+            Assert.Equal("0312345678=0", Rows()[2]);
+            Assert.Equal(8, Rows().Count);
 
             grid.Sort(grid.Columns["FAX番号"], ListSortDirection.Descending);
             Assert.Contains("[FAX番号] DESC", Db.SortCondition);

@@ -207,7 +207,9 @@ namespace Tests
 
             // font, size (fixed-size frames only), alignment
             Select(f[0], f[1]);
-            Choose(F<RibbonComboBox>("FontNameComboBox"), Common.FontName(G));
+            // picked from the names the font list shows
+            ComboBox fonts = All(form).OfType<ComboBox>().First(c => c.Items.Contains(Common.FontName(G)));
+            fonts.SelectedIndex = fonts.Items.IndexOf(Common.FontName(G));
             Assert.True(f[0].font == G && f[1].font == G && f[2].font != G);
             F<RibbonComboBox>("FontSizeComboBox").Text = "14";
             Call("FontSizeComboBox_ChangeCommitted", F<object>("FontSizeComboBox"), EventArgs.Empty);

@@ -273,11 +273,16 @@ namespace Tests
                 Enter(f, "tbRemarks", "test 変更");
                 Push(f, "btnUpdate");
                 Assert.Equal("test 変更", grid.Rows[before + 1].Cells["備考"].Value);
+                // a number the other entry holds is refused
+                grid.CurrentCell = grid.Rows[before + 1].Cells["ファックス番号"];
+                Enter(f, "tbFax", "03-5555-1111");
+                Push(f, "btnUpdate");
                 grid.CurrentCell = grid.Rows[before].Cells["ファックス番号"];
                 Push(f, "btnDelete");
                 Assert.Equal(before + 1, grid.Rows.Count);
                 Push(f, "btnClose");
             });
+            Assert.Contains(seen, s => s.Contains("03-5555-1111は既に登録されています"));
             Assert.Contains(seen, s => s.Contains("03-5555-1111を削除してもよろしいですか"));
 
             // import from the ribbon: the FAX column is found after the name column; the header, a bad

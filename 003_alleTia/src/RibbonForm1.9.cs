@@ -825,6 +825,21 @@ namespace alleTia
         }
 
         /// <summary>
+        /// Mono の DataGridViewComboBoxCell は値（列の番号）をそのまま表示するので、項目の表示の文字（列の名前）にする
+        /// </summary>
+        private void dgvImportColums_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            foreach (DataRow column in dataColumnTable.Rows)
+            {
+                if (e.ColumnIndex == 1 && e.Value is int && (int)column[1] == (int)e.Value)
+                {
+                    e.Value = column[0];
+                    e.FormattingApplied = true;
+                }
+            }
+        }
+
+        /// <summary>
         /// 差し込む項目のドロップダウンで選んだら、すぐに確定させる
         /// </summary>
         private void SetComboBoxEventHandler(DataGridView dgv, DataGridViewComboBoxEditingControl combo, bool flag)
@@ -838,7 +853,8 @@ namespace alleTia
             {
                 combo.SelectionChangeCommitted += new EventHandler(dataGridViewComboBox_SelectionChangeCommitted);
                 dataGridViewComboBox = combo;
-                if (dgv.IsCurrentCellInEditMode)
+                // セルの位置に置かれて見えてから開く（EditingControlShowing の時はまだ左上にあって見えない）
+                if (dgv.IsCurrentCellInEditMode && combo.Visible)
                 {
                     combo.DroppedDown = true;
                 }

@@ -49,7 +49,6 @@ namespace alleTia
             if (name == "")
             {
                 MessageBox.Show(this, "抽出条件の名前を入力してください。", "操作の確認", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                this.DialogResult = DialogResult.None;
                 return;
             }
 
@@ -71,7 +70,6 @@ namespace alleTia
             if (0 < id && MessageBox.Show(this, string.Format("{0}は既にあります。上書きしてもよろしいですか？", name),
                 "操作の確認", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
             {
-                this.DialogResult = DialogResult.None;
                 return;
             }
 

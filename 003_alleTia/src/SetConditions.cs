@@ -486,8 +486,8 @@ namespace alleTia
                 // The list is rebuilt so the new or updated entry appears.
                 this.ResetCondtionCombobox();
             }
-            // The designer gives this button DialogResult.Cancel. Resetting it to None keeps the
-            // modal dialog open after a save.
+            // The button has no DialogResult of its own (under Mono one closes the modal dialog
+            // before this handler runs), so with None the dialog stays open after a save.
             this.DialogResult = DialogResult.None;
         }
 
@@ -513,8 +513,7 @@ namespace alleTia
                 this.db.DeleteConditions( id );
                 this.ResetCondtionCombobox();
             }
-            // As with save, the button's designer DialogResult is Cancel, so this keeps the dialog
-            // open.
+            // As with save, this keeps the dialog open.
             this.DialogResult = DialogResult.None;
         }
 
@@ -913,7 +912,6 @@ namespace alleTia
             // btnSaveCondition
             // 
             this.btnSaveCondition.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.btnSaveCondition.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnSaveCondition.Location = new System.Drawing.Point(12, 190);
             this.btnSaveCondition.Name = "btnSaveCondition";
             this.btnSaveCondition.Size = new System.Drawing.Size(151, 23);
@@ -937,7 +935,6 @@ namespace alleTia
             // btnDeleteCondition
             // 
             this.btnDeleteCondition.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
-            this.btnDeleteCondition.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnDeleteCondition.Enabled = false;
             this.btnDeleteCondition.Location = new System.Drawing.Point(169, 190);
             this.btnDeleteCondition.Name = "btnDeleteCondition";

@@ -1071,6 +1071,7 @@ namespace alleTia
             this.dgvImportColums.CellContentClick += new DataGridViewCellEventHandler(this.dgvImportColums_CellContentClick);
             this.dgvImportColums.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.dgvImportColums_EditingControlShowing);
             this.dgvImportColums.CellEndEdit += new DataGridViewCellEventHandler(this.dgvImportColums_CellEndEdit);
+            this.dgvImportColums.CellFormatting += new DataGridViewCellFormattingEventHandler(this.dgvImportColums_CellFormatting);
         }
 
         private void dgvImportColums_Resize(object sender, System.EventArgs e)

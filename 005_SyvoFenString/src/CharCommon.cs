@@ -127,8 +127,10 @@ namespace SyvoFen.String
 		private static string ToWide(string before)
 		{
 			// This is a round trip through Wide and back to Narrow. If the result equals the
-			// input, the whole run can be converted at once.
-			string after = Strings.StrConv(before, VbStrConv.Wide);
+			// input, the whole run can be converted at once. A mark that cannot join the kana
+			// before it may come out as a combining mark (U+3099, U+309A), which Shift_JIS does
+			// not hold; it is made a mismatch, so the loop below writes it as ゛ or ゜.
+			string after = Strings.StrConv(before, VbStrConv.Wide).Replace('\u3099', '\u309B').Replace('\u309A', '\u309C');
 			string hankaku = Strings.StrConv(after, VbStrConv.Narrow);
 			if (before != hankaku) {
 				int i;

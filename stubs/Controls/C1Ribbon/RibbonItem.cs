@@ -34,7 +34,14 @@ namespace C1.Win.C1Ribbon
         public virtual string Text
         {
             get { return text; }
-            set { text = value; UpdateViews(); }
+            set
+            {
+                text = value;
+                UpdateViews();
+                // コンボボックスの項目の文字は、コンボボックスのビューが表示している
+                foreach (RibbonItemCollection list in containers)
+                    if (list.Owner is RibbonComboBox) ((RibbonComboBox)list.Owner).OnItemsChanged();
+            }
         }
 
         /// <summary>

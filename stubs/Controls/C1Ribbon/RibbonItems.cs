@@ -315,7 +315,7 @@ namespace C1.Win.C1Ribbon
             if (SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty);
         }
 
-        void OnItemsChanged()
+        internal void OnItemsChanged()
         {
             foreach (Control v in views.ToArray())
             {

@@ -258,7 +258,17 @@ namespace C1.Win.C1TrueDBGrid
                 {
                     return;
                 }
+                // 現在のセルを動かすと DataGridView は選択を外すが、C1 は選んだ行をそのまま残す。
+                List<DataGridViewRow> selected = new List<DataGridViewRow>();
+                foreach (DataGridViewRow r in base.SelectedRows)
+                {
+                    selected.Add(r);
+                }
                 CurrentCell = base.Rows[row].Cells[col];
+                foreach (DataGridViewRow r in selected)
+                {
+                    r.Selected = true;
+                }
             }
         }
 
