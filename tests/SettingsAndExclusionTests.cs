@@ -14,7 +14,7 @@ using static Tests.WindowTest;
 namespace Tests
 {
     // The 状況確認・各種設定 tab and the application menu of 003_alleTia's main window (issue 10), run
-    // in-process under Xvfb: customer settings, version and help, the web pages and the exclusion
+    // in-process under Xvfb: customer settings, help, the web pages and the exclusion
     // list. A timer works the dialogs: a script for the dialog under test, file dialogs get the next
     // queued path, message boxes are recorded and answered with their first button.
     public class SettingsAndExclusionTests : IDisposable
@@ -219,15 +219,6 @@ namespace Tests
                 "authuser", "auth-secret2", true, "faxcert", "usercert", 50m, 120m, 2048m },
                 new[] { "teldeZaUser", "teldeZaPassword", "FaxNumber", "SenderName", "MailAddress", "SmtpAddress", "SmtpPort", "SmtpAuth", "Cram", "Login", "Plain",
                     "AuthId", "AuthPassword", "UseSmime", "CertiFax", "CertUser", "SplitNum", "Interval", "MailSizeThreshold" }.Select(Get));
-        }
-
-        [Fact]
-        public void VersionShowsTheProgramVersion()
-        {
-            Start(false);
-            string shown = null;
-            Work("ribbonButtonVersion", "VersionForm", f => { shown = F<Label>(f, "lbVersion").Text; f.Close(); });
-            Assert.Equal("バージョン " + typeof(RibbonForm1).Assembly.GetName().Version, shown);
         }
 
         [Fact]

@@ -1168,10 +1168,7 @@ namespace alleTia
 
         private void ribbonButtonVersion_Click(object sender, EventArgs e)
         {
-            using (VersionForm form = new VersionForm())
-            {
-                form.ShowDialog(this);
-            }
+            MessageBox.Show(this, string.Format("{0}{1}バージョン {2}", TITLE, Environment.NewLine, GetType().Assembly.GetName().Version), TITLE, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void ribbonButtonHelp_Click(object sender, EventArgs e)
