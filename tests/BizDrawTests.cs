@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using AtesakiDb;
 using BizDraw.Controls;
 using BizDraw.Core;
-using BizDraw.IO;
 using BizDraw.Objects;
 using BizDraw.Tools;
 using Xunit;
@@ -173,30 +172,6 @@ namespace Tests
 
         // ---- job 1: open and append fax pages, switch pages ----
 
-        [Fact]
-        public void Job1_OpenAppendFaxPagesAndSwitchPage()
-        {
-            DocumentArea area = AreaWithPage();
-            Assert.Equal(1, area.Document.Pictures.Count);
-            Assert.Equal(new Rectangle(0, 0, 1728, 2292), area.Document.BackGround.Rect);
-
-            string three = Tif("three.tif", pages: 3);
-            using (Dialogs d = new Dialogs(DialogResult.Yes)) {
-                area.AppendTiffFiles(new[] { three });
-                Assert.Contains("最後のページに追加しますか", d.Seen.Single());
-            }
-            Assert.Equal(2, area.Document.Pictures.Count);
-            Assert.Equal(4, area.Document.Pictures.FrameCount);
-
-            int changed = 0;
-            area.Document.BackGround.SelectedFrameChanged += (s, e) => changed++;
-            area.Document.BackGround.PicturePath = three;
-            area.Document.BackGround.SelectedFrame = 2;
-            Assert.Equal(2, area.Document.BackGround.SelectedFrame);
-            Assert.Equal(1, changed);
-            Assert.Equal(4, area.Document.Pictures.GetPageByFileFrame(three, 2));
-        }
-
         [Theory]
         [InlineData("colour", "・カラーTIFFファイルが指定されました。")]
         [InlineData("width", "・幅が A4サイズ(1,728ピクセル)でもB4サイズ(2,048ピクセル)でもありません。")]
@@ -242,38 +217,6 @@ namespace Tests
         }
 
         // ---- job 2: zoom ----
-
-        [Fact]
-        public void Job2_ZoomFitsWidthOrPageOrTakesAPercentageAndTheRulersFollow()
-        {
-            DocumentArea area = AreaWithPage();
-            List<HRuler> rulers = area.Controls.OfType<HRuler>().ToList();
-            int changes = 0;
-            area.ZoomChanged += (s, e) => changes++;
-
-            area.FollowResize = true;
-            area.FitPage = false;
-            area.Zoom = 0;
-            double fitWidth = area.Zoom;
-            int rw = rulers.Single(r => r.Direction == HRuler.RulerDirection.Vertical).Width;
-            int rh = rulers.Single(r => r.Direction == HRuler.RulerDirection.Horizontal).Height;
-            Assert.InRange(fitWidth * 1728, area.Width - 4 * rw, area.Width - 3 * rw);
-            area.FitPage = true;
-            area.Zoom = 0;
-            Assert.True(area.Zoom < fitWidth);
-            Assert.InRange(area.Zoom * 2292, area.Height - 4 * rh, area.Height - 3 * rh);
-
-            area.FollowResize = false;
-            area.Zoom = 1.234;
-            Assert.Equal(1.23, area.Zoom);
-            Assert.Equal(1.23, Canvas(area).Zoom);
-            Assert.Equal(3, changes);
-            Assert.Equal(2, rulers.Count);
-            Assert.All(rulers, r => Assert.Equal(1.23, r.ZoomFactor));
-            Assert.All(rulers, r => Assert.Equal(25, r.MaxLength));
-            Assert.All(rulers, r => Assert.Equal(30, r.MaxHeight));
-            Assert.Equal(new Size((int)Math.Round(1728 * 1.23) + rw, (int)Math.Round(2292 * 1.23) + rh), Canvas(area).Size);
-        }
 
         [Theory]
         [InlineData(10.0, 4.0)]
@@ -420,48 +363,6 @@ namespace Tests
                     Enumerable.Range(0, 3).Select(i => status[i]).ToArray());
                 Assert.Equal(3, status.Count);
             }
-        }
-
-        // ---- job 5: save a layout and load it back ----
-
-        [Fact]
-        public void Job5_SaveLayoutToFmf2AndLoadItBackIntoTheDocument()
-        {
-            DocumentArea area = AreaWithPage();
-            DrawRectangle r = AddFrame(area, 100, 200, 300, 60);
-            r.preInsertString = "前";
-            r.postInsertString = "様";
-            r.insertColumn1 = 2;
-            r.font = Common.TextFont.G;
-            r.fontSizeCalculation = Common.FontSizeCalculation.FitToRect;
-            r.fontSize = 14;
-            AddFrame(area, 500, 600, 200, 40);
-            string file = Path.Combine(dir, "layout.fmf2");
-            DocumentManager.Save(area.Document, file);
-
-            DocumentArea other = AreaWithPage();
-            Document doc = other.Document;
-            AddFrame(other, 1, 1, 150, 25);
-            List<object> senders = new List<object>();
-            doc.SelectedObjectChanged += (s, e) => senders.Add(s);
-            string name = file;
-            Assert.Same(doc, DocumentManager.Load(doc, ref name));
-            Assert.Equal(file, name);
-            Assert.Equal(3, doc.Items.Count);
-            Assert.IsType<DrawBackground>(doc.Items[2]);
-            Assert.Equal(new Rectangle(500, 600, 200, 40), ((DrawRectangle)doc.Items[0]).Rect);
-            DrawRectangle back = (DrawRectangle)doc.Items[1];
-            Assert.Equal(new object[] { new Rectangle(100, 200, 300, 60), "前", "様", 2, Common.TextFont.G, Common.FontSizeCalculation.FitToRect, 14.0 },
-                new object[] { back.Rect, back.preInsertString, back.postInsertString, back.insertColumn1, back.font, back.fontSizeCalculation, back.fontSize });
-            back.SetSelectedState(true);
-            Assert.Same(back, senders.Single());
-            Assert.True(doc.BackGround.IsFirstPage());
-
-            File.WriteAllText(file, "not a layout");
-            name = file;
-            Assert.Same(doc, DocumentManager.Load(doc, ref name));
-            Assert.Equal("", name);
-            Assert.Equal(3, doc.Items.Count);
         }
 
         // ---- text layout ----

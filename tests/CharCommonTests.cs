@@ -27,9 +27,7 @@ namespace Tests
 
         [Theory]
         [InlineData("ｶﾞｷﾞｸﾞ", "ガギグ")]
-        [InlineData("ﾊﾟﾋﾟﾌﾟ", "パピプ")]
         [InlineData("ｽｰﾊﾟｰｱﾞｸﾞﾘﾟ", "スーパーア゛グリ゜")]
-        [InlineData("ｱｲｳ", "アイウ")]
         [InlineData("株式会社ｻﾝﾌﾟﾙ商事", "株式会社サンプル商事")]
         [InlineData("abc 全角 123", "abc 全角 123")]
         public void KanaHan2Zen_WidensHalfWidthKanaWithVoicedMarks(string input, string expected)

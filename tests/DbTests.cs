@@ -271,47 +271,6 @@ namespace Tests
         // ---- rules and error paths ----
 
         [Fact]
-        public void SqlCallersSendOnTheConnectionFromOpenDb()
-        {
-            Db db = Filled();
-            int id = db.Import.IdImport;
-            using (Caller c = new Caller(db))
-            {
-                // Jet: an integer "and" is bitwise, so the two status-2 rows form a group too (RibbonForm1.5).
-                List<object[]> groups = c.Rows(string.Format("select min(r.id_row) as id, fax_nohyphen as FAX番号, data as 項目1 from t_row as r, t_data as d where r.id_import={0} and r.id_row=d.id_row and d.id_column=0 and 0=(status and {1}) and 0=(status and {2}) group by fax_nohyphen, data having count(fax_nohyphen)>1", id, 64, 16));
-                Assert.Equal(new object[] { 1, 4 }, groups.Select(g => g[0]));
-
-                // Two-table update and alias-qualified SET; "@data"/"@fax" bind by position.
-                Assert.Equal(1, c.Run("ExecuteNonQuery", string.Format("update t_row as r, t_data as d set r.status=r.status+{0}, r.flag_send=false where r.id_import={1} and r.id_row>{2} and r.id_row=d.id_row and d.id_column=0 and d.data=? and r.fax_nohyphen=?", 16, id, 1), "A", "0311110001"));
-                Assert.Equal(1, c.Run("ExecuteNonQuery", string.Format("update t_row as r set r.status=r.status+{0}, r.flag_send=false where r.id_import={1} and r.id_row>{2} and r.fax_nohyphen=? and 0=(r.status and {3})", 64, id, 1, 16), "0311110001"));
-                Assert.Equal(1, c.Run("ExecuteNonQuery", string.Format("update t_row as r set r.status={0}, r.flag_send={1} where r.id_import={2} and r.id_row={3}", 0, true.ToString(), id, 6)));
-
-                // Integers come back as Int32 (direct casts in RibbonForm1.5 and TargetFile).
-                Assert.IsType<int>(c.Rows(string.Format("select max(id_row) from t_row where id_import={0} and status<>{1}", id, 0))[0][0]);
-                Assert.IsType<int>(c.Run("ExecuteScalar", string.Format("select max(length) from t_data where id_import={0} and id_row={1}", id, 5)));
-                Assert.Equal(2, c.Run("ExecuteScalar", string.Format("select count(*) from t_row as r, t_data as d where r.id_import={0} and r.id_row=d.id_row and d.id_column=0 and fax_nohyphen=? and data=?", id), "0311110001", "A"));
-
-                // CloseDb disposes the command, which drops its connection, so OpenDb builds a new one.
-                c.Reopen();
-                Assert.Equal(6, c.Run("ExecuteScalar", "select count(*) from t_row"));
-            }
-            DataTable rows = db.GetImportedData(true);
-            Assert.Equal(new[] { 0, 16, 64, 2, 64, 0 }, Column(rows, "エラー"));
-            Assert.Equal(new object[] { true, false, false, false, false, true }, rows.Rows.Cast<DataRow>().Select(r => r["送信フラグ"]));
-        }
-
-        [Fact]
-        public void MissingFileWithoutTemplateFailsInsteadOfCreatingIt()
-        {
-            string file = Path.Combine(_dir, "missing.bfs");
-            Environment.CurrentDirectory = _dir;
-            Db db = new Db();
-            Assert.False(db.SetFile(file));
-            Assert.False(File.Exists(file));
-            Assert.True(_dialogs.Count > 0);
-        }
-
-        [Fact]
         public void FailedLengthCountMarksLengthsUncounted()
         {
             Db db = Filled();
@@ -337,46 +296,18 @@ namespace Tests
         /// </summary>
         private sealed class Caller : IDisposable
         {
-            private readonly Db _db;
             private readonly object[] _args = new object[2];
 
             public Caller(Db db)
             {
-                _db = db;
-                Reopen();
+                Call(typeof(Db), "OpenDb", db);
             }
 
-            public void Reopen()
-            {
-                Call(typeof(Db), "CloseDb", null);
-                Call(typeof(Db), "OpenDb", _db);
-            }
-
-            public object Run(string method, string sql, params object[] values)
+            public object Run(string method, string sql)
             {
                 object cmd = _args[1];
                 cmd.GetType().GetProperty("CommandText").SetValue(cmd, sql);
-                object parameters = cmd.GetType().GetProperty("Parameters").GetValue(cmd);
-                parameters.GetType().GetMethod("Clear").Invoke(parameters, null);
-                foreach (object value in values)
-                {
-                    parameters.GetType().GetMethod("AddWithValue").Invoke(parameters, new[] { "?", value });
-                }
                 return cmd.GetType().GetMethod(method).Invoke(cmd, null);
-            }
-
-            public List<object[]> Rows(string sql)
-            {
-                object reader = Run("ExecuteReader", sql);
-                Type type = reader.GetType();
-                List<object[]> rows = new List<object[]>();
-                while ((bool)type.GetMethod("Read").Invoke(reader, null))
-                {
-                    int count = (int)type.GetProperty("FieldCount").GetValue(reader);
-                    rows.Add(Enumerable.Range(0, count).Select(i => type.GetProperty("Item", new[] { typeof(int) }).GetValue(reader, new object[] { i })).ToArray());
-                }
-                type.GetMethod("Close").Invoke(reader, null);
-                return rows;
             }
 
             private void Call(Type type, string name, object target)

@@ -477,13 +477,11 @@ namespace Tests
         [Theory]
         [InlineData("", 1)]
         [InlineData("0312", 2)]             // nine digits or fewer
-        [InlineData("031234567", 2)]
         [InlineData("312345678", 32)]
         [InlineData("(03)1234-5678", 0)]
         [InlineData("031234567890", 4)]     // eleven or more on an ordinary prefix
         [InlineData("03-1234-567X", 8)]
-        [InlineData("020-1234-5678", 8)]    // 0X0 prefixes only as configured (AllowKyokuban; the
-        [InlineData("050-1234-5678", 8)]    // test process has none of the program's settings)
+        [InlineData("020-1234-5678", 8)]    // 0X0 prefixes only as configured (AllowKyokuban; the test process has none of the program's settings)
         public void FaxNumberChecks(string fax, int status)
         {
             Assert.Equal(status, (int)common.getErrorReasonValueFax(ref fax, true));

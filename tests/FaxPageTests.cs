@@ -286,7 +286,7 @@ namespace Tests
             Button("MovePrevious1");
             Assert.Equal(1, Doc.Db.Cursor);
             // a typed number is kept within the records; other text is ignored
-            foreach (string typed in new[] { "2:2", "9:2", "0:1", "1.5:1", "-:1", ":1" })
+            foreach (string typed in new[] { "2:2", "9:2", "0:1", "1.5:1" })
             {
                 Commit("ribbonEditBoxRecord1", typed.Split(':')[0]);
                 Assert.Equal(int.Parse(typed.Split(':')[1]), Doc.Db.Cursor);

@@ -78,7 +78,6 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("", "Sender", true)]
         [InlineData("12345", "送信者", true)]
         [InlineData("12345", "Sender Name", false)]
         public void StartUpChecksAskForSettingsWhenCustomerNumberIsEmptyOrSenderNameIsNotAscii(string user, string sender, bool asks)

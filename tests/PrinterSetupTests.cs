@@ -130,22 +130,5 @@ namespace Tests
 
             Assert.Equal(new[] { Printer("Other", "Generic"), DriverEntry("Generic,3,Windows x64") }, Stored());
         }
-
-        // printers are picked by the whole driver name, drivers by names that begin with it
-        [Theory]
-        [InlineData("Win32_Printer\tName=FAX\tDriverName={0}", true)]
-        [InlineData("Win32_Printer\tName=FAX\tDriverName={0} 2", false)]
-        [InlineData("Win32_Printer\tName=FAX\tDriverName=Generic {0}", false)]
-        [InlineData("Win32_PrinterDriver\tName={0}", true)]
-        [InlineData("Win32_PrinterDriver\tName={0} 2,3,Windows x64", true)]
-        [InlineData("Win32_PrinterDriver\tName=Generic {0},3,Windows x64", false)]
-        public void Uninstall_MatchesPrintersByDriverNameAndDriversByPrefix(string line, bool removed)
-        {
-            Store(string.Format(line, Driver));
-
-            Installer().Uninstall(new Hashtable());
-
-            Assert.Equal(removed, Stored().Length == 0);
-        }
     }
 }

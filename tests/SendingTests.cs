@@ -169,19 +169,21 @@ namespace Tests
                 Assert.NotEqual(Color.Red, label.ForeColor);
                 Assert.True(send.Enabled);
 
-                // the last day offered is the end's day; an hour past the end turns the range red
+                // the last day offered is the end's day; an hour outside the range turns it red: the
+                // hour past the end, or, when the end is at 23時 (started at 23時, so the start is at
+                // 01時 or 02時), the hour before the start on the first day offered
                 month.SelectedIndex = month.Items.Count - 1;
                 Assert.Equal(max.ToString("dd日"), day.Items[day.Items.Count - 1].Text);
                 day.SelectedIndex = day.Items.Count - 1;
                 hour.SelectedIndex = max.Hour;
                 Assert.Equal(0, Call(form, "CheckValidSendDateTime"));
-                if (max.Hour < 23)
-                {
-                    hour.SelectedIndex = max.Hour + 1;
-                    Assert.Equal(1, Call(form, "CheckValidSendDateTime"));
-                    Assert.Equal(Color.Red, label.ForeColor);
-                    Assert.False(send.Enabled);
-                }
+                bool late = max.Hour < 23;
+                month.SelectedIndex = late ? month.Items.Count - 1 : 0;
+                day.SelectedIndex = late ? day.Items.Count - 1 : 0;
+                hour.SelectedIndex = late ? max.Hour + 1 : min.Hour - 1;
+                Assert.Equal(late ? 1 : -1, Call(form, "CheckValidSendDateTime"));
+                Assert.Equal(Color.Red, label.ForeColor);
+                Assert.False(send.Enabled);
 
                 toggle.Pressed = false;
                 Assert.Equal(-1, hour.SelectedIndex);

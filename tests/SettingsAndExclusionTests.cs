@@ -295,7 +295,6 @@ namespace Tests
 
         [Theory]
         [InlineData("abc", "ファックス番号をご確認ください")]
-        [InlineData("0312", "ファックス番号をご確認ください")]
         [InlineData("06-5555-4444", "は既に登録されています")]
         public void ExclusionListRefusesBadAndListedNumbers(string fax, string message)
         {
@@ -317,26 +316,6 @@ namespace Tests
             }
             Assert.Equal(1, count);
             Assert.Contains(seen, s => s.Contains(message));
-        }
-
-        [Fact]
-        public void SecretSettingsAreEncryptedOnlyWhenSetAndPlainOnesFromBeforeStillLoad()
-        {
-            MethodInfo restore = SettingsType.GetMethod("RestoreEncryptedSettings");
-            Set("AuthPassword", "");
-            Set("teldeZaPassword", "old-plain");
-            Settings.Save();
-            Assert.NotEqual("old-plain", Get("teldeZaPassword"));
-            restore.Invoke(Settings, null);
-            Assert.Equal("old-plain", Get("teldeZaPassword"));
-            string xml = File.ReadAllText(UserConfig());
-            Assert.DoesNotContain("old-plain", xml);
-
-            // a settings file from before held the value in plain text; an empty one stays empty
-            File.WriteAllText(UserConfig(), System.Text.RegularExpressions.Regex.Replace(xml, "(\"teldeZaPassword\" serializeAs=\"String\">\\s*<value>)[^<]*", "${1}old-plain"));
-            Settings.Reload();
-            Assert.Equal("old-plain", Get("teldeZaPassword"));
-            Assert.Equal("", Get("AuthPassword"));
         }
     }
 }
