@@ -829,12 +829,17 @@ namespace alleTia
         /// </summary>
         private void dgvImportColums_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
+            if (e.ColumnIndex != 1 || !(e.Value is int))
+            {
+                return;
+            }
             foreach (DataRow column in dataColumnTable.Rows)
             {
-                if (e.ColumnIndex == 1 && e.Value is int && (int)column[1] == (int)e.Value)
+                if ((int)column[1] == (int)e.Value)
                 {
                     e.Value = column[0];
                     e.FormattingApplied = true;
+                    break;
                 }
             }
         }
