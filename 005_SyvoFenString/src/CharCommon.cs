@@ -245,6 +245,7 @@ namespace SyvoFen.String
 			}
 			catch (Exception)
 			{
+				return false;
 			}
 			return true;
 		}
@@ -277,10 +278,10 @@ namespace SyvoFen.String
 				case 2:
 					//全角文字は2バイトで判断
 					int val = (byte)chars[0] * 256 + (byte)chars[1];
-					if ((0x889F <= val && val <= 0x9872) || (0x989F <= val && val <= 0x9FFC))
+					if ((0x889F <= val && val <= 0x9872))
 						//第一水準漢字
 						res = CharCommon.CharacterType.KanjiType1;
-					else if ((0xE040 <= val && val <= 0xEAA4))
+					else if ((0x989F <= val && val <= 0x9FFC) || (0xE040 <= val && val <= 0xEAA4))
 						//第二水準漢字
 						res = CharCommon.CharacterType.KanjiType2;
 					else if ((0x829F <= val && val <= 0x82F1))

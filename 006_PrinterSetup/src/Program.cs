@@ -53,10 +53,9 @@ namespace PrinterSetup
             }
             catch (Exception ex)
             {
-                System.Console.WriteLine(ex.Message);
-
-                // On any WMI failure the message and the driver installer are skipped.
-                return;
+                // On any WMI failure the message and the driver installer are skipped, and the
+                // failure is reported to the installer host.
+                throw new InstallException(ex.Message, ex);
             }
 
             if (flag)
