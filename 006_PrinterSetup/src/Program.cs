@@ -40,11 +40,13 @@ namespace PrinterSetup
                 SelectQuery oSelectQuery = new SelectQuery();
                 oSelectQuery.QueryString = String.Format("SELECT * FROM Win32_Printer WHERE DriverName='{0}'", DriverName);
 
-                ManagementObjectSearcher oObjectSearcher = new ManagementObjectSearcher(oManagementScope, oSelectQuery);
-                ManagementObjectCollection oObjectCollection = oObjectSearcher.Get();
-                // No printer uses the driver, so any installed copy is a leftover that can be
-                // removed before reinstalling.
-                flag = (oObjectCollection.Count == 0);
+                using (ManagementObjectSearcher oObjectSearcher = new ManagementObjectSearcher(oManagementScope, oSelectQuery))
+                using (ManagementObjectCollection oObjectCollection = oObjectSearcher.Get())
+                {
+                    // No printer uses the driver, so any installed copy is a leftover that can be
+                    // removed before reinstalling.
+                    flag = (oObjectCollection.Count == 0);
+                }
 
                 if (flag)
                 {
@@ -120,16 +122,17 @@ namespace PrinterSetup
 
                 oSelectQuery.QueryString = Query;
 
-                ManagementObjectSearcher oObjectSearcher = new ManagementObjectSearcher(oManagementScope, oSelectQuery);
-                ManagementObjectCollection oObjectCollection = oObjectSearcher.Get();
-
-                if (oObjectCollection.Count != 0)
+                using (ManagementObjectSearcher oObjectSearcher = new ManagementObjectSearcher(oManagementScope, oSelectQuery))
+                using (ManagementObjectCollection oObjectCollection = oObjectSearcher.Get())
                 {
-                    foreach (ManagementObject oItem in oObjectCollection)
+                    if (oObjectCollection.Count != 0)
                     {
-                        oItem.Delete();
-                        blnRet = true;
+                        foreach (ManagementObject oItem in oObjectCollection)
+                        {
+                            oItem.Delete();
+                            blnRet = true;
 
+                        }
                     }
                 }
             }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace System.Management
 {
-    internal class ManagementObjectCollection : IEnumerable
+    internal class ManagementObjectCollection : IEnumerable, IDisposable
     {
         List<ManagementObject> objects;
 
@@ -21,6 +21,11 @@ namespace System.Management
         public IEnumerator GetEnumerator()
         {
             return objects.GetEnumerator();
+        }
+
+        // 検索結果は一覧を持つだけで、放す資源はない
+        public void Dispose()
+        {
         }
     }
 }

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 
 namespace System.Management
 {
-    internal class ManagementObjectSearcher
+    internal class ManagementObjectSearcher : IDisposable
     {
         static readonly Regex Wql = new Regex(@"^\s*SELECT\s+\*\s+FROM\s+(\w+)(?:\s+WHERE\s+(\w+)\s*(=|LIKE)\s*'([^']*)')?\s*$", RegexOptions.IgnoreCase);
 
@@ -64,6 +64,11 @@ namespace System.Management
                 }
             }
             return new ManagementObjectCollection(found);
+        }
+
+        // 検索は WmiStore をその都度読むだけで、放す資源はない
+        public void Dispose()
+        {
         }
     }
 }
