@@ -385,5 +385,104 @@ namespace Tests
             Assert.True(detail.tooSmallFont);
             Assert.InRange(detail.fontSize, 0.1, 5);
         }
+
+        // ---- layouts saved and opened, paste, the page list, the background, pictures ----
+
+        [Fact]
+        public void SavedLayoutOpensAgainWithItsFramesAlsoWhenThePageFileIsGone()
+        {
+            DocumentArea area = AreaWithPage();
+            DrawRectangle r = AddFrame(area, 100, 200, 600, 120);
+            r.preInsertString = "御中 ";
+            r.insertColumn1 = 1;
+            string file = Path.Combine(dir, "layout.fmf2");
+            BizDraw.IO.DocumentManager.Save(area.Document, file);
+            File.Delete(area.Document.PicturePath);
+
+            DocumentArea other = AreaWithPage();
+            string opened = file;
+            Document doc = BizDraw.IO.DocumentManager.Load(other.Document, ref opened);
+            Assert.Equal(file, opened);
+            Assert.Same(other.Document, doc);
+            DrawRectangle loaded = (DrawRectangle)doc.Items[0];
+            Assert.Equal(2, doc.Items.Count);
+            Assert.Equal(new object[] { new Rectangle(100, 200, 600, 120), "御中 ", 1 }, new object[] { loaded.Rect, loaded.preInsertString, loaded.insertColumn1 });
+
+            // the document the file holds, read back, passes on the selection of its frames
+            Document held;
+            using (FileStream fs = File.OpenRead(file))
+                held = (Document)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(fs);
+            List<object> senders = new List<object>();
+            held.SelectedObjectChanged += (s, e) => senders.Add(s);
+            held.Items[0].SetSelectedState(true);
+            Assert.Equal(new object[] { held.Items[0] }, senders);
+        }
+
+        [Fact]
+        public void PastingTwiceAddsTwoNewFramesAndLeavesTheFirstWhereItWent()
+        {
+            DocumentArea area = AreaWithPage();
+            DrawRectangle r = AddFrame(area, 100, 200, 300, 60);
+            r.SetSelectedState(true);
+            area.Document.CopySelection();
+            area.Document.Paste();
+            DrawRectangle first = (DrawRectangle)area.Document.Items[0];
+            area.Document.Paste();
+            Assert.Equal(4, area.Document.Items.Count);
+            Assert.Equal(4, area.Document.Items.Distinct().Count());
+            Assert.Equal(new Rectangle(120, 220, 300, 60), first.Rect);
+            Assert.Equal(new Rectangle(140, 240, 300, 60), ((DrawRectangle)area.Document.Items[0]).Rect);
+        }
+
+        [Fact]
+        public void ReplacingAnImageInThePageListRenumbersThePages()
+        {
+            DocumentArea area = AreaWithPage();
+            string three = Tif("three.tif", h: 200, pages: 3);
+            area.Document.Pictures[0] = new FaxImage(three);
+            Assert.Equal(3, area.Document.Pictures.FrameCount);
+            Assert.Equal(3, area.Document.Pictures.GetPageByFileFrame(three, 2));
+            Assert.Equal(three, area.Document.Pictures.GetFileFrameByPage(2).FileName);
+        }
+
+        [Fact]
+        public void AnEmptyPicturePathRemovesTheBackgroundPicture()
+        {
+            DocumentArea area = AreaWithPage();
+            Assert.NotNull(area.Document.BackGround.Picture);
+            area.Document.PicturePath = "";
+            Assert.Null(area.Document.BackGround.Picture);
+            Assert.Equal(0, area.Document.Width);
+        }
+
+        [Fact]
+        public void PreviewWithAHeaderDrawsARowWhoseSendFlagIsEmpty()
+        {
+            DocumentArea area = AreaWithPage();
+            area.Document.BackGround.Mode = Common.MergeMode.漢字宛名;
+            area.Document.Db.Row["送信フラグ"] = DBNull.Value;
+            area.Document.DesignMode = false;
+            Render(area).Dispose();
+            Assert.Equal(area.Document.Db.Row[5].ToString(), area.Document.BackGround.HeaderText);
+        }
+
+        [Fact]
+        public void APictureFileOpenElsewhereForReadingIsLoadedAndDrawn()
+        {
+            DocumentArea area = AreaWithPage();
+            string png = Path.Combine(dir, "logo.png");
+            using (Bitmap b = new Bitmap(40, 30)) {
+                using (Graphics g = Graphics.FromImage(b))
+                    g.Clear(Color.Red);
+                b.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            DrawImage image = new DrawImage(0, 0, 400, 300);
+            area.Document.Items.Add(image);
+            using (new FileStream(png, FileMode.Open, FileAccess.Read, FileShare.Read))
+                image.PicturePath = png;
+            area.Zoom = 1;
+            using (Bitmap shown = Render(area))
+                Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(200, 150).ToArgb());
+        }
     }
 }

@@ -520,7 +520,8 @@ namespace BizDraw.Core
 					break;
 				}
 				o.Move(pt.X, pt.Y);
-				Items.Add(o);
+				// A copy is added, so pasting again adds new frames instead of the same ones.
+				Items.Add((DrawObject)o.Clone());
 				Items[0].SetSelectedState(true);
 				OnSelectedObjectChanged(this, EventArgs.Empty);
 				this.SetDirtyFlag(true);
@@ -608,15 +609,31 @@ namespace BizDraw.Core
 		public void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			info.AddValue("Name", this.Filename);
+			info.AddValue("Height", this._height);
+			info.AddValue("Width", this._width);
 			info.AddValue("Items", this.Items);
 		}
 
 		public Document(SerializationInfo info, StreamingContext context)
 		{
 			this._filename = info.GetString("Name");
+			this._height = info.GetDouble("Height");
+			this._width = info.GetDouble("Width");
 			this._items = (GraphicsList)(info.GetValue("Items", typeof(GraphicsList)));
-			// Points the restored list back at this document, as Defaults does for new documents.
+			// Points the restored list back at this document and hooks its event, as Defaults does
+			// for new documents.
 			_items.parentDocument = this;
+			_items.SelectedObjectChanged += new EventHandler(_items_SelectedObjectChanged);
+		}
+
+		/// <summary>
+		/// 読み込みが終わってから、AddBackground と同じく背景のイベントを設定します
+		/// </summary>
+		[OnDeserialized]
+		private void OnDeserialized(StreamingContext context)
+		{
+			this.BackGround.PictureChanged += new EventHandler(BackGround_PictureChanged);
+			this.BackGround.SelectedFrameChanged += new EventHandler(BackGround_SelectedFrameChanged);
 		}
 		#endregion
 

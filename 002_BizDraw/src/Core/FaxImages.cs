@@ -130,7 +130,7 @@ namespace BizDraw.Core
 		}
 
 		/// <summary>
-		/// Returns null only when the list is empty; setting an item does not rebuild the page map.
+		/// Returns null only when the list is empty; setting an item rebuilds the page map.
 		/// </summary>
 		public FaxImage this[int index]
 		{
@@ -141,7 +141,7 @@ namespace BizDraw.Core
 				else
 					return null;
 			}
-			set { this._images[index] = value; }
+			set { this._images[index] = value; this.RefreshTotalFrameCount(); }
 		}
 
 		/// <summary>

@@ -353,11 +353,13 @@ namespace BizDraw.Objects {
             }
             set {
                 _picture = value;
-                // Null clears the frame state only. The tinted copies, the rectangle and the
+                // Null clears the frame state and the tinted copies. The rectangle and the
                 // PictureChanged event are left as they were.
                 if( _picture == null ) {
                     _frameCount = -1;
                     _selectedFrame = -1;
+                    _DesignPicture = null;
+                    _PreviewPicture = null;
                 } else {
                     _frameCount = _picture.GetFrameCount( FrameDimension.Page );
                     // Every new image starts on page 0, and the tinted copies are rebuilt from
@@ -596,9 +598,9 @@ namespace BizDraw.Objects {
                         // has tables, and the row has at least six columns.
                         if( this.Parent.parentDocument.Db != null && this.Parent.parentDocument.Db.Row != null && this.Parent.parentDocument.Db.Import != null) {
                             if(0 < this.Parent.parentDocument.Db.Import.Tables.Count && 5 < this.Parent.parentDocument.Db.Row.ItemArray.Length ) {
-                                // The 送信フラグ column must hold text that bool.Parse accepts,
-                                // otherwise drawing throws. Column 5 supplies the header text.
-                                if( bool.Parse( this.Parent.parentDocument.Db.Row["送信フラグ"].ToString() ) ) {
+                                // An empty 送信フラグ counts as true, as in the result grid. Column 5
+                                // supplies the header text.
+                                if( this.Parent.parentDocument.Db.Row["送信フラグ"].ToString() == "" || bool.Parse( this.Parent.parentDocument.Db.Row["送信フラグ"].ToString() ) ) {
                                     this.HeaderText = this.Parent.parentDocument.Db.Row[5].ToString();
                                 }
                             }
@@ -666,6 +668,7 @@ namespace BizDraw.Objects {
                     }
                 }
             }
+            sf.Dispose();
         }
         #endregion
 

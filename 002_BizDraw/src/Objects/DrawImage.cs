@@ -24,9 +24,11 @@ namespace BizDraw.Objects
 			set
 			{
 				this.picturePath = value;
-				using (System.IO.FileStream fs = new System.IO.FileStream(value, System.IO.FileMode.Open))
+				// Opened for reading only; a copy is kept, because a bitmap needs its stream while it lives.
+				using (System.IO.FileStream fs = new System.IO.FileStream(value, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+				using (Bitmap bitmap = new Bitmap(fs))
 				{
-					this.Picture = new Bitmap(fs);
+					this.Picture = new Bitmap(bitmap);
 				}
 			}
 		}

@@ -130,8 +130,9 @@ namespace BizDraw.Objects
 
 			Rectangle rect = new Rectangle( 0, 0, 2, 2);
 
+			using( System.Drawing.Font minFont = new System.Drawing.Font( "ＭＳ ゴシック", (float)this.fontSize))
 			rect = Common.SetRatioAndSpace( maxText.ToString(), 
-				new System.Drawing.Font( "ＭＳ　ゴシック", (float)this.fontSize), 
+				minFont, 
 				rect,
 				maxLengthRatio,
 				fontSizeCalculation,
