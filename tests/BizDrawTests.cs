@@ -385,5 +385,31 @@ namespace Tests
             Assert.True(detail.tooSmallFont);
             Assert.InRange(detail.fontSize, 0.1, 5);
         }
+
+        // ---- rulers and merge templates (finds 5, 36) ----
+
+        [Fact]
+        public void Ruler_InInchesDrawsItsMarksAnInchApart()
+        {
+            using (HRuler ruler = new HRuler { Size = new Size(400, 26), Unit = MeasureUnit.Inch, dpiX = 96 })
+            using (Bitmap b = new Bitmap(400, 26)) {
+                ruler.DrawToBitmap(b, new Rectangle(0, 0, 400, 26));
+                // Margin 20: the half-inch tick at 20 + 48 px, two of them before the 3-inch end.
+                foreach (int x in new[] { 68, 164, 260 }) {
+                    Color c = b.GetPixel(x, 26 / 2 + 2);
+                    Assert.True(c.R < 100 && c.G < 100 && c.B < 100, "no tick at x=" + x);
+                }
+            }
+        }
+
+        [Fact]
+        public void MakeTextWithTemplate_ExpertPlaceholderForColumnZeroIsEmpty()
+        {
+            string[] fields = { "株式会社サンプル商事", "山田太郎" };
+            // An expert frame's template is its own text, as the preview builds it.
+            string template = Common.MakeTemplate("[@1] [@0][@2]様", 0, 0, 0, true, Common.FieldSeparator.Space);
+            Assert.Equal("株式会社サンプル商事 山田太郎様", Common.MakeTextWithTemplate(template, fields, false, false, "", Common.FieldSeparator.Space));
+            Assert.Equal("様", Common.MakeTextWithTemplate("[@0]様", fields, false, false, "", Common.FieldSeparator.Space));
+        }
     }
 }

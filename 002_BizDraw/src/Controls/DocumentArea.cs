@@ -26,6 +26,9 @@ using BizDraw.Tools;
 			get { return drawArea1.Document; }
 			set {
 				if (drawArea1.Document == null || ! drawArea1.Document.Equals(value)) {
+					if (! (drawArea1.Document == null)) {
+						drawArea1.Document.BackGroundAdded -= new EventHandler(this.Document_BackGroundAdded);
+					}
 					drawArea1.Document = value;
 					if (! (drawArea1.Document == null)) {
 						drawArea1.Document.BackGroundAdded += new EventHandler(this.Document_BackGroundAdded);
@@ -194,13 +197,13 @@ using BizDraw.Tools;
 				g.DrawString(s, font, fgBrush,
 					(panel1.Width - textSize.Width) / 2 + 2,
 					(panel1.Height - textSize.Height) / 2 + 2);
+				fgBrush.Dispose();
 				fgBrush	= new SolidBrush(Color.White);
 				g.DrawString(s, font, fgBrush,
 					(panel1.Width - textSize.Width) / 2,
 					(panel1.Height - textSize.Height) / 2);
 				font.Dispose();
 				fgBrush.Dispose();
-				g.Dispose();
 			}
 		}
 

@@ -155,7 +155,6 @@ namespace BizDraw.Controls
 
         private void PaintH(PaintEventArgs e)
         {
-            base.OnPaint(e);
             // Pixels per numbered mark. For example, a scale times zoom of 0.5 at 96 dpi gives 48
             // px, with ticks 12, 24 and 36 px past each mark.
             float step = (float)(Unit.Scale * ZoomFactor* dpiX);
@@ -180,20 +179,22 @@ namespace BizDraw.Controls
                 // The last mark gets no ticks, since they would lie beyond it.
                 if (i != this.MaxLength)
                 {
-                    e.Graphics.DrawLine(new Pen(Color.Black), xPosition_1, this.Height / 2 - 1, xPosition_1, this.Height / 2 + 1);
-                    e.Graphics.DrawLine(new Pen(Color.Black), xPosition_2, this.Height / 2 - 2, xPosition_2, this.Height / 2 + 2);
-                    e.Graphics.DrawLine(new Pen(Color.Black), xPosition_3, this.Height / 2 - 1, xPosition_3, this.Height / 2 + 1);
+                    e.Graphics.DrawLine(Pens.Black, xPosition_1, this.Height / 2 - 1, xPosition_1, this.Height / 2 + 1);
+                    e.Graphics.DrawLine(Pens.Black, xPosition_2, this.Height / 2 - 2, xPosition_2, this.Height / 2 + 2);
+                    e.Graphics.DrawLine(Pens.Black, xPosition_3, this.Height / 2 - 1, xPosition_3, this.Height / 2 + 1);
                 }
                 if (i != 0) // do not draw the first one
                 {
-                    System.Drawing.SizeF strSize = e.Graphics.MeasureString(i.ToString(), new Font("Arial", 7));
+                    Font font = new Font("Arial", 7);
+                    System.Drawing.SizeF strSize = e.Graphics.MeasureString(i.ToString(), font);
 
                     // ToSize truncates and /2 is integer division, so the label centres to whole
                     // pixels.
                     float textDrawingX = xPosition - strSize.ToSize().Width / 2;
                     float textDrawingY = this.Height / 2 - strSize.ToSize().Height / 2;
 
-                    e.Graphics.DrawString(i.ToString(), new Font("Arial", 7), Brushes.Black, textDrawingX, textDrawingY);
+                    e.Graphics.DrawString(i.ToString(), font, Brushes.Black, textDrawingX, textDrawingY);
+                    font.Dispose();
                 }
             }
         }
@@ -218,23 +219,25 @@ namespace BizDraw.Controls
                 
                 if (i != this.MaxHeight)
                 {
-                    e.Graphics.DrawLine(new Pen(Color.Black), this.Width / 2 - 1, xPosition_1, this.Width / 2 + 1, xPosition_1);
-                    e.Graphics.DrawLine(new Pen(Color.Black), this.Width / 2 - 2, xPosition_2, this.Width / 2 + 2, xPosition_2);
-                    e.Graphics.DrawLine(new Pen(Color.Black), this.Width / 2 - 1, xPosition_3, this.Width / 2 + 1, xPosition_3);
+                    e.Graphics.DrawLine(Pens.Black, this.Width / 2 - 1, xPosition_1, this.Width / 2 + 1, xPosition_1);
+                    e.Graphics.DrawLine(Pens.Black, this.Width / 2 - 2, xPosition_2, this.Width / 2 + 2, xPosition_2);
+                    e.Graphics.DrawLine(Pens.Black, this.Width / 2 - 1, xPosition_3, this.Width / 2 + 1, xPosition_3);
                 }
                 if (i != 0) // do not draw the first one
                 {
+                    Font font = new Font("Arial", 7);
                     System.Drawing.SizeF strSize = e.Graphics.MeasureString(i.ToString(),
-                            new Font("Arial", 7));
+                            font);
 
                     float textDrawingY = yPosition - strSize.ToSize().Height / 2;
                     float textDrawingX = this.Width / 2 - strSize.ToSize().Width / 2;
 
                     e.Graphics.DrawString(i.ToString(),
-                    new Font("Arial", 7),
+                    font,
                     Brushes.Black,
                     textDrawingX,
                     textDrawingY);
+                    font.Dispose();
                 }
             }
         }

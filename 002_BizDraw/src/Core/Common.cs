@@ -238,7 +238,9 @@ namespace BizDraw.Core {
 		internal static double ConvertDisplayedPixelToCm(int pixel) {
 			// Uses the screen's vertical DPI, so the same pixel count gives a different length on
 			// a different display.
-			return ConvertPixelToCm(pixel, Graphics.FromHwnd(new IntPtr(0)).DpiY);
+			using (Graphics g = Graphics.FromHwnd(new IntPtr(0))) {
+				return ConvertPixelToCm(pixel, g.DpiY);
+			}
 		}
 
 		/// <summary>
@@ -419,6 +421,7 @@ namespace BizDraw.Core {
 			// Result in points: 12 × ratio × zoom / FDCZoom, corrected for DPI. It is rounded up
 			// at thousandths and then truncated to hundredths, as in ToRealFontSize.
 			fontSize = Math.Floor(Math.Ceiling(DEFAULT_FONT_SIZE * ratioX * zoom * 1000 / FDCZoom() / (VERTICAL_RESOLUTION_FINE / g.DpiY)) / 10) / 100.0;
+			g.Dispose();
 			return drawRect;
 		}
 
@@ -1383,16 +1386,16 @@ namespace BizDraw.Core {
 			string result = template;
 			var regex = new System.Text.RegularExpressions.Regex(@"(?<field>\[@(?<id>[0-9]+)\])");
 			for (var match = regex.Match(temp_t); match.Groups["field"].Success; match = match.NextMatch()) {
-				// [@n] is 1-based. A column past the end of fields, or a null value, becomes an
-				// empty string.
+				// [@n] is 1-based. Column 0 (none), a column past the end of fields, or a null
+				// value, becomes an empty string.
 				int columnIndex = int.Parse(match.Groups["id"].Value) - 1;
-				string tmp = (fields.Length <= columnIndex) ?
+				string tmp = (columnIndex < 0 || fields.Length <= columnIndex) ?
 					"" :
 					(fields[columnIndex] == null) ? "" : fields[columnIndex];
 
 				// Replaces every occurrence of this placeholder, so a column used twice is filled
 				// in both places.
-				result = System.Text.RegularExpressions.Regex.Replace(result, System.Text.RegularExpressions.Regex.Escape(match.Groups["field"].Value), tmp);
+				result = System.Text.RegularExpressions.Regex.Replace(result, System.Text.RegularExpressions.Regex.Escape(match.Groups["field"].Value), tmp.Replace("$", "$$"));
 				hasContents = hasContents || (tmp != "");
 			}
 			// The suffix is added only in non-expert mode, and only when it is forced or at least

@@ -34,10 +34,9 @@ namespace BizDraw.Core
 		public static MeasureUnit mm { get { return new MeasureUnit("mm", 0.03937007933143675); } }
 		public static MeasureUnit cm { get { return new MeasureUnit("cm", 0.39370079331436747); } }
 		/// <summary>
-		/// Inch and px use their own scales, so check a unit's scale against the others before
-		/// mixing units.
+		/// px uses its own scale, so check a unit's scale against the others before mixing units.
 		/// </summary>
-		public static MeasureUnit Inch { get { return new MeasureUnit("Inch", 660); } }
+		public static MeasureUnit Inch { get { return new MeasureUnit("Inch", 1); } }
 		public static MeasureUnit px { get { return new MeasureUnit("px", 1); } }
 	}
 }

@@ -194,7 +194,8 @@ namespace BizDraw.Objects
 			{
 				// Elements[0] is the transform's X scale, so handles keep about the same screen
 				// size at any zoom.
-				g.FillRectangle( brush, GetHandleRectangle( i, g.Transform.Elements[0]));
+				using( Matrix transform = g.Transform)
+					g.FillRectangle( brush, GetHandleRectangle( i, transform.Elements[0]));
 			}
 
 			brush.Dispose();
