@@ -86,5 +86,56 @@ namespace Tests
 
             Assert.Equal(asks, seen.Any(s => s.StartsWith("MailSettingsForm")));
         }
+
+        // Merge turned on while the second file's first page is not A4, with a frame on the page:
+        // the warning alone shows, merge stays off and the frame is kept. The frame-deletion
+        // question, should it come, is declined once and then answered "delete".
+        [Fact]
+        public void MergeRefusedForANonA4LaterFileStaysOffWithoutAskingToDeleteTheFrames()
+        {
+            Setting("HasUpgraded", true); Setting("IsNormal", true); Setting("DropOnExit", true); Setting("AtesakiDbPath", "");
+            Setting("teldeZaUser", "12345"); Setting("teldeZaPassword", "12345"); Setting("SenderName", "Sender");
+            string dir = Path.Combine(Path.GetTempPath(), "merge-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string[] tifs = { Path.Combine(dir, "a4.tif"), Path.Combine(dir, "b4.tif") };
+            foreach (string tif in tifs)
+            {
+                string args = (tif.EndsWith("a4.tif") ? "-size 1728x2292" : "-size 2048x2718") + " xc:white -density 204x196 -units PixelsPerInch -monochrome -compress Group4 \"" + tif + "\"";
+                using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("convert", args) { UseShellExecute = false })) p.WaitForExit();
+            }
+            List<string> seen = new List<string>();
+            int questions = 0;
+            using (RibbonForm1 form = new RibbonForm1())
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None).ToList())
+                    {
+                        seen.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                        bool question = (MessageBoxButtons)f.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f) == MessageBoxButtons.YesNoCancel;
+                        f.DialogResult = question ? (questions++ == 0 ? DialogResult.Cancel : DialogResult.No) : DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                form.Show();
+                Pump(() => false, 1);
+                BizDraw.Controls.DocumentArea area = (BizDraw.Controls.DocumentArea)Field(form, "documentArea1");
+                area.AppendTiffFiles(tifs);
+                area.Document.Items.Add(new BizDraw.Objects.DrawRectangle(100, 100, 300, 50));
+                seen.Clear();
+                C1.Win.C1Ribbon.RibbonCheckBox merge = (C1.Win.C1Ribbon.RibbonCheckBox)Field(form, "ribbonCheckBoxUseSashikomi");
+                merge.Checked = true;
+
+                Assert.False(merge.Checked);
+                Assert.False(((C1.Win.C1Ribbon.RibbonTab)Field(form, "ribbonTabSashikomi")).Visible);
+                Assert.Equal(2, area.Document.Items.Count);
+                Assert.Single(seen);
+                Assert.StartsWith("差し込み機能を使う場合、2ファイル目以降の最初のページもA4サイズに統一してください", seen[0]);
+                form.Close();
+                Pump(() => false, 0.5);
+            }
+            Directory.Delete(dir, true);
+        }
     }
 }

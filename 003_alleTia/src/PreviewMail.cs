@@ -246,7 +246,7 @@ namespace alleTia
                     return;
                 }
 
-                Regex _regexMail = new Regex(@"(?:[-!#-'*+/-9=?A-Z^-~]+(?:\.[-!#-'*+/-9=?A-Z^-~]+)*|""(?:[!#-\[\]-~]|\\[\x09 -~])*"")@[-!#-'*+/-9=?A-Z^-~]+(?:\.[-!#-'*+/-9=?A-Z^-~]+)*$");
+                Regex _regexMail = new Regex(@"^(?:[-!#-'*+/-9=?A-Z^-~]+(?:\.[-!#-'*+/-9=?A-Z^-~]+)*|""(?:[!#-\[\]-~]|\\[\x09 -~])*"")@[-!#-'*+/-9=?A-Z^-~]+(?:\.[-!#-'*+/-9=?A-Z^-~]+)*$");
                 if (_list == RibbonForm1.ListMode.保存 || _regexMail.IsMatch(tbAddress.Text))
                 {
                     _address = tbAddress.Text;
@@ -343,7 +343,7 @@ namespace alleTia
         {
             StringBuilder teldeZaArgs = new StringBuilder();
             teldeZaArgs.AppendFormat("\"{0}\" ", Properties.Settings.Default.teldeZaUser);
-            teldeZaArgs.AppendFormat("\"{0}\" ", Properties.Settings.Default.teldeZaPassword);
+            teldeZaArgs.AppendFormat("\"{0}\" ", EscapeArgument(Properties.Settings.Default.teldeZaPassword));
             // Positions are fixed. Disabled options still append empty arguments so later values
             // keep their place.
             teldeZaArgs.AppendFormat("\"{0}\" ", EscapeArgument(_address));
@@ -819,7 +819,16 @@ namespace alleTia
                 Application.DoEvents();
                 MakeList(null, mode, sql, ref sb);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(
+                    string.Format("同報ファイル生成中に以下のエラーが発生したため、処理を中止します。{0}{0}エラーの詳細：{1}", Environment.NewLine, ex.Message),
+                    "申し訳ございません",
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Warning);
+                // As a stop does, this keeps the list from being written, sent or shown.
+                _stop = true;
+            }
             finally
             {
                 lbFinishTime.Text = "";
@@ -965,8 +974,9 @@ namespace alleTia
                                                 }
                                                 else
                                                 {
+                                                    using (Graphics graphics = this.CreateGraphics())
                                                     Common.SetSashikomiDetail(
-                                                        this.CreateGraphics(),
+                                                        graphics,
                                                         ref sash,
                                                         theRectangle.Rect,
                                                         5.0,

@@ -486,6 +486,7 @@ namespace alleTia
                 // The list is rebuilt so the new or updated entry appears.
                 this.ResetCondtionCombobox();
             }
+            dialog.Dispose();
             // The button has no DialogResult of its own (under Mono one closes the modal dialog
             // before this handler runs), so with None the dialog stays open after a save.
             this.DialogResult = DialogResult.None;

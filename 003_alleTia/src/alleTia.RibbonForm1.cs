@@ -23,6 +23,9 @@ namespace alleTia
             // 入力した書類を１件単位に差し込んで送信したい
             // 顧客情報を差し込んだ文書を送信したい場合に使用します。
 
+            // Setting the box below must not run this handler again; the end of this call
+            // applies the final state.
+            this.ribbonCheckBoxUseSashikomi.CheckedChanged -= this.ribbonCheckBoxUseSashikomi_CheckedChanged;
             if (this.CheckFirstFileIsVoid(this.ribbonCheckBoxUseSashikomi.Checked))
             {
                 MessageBox.Show(
@@ -57,9 +60,9 @@ namespace alleTia
                 }
 
                 // Turning merge off clears every frame only when the user confirms. If the user
-                // declines, the checkbox is forced back on. Because the earlier checks may have
-                // just unchecked the box, this confirmation is reached in those cases too.
-                if (!this.ribbonCheckBoxUseSashikomi.Checked && this.ConfirmDeleteSashikomi())
+                // declines, the checkbox is forced back on. A box the image check just unchecked
+                // skips this confirmation.
+                else if (!this.ribbonCheckBoxUseSashikomi.Checked && this.ConfirmDeleteSashikomi())
                 {
                     // オフにしたら枠を全て削除するか、オフにできないかする
                     this.documentArea1.Document.DeleteAllItems();
@@ -78,6 +81,7 @@ namespace alleTia
             // the final checkbox state.
             this.SetUseSashikomi(this.ribbonCheckBoxUseSashikomi.Checked);
             this.setResultToGrid();
+            this.ribbonCheckBoxUseSashikomi.CheckedChanged += this.ribbonCheckBoxUseSashikomi_CheckedChanged;
         }
 
         private bool CheckFirstFileIsVoid(bool flag)
@@ -273,12 +277,13 @@ namespace alleTia
                     mode,
                     ListMode.保存,
                     this.documentArea1.Document);
-                // Any exception from the preview is swallowed. The finally block still disposes
-                // the dialog.
+                // Any exception from the preview is shown. The finally block still disposes the
+                // dialog.
                 preview.ShowDialog(this);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(this, string.Format("保存の準備中に以下のエラーが発生しました。{0}{0}エラーの詳細：{1}", Environment.NewLine, ex.Message), "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -416,8 +421,9 @@ namespace alleTia
                 }
                 preview.ShowDialog(this);
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(this, string.Format("送信の準備中に以下のエラーが発生しました。{0}{0}エラーの詳細：{1}", Environment.NewLine, ex.Message), "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -499,8 +505,8 @@ namespace alleTia
                 // Only the digits of the configured fax number are kept, so hyphens, spaces and
                 // brackets are dropped.
                 preview.TestFaxNum = Regex.Replace(Properties.Settings.Default.FaxNumber, "[^0-9]", "");
-                // Assumes the current row has a "整理番号" field holding an integer. Any parse error
-                // is swallowed by the empty catch.
+                // Assumes the current row has a "整理番号" field holding an integer. A parse error
+                // is shown by the catch below.
                 preview.IdRow = int.Parse(this.documentArea1.Document.Db.Row["整理番号"].ToString());
 
 
@@ -514,8 +520,9 @@ namespace alleTia
                 preview.ShowDialog(this);
 
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(this, string.Format("テスト送信の準備中に以下のエラーが発生しました。{0}{0}エラーの詳細：{1}", Environment.NewLine, ex.Message), "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -838,17 +845,17 @@ namespace alleTia
                                     {
                                         Application.DoEvents();
 
-                                        // Every field is wrapped in quotes, but quotes inside the
-                                        // values are written unchanged.
+                                        // Every field is wrapped in quotes, and quotes inside the
+                                        // values are doubled.
                                         sb.AppendFormat(
                                             "\"{0}\"",
-                                            dt.Rows[i]["FAX番号"].ToString());
+                                            dt.Rows[i]["FAX番号"].ToString().Replace("\"", "\"\""));
 
                                         for (int j = 5;
                                             j < dt.Columns.Count;
                                             j++)
                                         {
-                                            sb.AppendFormat(",\"{0}\"", dt.Rows[i][j].ToString());
+                                            sb.AppendFormat(",\"{0}\"", dt.Rows[i][j].ToString().Replace("\"", "\"\""));
                                         }
                                         sb.Append(Environment.NewLine);
                                         this.pgProgress.Value = 10 + 80 * i / dt.Rows.Count;
@@ -999,14 +1006,15 @@ namespace alleTia
                     myReader.Close();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(this, string.Format("レポートの作成中に以下のエラーが発生しました。{0}{0}エラーの詳細：{1}", Environment.NewLine, ex.Message), "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
                 Application.DoEvents();
-                // The connection is closed even when reading fails. A failure returns whatever
-                // rows were built so far.
+                // The connection is closed even when reading fails. A failure is shown and returns
+                // whatever rows were built so far.
                 AtesakiDb.Db.CloseDb(ref oleDBConn, ref myCommand);//クローズ処理・インスタンスの破棄
             }
             return sb;
