@@ -86,5 +86,52 @@ namespace Tests
 
             Assert.Equal(asks, seen.Any(s => s.StartsWith("MailSettingsForm")));
         }
+
+        // the result grid on the list an earlier import left: a row without errors can be taken off
+        // the send list and put back, and a sort on a data column orders the list shown again
+        [Fact]
+        public void TheResultGridTogglesTheSendFlagOfRowsWithoutErrorsAndSortsByDataColumns()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "main-" + Guid.NewGuid().ToString("N") + ".bfs");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(AtesakiDb.Db).Assembly.Location), AtesakiDb.Db.DefaultDbFile), file);
+            using (AtesakiDb.Db db = new AtesakiDb.Db(file))
+            {
+                db.Import.AddTable(Path.Combine(Path.GetTempPath(), "list.csv"), "list");
+                db.Import.CurrentTable.AddColumn(0, "会社名");
+                db.InsertRow("03-1234-5671", new List<string> { "株式会社い" }, 0);
+                db.InsertRow("03-1234-5672", new List<string> { "株式会社う" }, 0);
+                db.InsertRow("03-1234-5673", new List<string> { "株式会社あ" }, 0);
+            }
+            Setting("DropOnExit", false);
+            Setting("AtesakiDbPath", file);
+            try
+            {
+                Start("12345", "Sender", form =>
+                {
+                    DataGridView grid = (DataGridView)Field(form, "c1dbResult");
+                    AtesakiDb.Db db = ((BizDraw.Controls.DocumentArea)Field(form, "documentArea1")).Document.Db;
+                    Func<int> sent = () => db.GetRows("送信フラグ=true", "").Rows.Count;
+                    Assert.Equal(3, sent());
+                    foreach (int expected in new[] { 2, 3 })
+                    {
+                        grid.CurrentCell = grid.Rows[0].Cells["送信フラグ"];
+                        typeof(DataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Space) });
+                        Pump(() => false, 0.5);
+                        Assert.Equal(expected, sent());
+                    }
+
+                    grid.Sort(grid.Columns["項目1"], System.ComponentModel.ListSortDirection.Ascending);
+                    ((ComboBox)Field(form, "cmbDisplayResult")).SelectedIndex = 1;
+                    Pump(() => false, 0.3);
+                    Assert.Equal(new[] { "株式会社あ", "株式会社い", "株式会社う" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["項目1"].Value));
+                });
+            }
+            finally
+            {
+                Setting("DropOnExit", true);
+                Setting("AtesakiDbPath", "");
+                File.Delete(file);
+            }
+        }
     }
 }

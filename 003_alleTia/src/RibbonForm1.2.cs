@@ -579,7 +579,8 @@ namespace alleTia
             {
                 this.ribbonComboBoxHour.Items.Add(string.Format("{0:D2}時", i));
             }
-            this.ribbonComboBoxHour.SelectedIndex = this.MinDate.Hour;
+            // 先頭がその日の最小の時.
+            this.ribbonComboBoxHour.SelectedIndex = 0;
         }
 
         /// <summary>

@@ -45,10 +45,10 @@ namespace alleTia
                     // Invoke runs it on the thread that owns the form.
                     base.Invoke(new SetRibbonCheckBoxUseSashikomiEnableDelegate(this.SetRibbonCheckBoxUseSashikomiEnable), new object[] { true });
                 }
-                // The current row is bound for merging only when its エラー cell is non-null and its
-                // 送信フラグ cell parses as true. bool.Parse throws if that cell's text is not "True"
-                // or "False".
-                if ((1 <= this.documentArea1.Document.Db.Cursor) && ((0 < this.c1dbResult.RowCount) && ((this.c1dbResult[this.c1dbResult.Bookmark, "エラー"] != DBNull.Value) && bool.Parse(((object) this.c1dbResult[this.c1dbResult.Bookmark, "送信フラグ"]).ToString()))))
+                // The new cursor's row is bound for merging only when its エラー cell is non-null and
+                // its 送信フラグ cell parses as true. bool.Parse throws if that cell's text is not
+                // "True" or "False".
+                if ((1 <= this.documentArea1.Document.Db.Cursor) && ((0 < this.c1dbResult.RowCount) && ((this.c1dbResult[this.documentArea1.Document.Db.Cursor - 1, "エラー"] != DBNull.Value) && bool.Parse(((object) this.c1dbResult[this.documentArea1.Document.Db.Cursor - 1, "送信フラグ"]).ToString()))))
                 {
                     this.documentArea1.Document.Db.Row = ((DataRowView) this.c1dbResult[this.documentArea1.Document.Db.Cursor - 1]).Row;
                 }
@@ -369,8 +369,9 @@ namespace alleTia
                     flag = true;
                 }
             }
-            catch
+            catch (Exception exception)
             {
+                MessageBox.Show(this, string.Format("差し込み枠ファイルの読み込み中に以下のエラーが発生しました。{0}{0}エラーの詳細：{1}", Environment.NewLine, exception.Message), "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 flag = false;
             }
             // Runs on success, failure and exception alike. A load never leaves the document
@@ -662,7 +663,7 @@ namespace alleTia
             }
             this.ribbonToggleButtonSelect.Enabled = flag;
             this.ribbonToggleButtonSelect.Pressed = flag && !this.ribbonToggleButtonPreview1.Pressed;
-            this.ribbonToggleButtonAppendFrame.Enabled = (flag && (0 < this.SendNum)) && (this.documentArea1.Document.TotalSashikomi < (Common.SashikomiMax() + 1));
+            this.ribbonToggleButtonAppendFrame.Enabled = (flag && (0 < this.SendNum)) && (this.documentArea1.Document.TotalSashikomi < Common.SashikomiMax());
             // Append-frame counts as pressed only when neither select nor preview 1 is. The active
             // tool follows this below.
             this.ribbonToggleButtonAppendFrame.Pressed = !this.ribbonToggleButtonSelect.Pressed && !this.ribbonToggleButtonPreview1.Pressed;

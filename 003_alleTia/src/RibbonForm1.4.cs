@@ -475,10 +475,10 @@ namespace alleTia
     {
       SetMouseCursorWait();
       documentArea1.Document.Items.UnselectAll();
-      // If the cursor has run past the last row, it lands on RowCount - 1. For example, with 10
-      // rows and the cursor at 11, it moves to 9.
+      // If the cursor has run past the last row, it lands on the last row. For example, with 10
+      // rows and the cursor at 11, it moves to 10.
       documentArea1.Document.Db.Cursor = c1dbResult.RowCount < documentArea1.Document.Db.Cursor ?
-        c1dbResult.RowCount - 1 : documentArea1.Document.Db.Cursor - 1;
+        c1dbResult.RowCount : documentArea1.Document.Db.Cursor - 1;
       ResetMouseCursor();
       documentArea1.Panel.Refresh();
     }
@@ -615,6 +615,7 @@ namespace alleTia
     {
       ArrangePage x = new ArrangePage(this, documentArea1.Document);
       x.ShowDialog(this);
+      x.Dispose();
       ResetPageMenu();
       // If arranging removed every page, the picture is cleared and the ribbon groups are
       // disabled.

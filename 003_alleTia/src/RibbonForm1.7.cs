@@ -24,7 +24,7 @@ namespace alleTia
             string _newColumnName = "";
 
             // The first sorted column decides the ORDER BY. Column 2 maps to FAX番号, grid column n
-            // > 5 maps to 項目(n-5), and a sort on any other column is ignored.
+            // > 4 maps to 項目(n-4), and a sort on any other column is ignored.
             for (colIdx = 0; colIdx < c1dbResult.Columns.Count; colIdx++)
             {
                 if (c1dbResult.Columns[colIdx].SortDirection != C1.Win.C1TrueDBGrid.SortDirEnum.None)
@@ -35,10 +35,10 @@ namespace alleTia
                             _newColumnName = "FAX番号";
                             break;
                         default:
-                            // With this mapping, grid column 6 gives 項目1.
-                            if (colIdx > 5)
+                            // With this mapping, grid column 5 gives 項目1.
+                            if (colIdx > 4)
                             {
-                                _newColumnName = string.Format("項目{0}", (colIdx - 5));
+                                _newColumnName = string.Format("項目{0}", (colIdx - 4));
                             }
                             break;
                     }
@@ -211,9 +211,9 @@ namespace alleTia
                     stStatus.Text = "";
                     break;
                 case "送信フラグ":
-                    // The send flag is editable only when the row's status shares at least one bit
-                    // with SendFlagEditableStatus, so a status of 0 also blocks the edit here.
-                    if ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) & SendFlagEditableStatus) == 0)
+                    // The send flag is editable when the row's status is 0 or shares at least one
+                    // bit with SendFlagEditableStatus, as AfterColEdit allows.
+                    if ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) > 0) && ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) & SendFlagEditableStatus) == 0))
                     {
                         e.Cancel = true;
                     }
@@ -564,7 +564,10 @@ namespace alleTia
                         documentArea1.Document.Db.UpdateRow(Index.ToString(), oldFlag);
                     }
                 }
-                catch { }
+                catch (Exception x)
+                {
+                    errorMessage(x);
+                }
             }
             finally
             {
@@ -786,7 +789,10 @@ namespace alleTia
                         }
                     }
                 }
-                catch { }
+                catch (Exception x)
+                {
+                    errorMessage(x);
+                }
 
                 // Pass 2 looks at every row with the same number. Rows without CHECK get DUPE,
                 // except the lowest id_row. CHECK rows are set aside so they can be re-judged by
@@ -909,7 +915,10 @@ namespace alleTia
                         cmd.ExecuteNonQuery();
                     }
                 }
-                catch { }
+                catch (Exception x)
+                {
+                    errorMessage(x);
+                }
             }
         }
 
