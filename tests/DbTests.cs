@@ -103,6 +103,8 @@ namespace Tests
             // InsertRow returns the new 整理番号 (RibbonForm1.7 writes it into the grid).
             int id = db.InsertRow("045-000-1111", new List<string> { "D", "新人" }, 0, true);
             Assert.Equal(7, id);
+            // The send flag given is the one stored.
+            Assert.Equal(8, db.InsertRow("045-000-2222", new List<string> { "E", "" }, 0, false));
 
             Db reopened = new Db();
             Assert.True(reopened.SetFile(db.DbFile));
@@ -112,9 +114,10 @@ namespace Tests
             Assert.Equal("Sheet1", reopened.Import.CurrentTable.NameTable);
             Assert.Equal(new[] { "会社名", "担当者" }, reopened.Import.CurrentTable.Columns.Select(c => c.NameColumn));
             DataTable rows = reopened.GetImportedData(false);
-            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7 }, Column(rows, "整理番号"));
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, Column(rows, "整理番号"));
             Assert.Equal(new object[] { "0311110001", "03-1111-0001", 0, true, "A", "山田" }, rows.Rows[0].ItemArray.Skip(1));
             Assert.Equal("新人", rows.Rows[6]["項目2"]);
+            Assert.Equal(false, rows.Rows[7]["送信フラグ"]);
             Assert.Equal(4, reopened.RowCount);
             Assert.Equal(0, _dialogs.Count);
         }
@@ -149,6 +152,9 @@ namespace Tests
             db.Row = db.GetRows().Rows[1];
             Assert.Equal(new[] { "A", "佐藤" + NL + "課長" }, db.RowFields);
             Assert.Equal(3, db.RowCount);
+
+            // A condition no row meets gives a range with no row in it.
+            Assert.Empty(db.GetRows(db.GetSqlWithLimit(1, 2, -1, "項目1='Z'", Db.Order.Ascending, ref prev, ref next)).Rows);
         }
 
         [Fact]
@@ -160,6 +166,8 @@ namespace Tests
 
             db.UpdateRow("4", "03-3333-0003", new List<string> { "D", "新" }, 0);
             db.UpdateRow("1", false);
+            // Without a status the fields change and the send flag stays.
+            db.UpdateRow("3", "03-1111-0003", new List<string> { "B", "鈴木様" });
             db.DeleteRow("2");
 
             DataTable rows = db.GetImportedData(false);
@@ -167,8 +175,9 @@ namespace Tests
             DataRow row4 = rows.Rows.Find(4);
             Assert.Equal(new object[] { "0333330003", "03-3333-0003", 0, true, "D", "新" }, row4.ItemArray.Skip(1));
             Assert.Equal(false, rows.Rows.Find(1)["送信フラグ"]);
+            Assert.Equal(new object[] { "0311110003", "03-1111-0003", 0, true, "B", "鈴木様" }, rows.Rows.Find(3).ItemArray.Skip(1));
             Assert.Equal(2, db.RowCount);
-            Assert.Equal("Update,Update,Delete", string.Join(",", events));
+            Assert.Equal("Update,Update,Update,Delete", string.Join(",", events));
             Assert.Equal(0, _dialogs.Count);
         }
 
@@ -209,6 +218,9 @@ namespace Tests
             Assert.Equal(1, db.UpdateExclusive(2, "06-9999-0000", "移転"));
             Assert.True(db.IsExclusive("0699990000"));
             Assert.False(db.IsExclusive("0611112222"));
+            // A number another entry has is not taken over.
+            Assert.Equal(0, db.UpdateExclusive(2, "03-1234-5678", "重複"));
+            Assert.True(db.IsExclusive("0699990000"));
             Assert.Equal(1, db.DeleteExclusive(1));
             Assert.False(db.IsExclusive("0312345678"));
 
@@ -271,6 +283,23 @@ namespace Tests
         // ---- rules and error paths ----
 
         [Fact]
+        public void InsertAfterDeletingTheLastRowKeepsItsFields()
+        {
+            Db db = Filled();
+            int id;
+            // As RibbonForm1.7 deletes: on the connection Db.OpenDb(ref conn, ref cmd) hands out.
+            using (Caller c = new Caller(db))
+            {
+                c.Call(db, "DeleteRow", "6");
+                id = (int)c.Call(db, "InsertRow", "03-5555-0005", new List<string> { "E", "新人" }, 0);
+            }
+            DataRow row = db.GetImportedData(true).Rows.Find(id);
+            Assert.Equal(new object[] { "03-5555-0005", "E", "新人" }, new[] { row["FAX番号"], row["項目1"], row["項目2"] });
+            Assert.Equal(6, db.GetImportedData(false).Rows.Count);
+            Assert.Equal(0, _dialogs.Count);
+        }
+
+        [Fact]
         public void FailedLengthCountMarksLengthsUncounted()
         {
             Db db = Filled();
@@ -308,6 +337,14 @@ namespace Tests
                 object cmd = _args[1];
                 cmd.GetType().GetProperty("CommandText").SetValue(cmd, sql);
                 return cmd.GetType().GetMethod(method).Invoke(cmd, null);
+            }
+
+            public object Call(Db db, string name, params object[] values)
+            {
+                object[] args = _args.Concat(values).ToArray();
+                object result = typeof(Db).GetMethods().First(m => m.Name == name && m.GetParameters().Length == args.Length && m.GetParameters()[0].ParameterType.IsByRef).Invoke(db, args);
+                Array.Copy(args, _args, 2);
+                return result;
             }
 
             private void Call(Type type, string name, object target)

@@ -999,7 +999,7 @@ namespace AtesakiDb
 
         public int InsertRow(ref OleDbConnection conn, ref OleDbCommand cmd, string fax, List<string> columns, int status, bool flag_send)
         {
-            return InsertRow(ref conn, ref cmd, fax, columns, status, "", "", -1, flag_send);
+            return InsertRow(ref conn, ref cmd, fax, columns, status, "", "", -1, true, flag_send);
         }
 
         public int InsertRow(ref OleDbConnection conn, ref OleDbCommand cmd, string fax, List<string> columns, int status, string filename, string sheet, int rowid)
@@ -1020,10 +1020,10 @@ namespace AtesakiDb
             try
             {
                 string fax_nohyphen = GetNoHyphen(fax);
-                // The t_data rows below use MaxIdRow as their id_row. That holds only while
-                // MaxIdRow, loaded by UpdateMaxIdRow when the connection opened, plus the rows
-                // inserted here equals the AUTOINCREMENT id that t_row just assigned.
-                MaxIdRow += ExecuteWithParameters(cmd, string.Format("insert into t_row (id_import,id_table,status,flag_send,fax_nohyphen,fax,id_row_org) values ({0},{1},{2},{3},?,?,{4})", Import.CurrentTable.IdImport, Import.CurrentTable.IdTable, status, flag_send, rowid), fax_nohyphen, fax);
+                // The t_data rows below use MaxIdRow as their id_row. It is read back right after
+                // the insert, so it is the AUTOINCREMENT id that t_row just assigned.
+                ExecuteWithParameters(cmd, string.Format("insert into t_row (id_import,id_table,status,flag_send,fax_nohyphen,fax,id_row_org) values ({0},{1},{2},{3},?,?,{4})", Import.CurrentTable.IdImport, Import.CurrentTable.IdTable, status, flag_send, rowid), fax_nohyphen, fax);
+                UpdateMaxIdRow(ref cmd);
 
                 for (int i = 0; i < columns.Count; i++)
                 {
@@ -1227,7 +1227,14 @@ namespace AtesakiDb
 
         public void UpdateRow(ref OleDbConnection conn, ref OleDbCommand cmd, string id, string fax, List<string> columns, int status)
         {
-            UpdateRow(ref conn, ref cmd, id, fax, columns, status, (status == 0));
+            bool flag_send = (status == 0);
+            // A negative status keeps the send flag the row already has.
+            if (status < 0)
+            {
+                cmd.CommandText = string.Format("select flag_send from t_row where id_row={0};", int.Parse(id));
+                flag_send = Convert.ToBoolean(cmd.ExecuteScalar());
+            }
+            UpdateRow(ref conn, ref cmd, id, fax, columns, status, flag_send);
         }
 
         public void UpdateRow(ref OleDbConnection conn, ref OleDbCommand cmd, string id, string fax, List<string> columns, int status, bool flag_send)
@@ -1406,8 +1413,8 @@ namespace AtesakiDb
         /// <param name="filename">ファイルのパス</param>
         private void CleanupDb(string filename)
         {
-            // Compacts to a temp file, then replaces the original with it. If the move fails, the
-            // temp copy is deleted in finally.
+            // Compacts to a temp file, then replaces the original with it. The temp copy is deleted
+            // in finally only while the original is still there, so a failed move keeps it.
             string tempfile = Path.GetTempPath() + Path.GetRandomFileName();
 
             if (CopyDb(filename, tempfile))
@@ -1420,7 +1427,7 @@ namespace AtesakiDb
                 catch (Exception ex) { CantWriteError(ex); }
                 finally
                 {
-                    if (File.Exists(tempfile)) { File.Delete(tempfile); }
+                    if (File.Exists(tempfile) && File.Exists(filename)) { File.Delete(tempfile); }
                 }
             }
         }
@@ -1570,8 +1577,7 @@ namespace AtesakiDb
         public void OpenDb(ref OleDbConnection conn, ref OleDbCommand cmd)
         {
             OpenDb(ref conn, ref cmd, DbFile);
-            // Only this overload refreshes MaxIdRow. Inserts depend on a connection opened through
-            // it.
+            // This overload refreshes MaxIdRow. Inserts also read it back after each t_row row.
             UpdateMaxIdRow(ref cmd);
         }
 
@@ -1762,6 +1768,8 @@ namespace AtesakiDb
             nextIndex = Math.Min(SendTargets.Rows.Count - 1, nEnd + 1);
 
             Console.WriteLine(string.Format("{0},{1}", nStart, nEnd));
+            // No row in the range (no send targets) gives a filter that matches no row.
+            if (nEnd < nStart) { return "整理番号<0"; }
             //SQL文作成
             return string.Format("{0}<=整理番号 and 整理番号<={1}", SendTargets.Rows[nStart][0], SendTargets.Rows[nEnd][0]);
         }
@@ -1964,9 +1972,10 @@ namespace AtesakiDb
             {
                 OpenDb(ref conn, ref cmd, ExclusiveFile);
 
-                sb.AppendFormat("update t_exclusive set fax_nohyphen='{1}', fax=?, remarks=?, date_lastupdate='{2}' where id_exclusive={0}", id_exclusive, GetNoHyphen(fax), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                sb.AppendFormat("update t_exclusive set fax_nohyphen='{1}', fax=?, remarks=?, date_lastupdate='{2}' where id_exclusive={0} and not exists (select e.id_exclusive from t_exclusive as e where e.fax_nohyphen=? and e.id_exclusive<>?)", id_exclusive, GetNoHyphen(fax), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 
-                result = ExecuteWithParameters(cmd, sb.ToString(), fax, remarks);
+                // A number another entry already has is not stored again, and 0 rows change.
+                result = ExecuteWithParameters(cmd, sb.ToString(), fax, remarks, GetNoHyphen(fax), id_exclusive);
 
                 // The cache is reloaded only when a row actually changed.
                 if (0 < result)
