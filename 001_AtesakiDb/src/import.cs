@@ -1231,8 +1231,10 @@ namespace AtesakiDb
             // A negative status keeps the send flag the row already has.
             if (status < 0)
             {
-                cmd.CommandText = string.Format("select flag_send from t_row where id_row={0};", int.Parse(id));
+                cmd.CommandText = "select flag_send from t_row where id_row=?;";
+                cmd.Parameters.AddWithValue("?", int.Parse(id));
                 flag_send = Convert.ToBoolean(cmd.ExecuteScalar());
+                cmd.Parameters.Clear();
             }
             UpdateRow(ref conn, ref cmd, id, fax, columns, status, flag_send);
         }
