@@ -511,5 +511,49 @@ namespace Tests
             Assert.Equal("0,64,64", run(1, 0));
             Assert.Equal("0,64,64", run(2, 0));
         }
+
+        // after a list whose last row is sent, the rows at its end with a number but no text are
+        // dropped; a list that ends with text, or has no text column, keeps every row
+        [Fact]
+        public void AnImportDropsTheRowsWithoutTextAtItsEnd()
+        {
+            Start();
+            Reply("破棄しますか", DialogResult.Yes);
+            Func<int, string[], string> run = (header, lines) =>
+            {
+                Click("btnResetFile_Click");
+                Drop(Text("末尾.csv", new[] { "会社名,FAX番号" }.Concat(lines).ToArray()));
+                Choose("cmbFAX2", 2);
+                Choose("cmbAtena1", header);
+                Import();
+                string rows = string.Join(",", Db.GetRows("", "").Rows.Cast<DataRow>().Select(r => r["FAX番号"] + (header == 0 ? "" : "=" + r["項目1"])));
+                Click("btnStart_Click");
+                return rows;
+            };
+            string[] list = { "会社Ａ,03-1111-1111", "会社Ｂ,0312", "会社Ｃ,03-2222-2222" };
+            Assert.Equal("0311111111=会社Ａ,0312=会社Ｂ,0322222222=会社Ｃ", run(1, list.Concat(new[] { ",03-3333-3333", ",03-4444-4444" }).ToArray()));
+            Assert.Equal("0311111111=会社Ａ,0312=会社Ｂ,0322222222=会社Ｃ,0333333333=会社Ｄ", run(1, list.Concat(new[] { "会社Ｄ,03-3333-3333" }).ToArray()));
+            Assert.Equal("0311111111,0312,0322222222,0333333333", run(0, list.Concat(new[] { "会社Ｄ,03-3333-3333" }).ToArray()));
+        }
+
+        // a condition value too large to compare as a number stops the list with the error shown
+        [Fact]
+        public void AnErrorWhileReadingACsvIsShown()
+        {
+            Start();
+            Drop(Text("件数.csv", "会社名,FAX番号,社員数", "会社Ａ,03-1111-1111,10", "会社Ｂ,03-2222-2222,20"));
+            Choose("cmbFAX2", 2);
+            Choose("cmbAtena1", 1);
+            scripts["SetConditions"] = f =>
+            {
+                ((ComboBox)f.Controls.Find("cmbColumn1", true)[0]).SelectedIndex = 3;
+                ((ComboBox)f.Controls.Find("cmbCondition1", true)[0]).SelectedIndex = 10;
+                f.Controls.Find("tbValue1", true)[0].Text = "9999999999";
+                ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
+            };
+            Click("btnAdvanceConditions_Click");
+            Import();
+            Assert.Contains(seen, s => s.StartsWith("MessageBoxForm:下記のエラーが発生しました。"));
+        }
     }
 }

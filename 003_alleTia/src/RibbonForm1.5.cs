@@ -720,6 +720,7 @@ namespace alleTia
                                 try
                                 {
                                     // 取り込んだ行が項目１のみならば削除する
+                                    n = 0;
                                     int _idMax = -1;
                                     int _idMaxMax = -1;
                                     int _idMinAvailable = -1;
@@ -727,11 +728,11 @@ namespace alleTia
 
                                     // This reads the highest row id of this import, then the
                                     // highest row id with normal status. Trimming goes on only
-                                    // when both values are read, they are equal and above 1, so
-                                    // the last row is normal.
+                                    // when the list has a text column and both values are read,
+                                    // they are equal and above 1, so the last row is normal.
                                     _stb.AppendFormat(
                                         "select max(id_row) from t_row where id_import={0} " +
-                                        "union " +
+                                        "union all " +
                                         "select max(id_row) from t_row where id_import={0} and status={1}"
                                         , documentArea1.Document.Db.Import.IdImport
                                         , (int)common.DataRowStatus.正常
@@ -743,7 +744,7 @@ namespace alleTia
                                         && _rdrTmp.Read() && int.TryParse(_rdrTmp[0].ToString(), out _idMaxMax))
                                     {
                                         _rdrTmp.Close();
-                                        if (1 < _idMax && _idMaxMax == _idMax)
+                                        if (blnAddedHeaderChar && 1 < _idMax && _idMaxMax == _idMax)
                                         {
                                             _stb.Length = 0;
                                             _stb.AppendFormat(
@@ -756,14 +757,14 @@ namespace alleTia
                                             _rdrTmp = cmd_AtesakiDB.ExecuteReader();
                                             // From the last row, the scan walks back toward the
                                             // last non-normal row and stops at the first row with
-                                            // data longer than 0. Rows from n - 1 to _idMax are
+                                            // data longer than 0. Rows from n + 1 to _idMax are
                                             // then deleted from both t_row and t_data.
                                             if (_rdrTmp.Read() && _rdrTmp[0] != System.DBNull.Value)
                                             {
                                                 _idMinAvailable = (int)_rdrTmp[0];
                                                 _rdrTmp.Close();
 
-                                                for (n = _idMax - 1; _idMinAvailable < n; n--)
+                                                for (n = _idMax; _idMinAvailable < n; n--)
                                                 {
                                                     _stb.Length = 0;
                                                     _stb.AppendFormat(
@@ -779,14 +780,15 @@ namespace alleTia
                                                 }
 
                                                 _stb.Length = 0;
-                                                _stb.AppendFormat("delete from t_row where id_row between {0} and {1}", n - 1, _idMax);
+                                                _stb.AppendFormat("delete from t_row where id_row between {0} and {1}", n + 1, _idMax);
                                                 cmd_AtesakiDB.CommandText = _stb.ToString();
                                                 cmd_AtesakiDB.ExecuteNonQuery();
 
                                                 _stb.Length = 0;
-                                                _stb.AppendFormat("delete from t_data where id_row between {0} and {1}", n - 1, _idMax);
+                                                _stb.AppendFormat("delete from t_data where id_row between {0} and {1}", n + 1, _idMax);
                                                 cmd_AtesakiDB.CommandText = _stb.ToString();
                                                 cmd_AtesakiDB.ExecuteNonQuery();
+                                                n = _idMax - n; // 削除した行数
                                             }
                                         }
                                     }
@@ -796,7 +798,7 @@ namespace alleTia
                                     if (_rdrTmp != null) { _rdrTmp.Close(); }
                                 }
 
-                                nTotalErrorCount -= n;
+                                nTotalErrorCount += n;
                                 nTotalVoidCount += n;
                             }
                     }
@@ -898,11 +900,11 @@ namespace alleTia
                 if (check項目1)
                 {
                     _text = " 重複データを整理しています";
-                    // The status flag is added as a number. In the FAX-only update, the filter on
-                    // the not-matching bit keeps rows that already have that bit from being
-                    // counted again.
+                    // The status flag is added as a number. In both updates, the filter on the
+                    // not-matching bit keeps rows that already have that bit from being counted
+                    // again.
                     _stbNumberOfIteration.AppendFormat(
-                        "update t_row as r, t_data as d set r.status=r.status+{0}, r.flag_send=false where r.id_import={1} and r.id_row>{2} and r.id_row=d.id_row and d.id_column=0 and d.data=? and r.fax_nohyphen=?"
+                        "update t_row as r, t_data as d set r.status=r.status+{0}, r.flag_send=false where r.id_import={1} and r.id_row>{2} and r.id_row=d.id_row and d.id_column=0 and d.data=? and r.fax_nohyphen=? and 0=(r.status and {0})"
                         , ((int)common.DataRowStatus.条件に合わない)
                         , documentArea1.Document.Db.Import.IdImport
                         , _alIdRow[i].ToString()

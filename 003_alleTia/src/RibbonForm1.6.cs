@@ -77,6 +77,8 @@ namespace alleTia
                 {
                     Type t = e.GetType();
                     Type s = typeof(ArgumentException);
+                    errorMessage(e);
+                    return -2;
                 }
                 // The header rows counted in Skips are never read. The loop below starts at row
                 // index Skips.
@@ -110,8 +112,8 @@ namespace alleTia
                             // When MakeSashikomi asks to stop, the rows not yet read count as both
                             // ignored and error. For example, with 100 rows and a stop at row 40,
                             // 60 is added to each total.
-                            nTotalVoidCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nNowRowCount);
-                            nTotalErrorCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nNowRowCount);
+                            nTotalVoidCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nSubTotal);
+                            nTotalErrorCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nSubTotal);
                         break;
                         }
                     }
@@ -132,8 +134,8 @@ namespace alleTia
             }
             catch (Exception ex)
             {
-                // Load failures are swallowed above. A bad workbook therefore surfaces here,
-                // usually when the sheet is looked up by name.
+                // Load failures are shown above and end this file with -2. Errors while the rows
+                // are read are shown here.
                 MessageBox.Show(string.Format("下記のエラーが発生しました。{1}{1}{0}", ex.Message, Environment.NewLine),
                     "申し訳ございません"
                     , MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -294,8 +296,8 @@ namespace alleTia
                                 , UseExclusive)
                             )
                         {
-                            nTotalVoidCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nNowRowCount);
-                            nTotalErrorCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nNowRowCount);
+                            nTotalVoidCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nSubTotal);
+                            nTotalErrorCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nSubTotal);
                         break;
                         }
                     }
@@ -309,8 +311,9 @@ namespace alleTia
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                errorMessage(ex);
             }
             finally
             {
@@ -380,8 +383,8 @@ namespace alleTia
                                 , UseExclusive)
                             )
                         {
-                            nTotalVoidCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nNowRowCount);
-                            nTotalErrorCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nNowRowCount);
+                            nTotalVoidCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nSubTotal);
+                            nTotalErrorCount += (tfTargetFile.Sheets(tfTargetFile.TargetSheetIndex).RowCount - nSubTotal);
                             break;
                         }
                     }
@@ -568,8 +571,8 @@ namespace alleTia
                     if ((0 < source.Length) && (0 < dest.Length) && BizDraw.Core.Common.IsNumeric(source) && BizDraw.Core.Common.IsNumeric(dest))
                     {
                         // int.Parse is used here. A numeric string that is decimal or larger than
-                        // int throws, and the error is reported per row by MakeSashikomi's
-                        // handler.
+                        // int throws, and the reader's handler shows the error and ends the
+                        // file.
                         pResult = (int.Parse(source) >= int.Parse(dest));
                     }
                     else
@@ -879,7 +882,7 @@ namespace alleTia
             catch (Exception ex)
             {
                 if (MessageBox.Show(string.Format("{0}の{1:#,##}行目の読み込み中にエラーが発生しました。{2}データが抜けているなど、他の行と異なるフォーマットになっていないかご確認ください。{2}{2}この行を読み飛ばしますか？（「はい」→無視して次の行を読みます：「いいえ」→読み込みを打ち切ります）{2}{2}{3}",
-                    Filename, nSubTotal, Environment.NewLine, ex.Message),
+                    Filename, row, Environment.NewLine, ex.Message),
                     "申し訳ございません", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.No)
                 {
                     // "No" stops reading this file. "Yes" falls through and the row is dropped.
