@@ -377,5 +377,62 @@ namespace Tests
             Click("ribbonToggleButtonAppendManyFrames");
             Assert.Equal(2, Frames.Count);
         }
+
+        // ---- the frame editor at the page edge and without data; resizing a frame over its edge ----
+
+        // a frame past the right edge keeps its left and is cut to the page; with no data imported
+        // OK saves the frame as not set; a page with no database opens the editor too
+        [Fact]
+        public void FrameEditorCutsTheWidthAtTheRightEdgeAndSavesWithoutData()
+        {
+            StartDesigning(0);
+            DrawRectangle wide = new DrawRectangle(1000, 100, 1000, 50);
+            Doc.Items.Add(wide);
+            Select(wide);
+            answers.Enqueue((Action<Form>)(e => Press(e, "btOk")));
+            Button("SetupFrame");
+            Assert.Equal(new[] { 1000, 1696 }, new[] { wide.Rect.Left, wide.Rect.Right });
+
+            // no list imported: OK closes the editor and keeps the position
+            form.Close(); form.Dispose();
+            Start(true);
+            Area.AppendTiffFiles(new[] { Tif("b.tif") });
+            DrawRectangle frame = new DrawRectangle(100, 100, 300, 50);
+            Doc.Items.Add(frame);
+            Select(frame);
+            // (closed here too, in case OK fails)
+            DialogResult ok = DialogResult.None;
+            answers.Enqueue((Action<Form>)(e => { ((NumericUpDown)Ctl(e, "RectTop")).Value = 200; try { Press(e, "btOk"); } finally { ok = e.DialogResult; e.Close(); } }));
+            Button("SetupFrame");
+            Assert.Equal(DialogResult.OK, ok);
+            Assert.Equal(200, frame.Rect.Top);
+
+            // a page with no database attached: the editor opens and saves the size
+            Document page = new Document();
+            page.AddBackground(Tif("c.tif"));
+            DrawRectangle alone = new DrawRectangle(100, 100, 300, 50);
+            page.Items.Add(alone);
+            ok = DialogResult.None;
+            answers.Enqueue((Action<Form>)(e => { ((NumericUpDown)Ctl(e, "RectWidth")).Value = 400; try { Press(e, "btOk"); } finally { ok = e.DialogResult; e.Close(); } }));
+            Common.ShowEditor(alone);
+            Assert.Equal(DialogResult.OK, ok);
+            Assert.Equal(400, alone.Rect.Width);
+        }
+
+        // a frame not yet set, dragged by its right handle past its left edge, turns over
+        [Fact]
+        public void ResizingAFrameNotSetPastItsOppositeEdgeTurnsItOver()
+        {
+            StartDesigning(0);
+            DrawRectangle frame = new DrawRectangle(400, 400, 200, 50);
+            Doc.Items.Add(frame);
+            Select(frame);
+            double z = Canvas.Zoom;
+            foreach (var m in new[] { Tuple.Create("Down", 600), Tuple.Create("Move", 100), Tuple.Create("Up", 100) })
+                typeof(Control).GetMethod("OnMouse" + m.Item1, Private).Invoke(Canvas, new object[] {
+                    new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round(m.Item2 * z), (int)Math.Round(425 * z), 0) });
+            Assert.Equal(400, frame.Rect.Right);
+            Assert.InRange(frame.Rect.Left, 98, 102);
+        }
     }
 }

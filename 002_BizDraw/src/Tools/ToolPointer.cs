@@ -415,7 +415,7 @@ namespace BizDraw.Tools
 							if (((DrawRectangle)resizedObjects[i]).Rect.Width < 150 || ((DrawRectangle)resizedObjects[i]).Rect.Height < 25)
 							{
 								((DrawRectangle)resizedObjects[i]).Normalize(
-									((DrawRectangle)resizedObjects[i]).Rect.Width < 150 ? 150 : ((DrawRectangle)resizedObjects[i]).Rect.Width,
+									Math.Abs(((DrawRectangle)resizedObjects[i]).Rect.Width) < 150 ? 150 : ((DrawRectangle)resizedObjects[i]).Rect.Width,
 									Math.Abs(((DrawRectangle)resizedObjects[i]).Rect.Height) < 25 ? 25 : ((DrawRectangle)resizedObjects[i]).Rect.Height);
 							}
 						}

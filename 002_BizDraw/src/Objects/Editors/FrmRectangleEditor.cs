@@ -182,7 +182,7 @@ namespace BizDraw.Objects.Editors {
             // 横位置が右にはみ出ていたら
             if (1696 < rect.Left + rect.Width) {
                 // 幅を枠内に収める
-                RectLeft.Value = Math.Min(RectLeft.Maximum, Math.Max(RectLeft.Minimum, 1696 - rect.Left));
+                RectWidth.Value = Math.Min(RectWidth.Maximum, Math.Max(RectWidth.Minimum, 1696 - RectLeft.Value));
             }
             // RectHeight.Maximum may already be lowered by SetMaxHeight, so the effective cap is
             // the smaller of it and 999.
@@ -233,9 +233,9 @@ namespace BizDraw.Objects.Editors {
             string txt = e.Index > -1 ? cmb.Items[e.Index].ToString() : cmb.Text;
             Font fon = new Font(txt, cmb.Font.Size);
             Brush bru = new SolidBrush(e.ForeColor);
-            e.Graphics.DrawImage(images[e.Index], e.Bounds.X, e.Bounds.Y, images[e.Index].Width, images[e.Index].Height);
-            float offset = (Math.Max(e.Bounds.Height, images[e.Index].Height) - e.Graphics.MeasureString(txt, fon).Height) / 2f;
-            e.Graphics.DrawString(txt, fon, bru, new RectangleF(e.Bounds.X + images[e.Index].Width + 12, e.Bounds.Y + offset, 450f, images[e.Index].Height));
+            e.Graphics.DrawImage(cmbTypeConcatenate.ImageItems[e.Index], e.Bounds.X, e.Bounds.Y, cmbTypeConcatenate.ImageItems[e.Index].Width, cmbTypeConcatenate.ImageItems[e.Index].Height);
+            float offset = (Math.Max(e.Bounds.Height, cmbTypeConcatenate.ImageItems[e.Index].Height) - e.Graphics.MeasureString(txt, fon).Height) / 2f;
+            e.Graphics.DrawString(txt, fon, bru, new RectangleF(e.Bounds.X + cmbTypeConcatenate.ImageItems[e.Index].Width + 12, e.Bounds.Y + offset, 450f, cmbTypeConcatenate.ImageItems[e.Index].Height));
             fon.Dispose();
             bru.Dispose();
             e.DrawFocusRectangle();
@@ -247,7 +247,12 @@ namespace BizDraw.Objects.Editors {
             InsertColumn.Enabled = false;
             InsertColumn2.Enabled = false;
             InsertColumn3.Enabled = false;
-            Db.CountLengthCompleted += new EventHandler(Db_CountLengthCompleted);
+            // 宛先データベースが無ければ待つカウントも無い
+            if (Db != null) {
+                Db.CountLengthCompleted += new EventHandler(Db_CountLengthCompleted);
+                // 閉じるボックスで閉じたときも外す
+                this.FormClosed += delegate { Db.CountLengthCompleted -= new EventHandler(Db_CountLengthCompleted); };
+            }
         }
 
         private void FitChars_CheckedChanged(object sender, EventArgs e) {
@@ -263,9 +268,9 @@ namespace BizDraw.Objects.Editors {
         private void FrmRectangleEditor_Shown(object sender, EventArgs e) {
             this.Shown -= new EventHandler(FrmRectangleEditor_Shown);
             // カウント作業中は無効にする．
-            InsertColumn.Enabled &= !Db.DoCounting;
-            InsertColumn2.Enabled &= !Db.DoCounting;
-            InsertColumn3.Enabled &= !Db.DoCounting;
+            InsertColumn.Enabled &= Db != null && !Db.DoCounting;
+            InsertColumn2.Enabled &= Db != null && !Db.DoCounting;
+            InsertColumn3.Enabled &= Db != null && !Db.DoCounting;
             // The following text stays disabled until a first field is chosen.
             PostInsertString.Enabled = InsertColumn.Enabled && 0 < InsertColumn.SelectedIndex;
 
@@ -451,7 +456,7 @@ namespace BizDraw.Objects.Editors {
         /// </summary>
         private void btOk_Click(object sender, EventArgs e) {
             // Detaches so a count that finishes after the dialog closes does not touch the form.
-            Db.CountLengthCompleted -=new EventHandler(Db_CountLengthCompleted);
+            if (Db != null) { Db.CountLengthCompleted -=new EventHandler(Db_CountLengthCompleted); }
 
             // 差し込む文字を反映
             _drawRect.preInsertString = PreInsertString.Text;
@@ -484,8 +489,9 @@ namespace BizDraw.Objects.Editors {
             // 縁
             _drawRect.numFramesX = detailTemp.numFramesX;
             _drawRect.numFramesY = detailTemp.numFramesY;
-            // Depends on _template from the most recent UpdateTemplate.
-            _drawRect.IsValid = _template.Length != 0;
+            // Depends on _template from the most recent UpdateTemplate. Without data it was never
+            // built, and the frame is not set.
+            _drawRect.IsValid = _template != null && _template.Length != 0;
 
             BizDraw.Properties.Settings.Default.PreviewTopData = PreviewTopData.Checked;
             DialogResult = DialogResult.OK;
@@ -496,7 +502,7 @@ namespace BizDraw.Objects.Editors {
         /// </summary>
         private void btCancel_Click(object sender, EventArgs e) {
             // Detaches for the same reason as OK.
-            Db.CountLengthCompleted -=new EventHandler(Db_CountLengthCompleted);
+            if (Db != null) { Db.CountLengthCompleted -=new EventHandler(Db_CountLengthCompleted); }
             DialogResult = DialogResult.Cancel;
         }
         #endregion
@@ -732,7 +738,7 @@ namespace BizDraw.Objects.Editors {
                         // グループボックスがはみ出てはみ出さないように幅を調節する
                         if (PreviewGroupBox.Width - 12 < previewWidth) {
                             previewWidth = PreviewGroupBox.Width - 12;
-                            previewHeight = previewHeight * (PreviewGroupBox.Width - 12) / previewWidth;
+                            previewHeight = (PreviewGroupBox.Width - 12) / rectRate;
                         }
                     }
                     // アテサキ差し込み枠が縦に長い
@@ -744,7 +750,7 @@ namespace BizDraw.Objects.Editors {
                         // グループボックスがはみ出てはみ出さないように幅を調節する
                         if (PreviewGroupBox.Width - 12 < previewWidth) {
                             previewWidth = PreviewGroupBox.Width - 12;
-                            previewHeight = previewHeight * (PreviewGroupBox.Width - 12) / previewWidth;
+                            previewHeight = (PreviewGroupBox.Width - 12) / rectRate;
                         }
                         // 差し込み枠が縦に長い(or 正方形)
                     } else {
@@ -772,6 +778,8 @@ namespace BizDraw.Objects.Editors {
                 // Stops after clearing while any combo box has no selection, as happens during
                 // load before the indexes are set.
                 if (TextFont.SelectedIndex < 0 || cmbFontSizeCalculation.SelectedIndex < 0 || cmbVerticalAlign.SelectedIndex < 0 || cmbHorizontalAlign.SelectedIndex < 0) {
+                    graphics.Dispose();
+                    font.Dispose();
                     return;
                 }
                 detailTemp.fontId = (Common.TextFont)TextFont.SelectedIndex;
