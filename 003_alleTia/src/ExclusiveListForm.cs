@@ -118,13 +118,12 @@ namespace alleTia
             {
                 return;
             }
-            // 他の行が持っている番号には変えない（同じ番号が二つあると除外番号リストを読めなくなる）
-            if (Db.GetNoHyphen(fax) != this.dgvExclusive.CurrentRow.Cells["ハイフン無し"].Value.ToString() && this.db.IsExclusive(fax))
+            // 0 は他の行が持っている番号（Db は変えない）、-1 はエラー（メッセージは Db が出す）
+            if (this.db.UpdateExclusive(id, fax, this.tbRemarks.Text) == 0)
             {
                 MessageBox.Show(this, string.Format("{0}は既に登録されています。", fax), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            this.db.UpdateExclusive(id, fax, this.tbRemarks.Text);
             this.ResetList();
         }
 
