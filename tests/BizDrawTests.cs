@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 002_BizDraw: the cover-page editor as the main window drives it (DocumentArea, Document,
+    // BizDraw: the cover-page editor as the main window drives it (DocumentArea, Document,
     // tools, frame editor, .fmf2 files), on fax TIFFs made at run time with ImageMagick.
     public class BizDrawTests : IDisposable
     {
@@ -45,7 +45,7 @@ namespace Tests
         {
             string template = Path.Combine(Path.GetDirectoryName(typeof(Db).Assembly.Location), Db.DefaultDbFile);
             for (DirectoryInfo d = new DirectoryInfo(Path.GetDirectoryName(template)); !File.Exists(template) && d != null; d = d.Parent)
-                template = Path.Combine(d.FullName, "003_alleTia", Db.DefaultDbFile);
+                template = Path.Combine(d.FullName, "alleTia", Db.DefaultDbFile);
             string file = Path.Combine(dir, "atesaki" + Guid.NewGuid().ToString("N") + ".bfs");
             File.Copy(template, file);
             Db db = new Db(file);

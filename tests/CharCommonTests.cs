@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 005_SyvoFenString: the string checks the import and the frame editor rest on.
+    // SyvoFen.String: the string checks the import and the frame editor rest on.
     public class CharCommonTests
     {
         [Theory]

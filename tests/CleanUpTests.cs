@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 004_CleanUp, run as its users run it: CleanUp.exe under mono, with the temp folder and the
+    // CleanUp, run as its users run it: CleanUp.exe under mono, with the temp folder and the
     // application-data folder pointed at a fresh place (TMPDIR, XDG_CONFIG_HOME).
     public class CleanUpTests : IDisposable
     {

@@ -19,7 +19,7 @@ using static Tests.WindowTest;
 
 namespace Tests
 {
-    // The destination tab of 003_alleTia's main window (issue 7), run in-process under Xvfb on
+    // The destination tab of alleTia's main window (issue 7), run in-process under Xvfb on
     // lists made here: an .xlsx with two sheets, a Shift_JIS CSV and a text file, each with rows
     // the import rejects. Dialogs are answered by a timer: message boxes with their first button
     // unless a rule says otherwise, file dialogs with the next queued path.

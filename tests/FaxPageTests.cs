@@ -18,7 +18,7 @@ using static Tests.WindowTest;
 
 namespace Tests
 {
-    // 003_alleTia's fax-image controls and frame tab, driven in the main window as a user would.
+    // alleTia's fax-image controls and frame tab, driven in the main window as a user would.
     public class FaxPageTests : IDisposable
     {
         const Common.TextFont G = Common.TextFont.G;

@@ -11,7 +11,7 @@ using static Tests.WindowTest;
 
 namespace Tests
 {
-    // 003_alleTia's main window, started as Program starts it (its own Load and Shown run), under
+    // alleTia's main window, started as Program starts it (its own Load and Shown run), under
     // Xvfb. Every dialog it shows is answered by closing it, and recorded.
     public class MainWindowTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 006_PrinterSetup's installer class, called as an installer host calls it, on a WMI store made
+    // PrinterSetup's installer class, called as an installer host calls it, on a WMI store made
     // for each test (WMI_STORE) and with the driver-installer stand-in built under stubs/ZENRIVEXSetup.
     public class PrinterSetupTests : IDisposable
     {

@@ -17,7 +17,7 @@ using static Tests.WindowTest;
 
 namespace Tests
 {
-    // Sending from 003_alleTia's window, in-process under Xvfb: the send-time window, the preview list
+    // Sending from alleTia's window, in-process under Xvfb: the send-time window, the preview list
     // and saved broadcast files, send and test send through the iFAXm2f stand-in beside the tests (it
     // logs to iFAXm2f.log in the work folder), and the start-up resend prompt. The work folder,
     // common.GetFolder(), lies under XDG_CONFIG_HOME, which each test points at its own temp folder.

@@ -13,7 +13,7 @@ using static Tests.WindowTest;
 
 namespace Tests
 {
-    // The 状況確認・各種設定 tab and the application menu of 003_alleTia's main window (issue 10), run
+    // The 状況確認・各種設定 tab and the application menu of alleTia's main window (issue 10), run
     // in-process under Xvfb: customer settings, help, the web pages and the exclusion
     // list. A timer works the dialogs: a script for the dialog under test, file dialogs get the next
     // queued path, message boxes are recorded and answered with their first button.
