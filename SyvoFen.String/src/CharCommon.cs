@@ -16,20 +16,17 @@ namespace SyvoFen.String
 
 		public static string ConvertVoidChar(string myString)
 		{
-			var instance = ConvertVoidChar(myString, myString);
-			return instance;
+			return ConvertVoidChar(myString, myString);
 		}
 
 		public static string ConvertVoidChar(string myString, bool deleteControlCode)
 		{
-			var instance = ConvertVoidChar(myString, myString, deleteControlCode);
-			return instance;
+			return ConvertVoidChar(myString, myString, deleteControlCode);
 		}
 
 		public static string ConvertVoidChar(string myString, string originalString)
 		{
-			var instance = ConvertVoidChar(myString, originalString, false);
-			return instance;
+			return ConvertVoidChar(myString, originalString, false);
 		}
 
 		public static string ConvertVoidChar(string myString, string originalString, bool deleteControlCode)
@@ -69,32 +66,29 @@ namespace SyvoFen.String
 		{
 			// A match is reported for any character from 0x00 to 0x1F. DEL (0x7F) is not counted,
 			// although CheckJISX208 treats it as a control character.
-			var instance = Regex.Match(str, @"([\x01-\x1F]+)", RegexOptions.Compiled).Groups[1].Success 
+			return Regex.Match(str, @"([\x01-\x1F]+)", RegexOptions.Compiled).Groups[1].Success 
 				| Regex.Match(str, @"([\x00]+)", RegexOptions.Compiled).Groups[1].Success;
-			return instance;
 		}
 
 		public static string DeleteNULL(string str)
 		{
 			// Tab, CR and LF fall in this range too, so line breaks are removed along with NUL.
-			var instance = Regex.Replace(str, @"[\x00-\x1F]+", "", RegexOptions.Compiled);
-			return instance;
+			return Regex.Replace(str, @"[\x00-\x1F]+", "", RegexOptions.Compiled);
 		}
 
 		public static string KanaHan2Zen(string myString)
 		{
 			StringBuilder sb = new StringBuilder();
 			string before;
-			StringBuilder romaSb;
+			StringBuilder runSb;
 
 			before = "";
-			romaSb = new StringBuilder();
+			runSb = new StringBuilder();
 
 			// Strings containing no character from U+FF61 to U+FF9F are returned unchanged,
 			// without being rebuilt.
 			if (LikeOperator.LikeString(myString, "*[｡-ﾟ]*", CompareMethod.Binary)) {
-				var loopTo = myString.Length - 1;
-				for (int i = 0; i <= loopTo; i++) {
+				for (int i = 0; i < myString.Length; i++) {
 					before = myString[i].ToString();
 					var chr = Strings.Asc(before);
 					// Asc gives the code-page byte, and 161 to 223 is the half-width katakana
@@ -102,19 +96,19 @@ namespace SyvoFen.String
 					// collected into one run, so ToWide can join a voiced mark with the kana
 					// before it.
 					if (161 <= chr && chr <= 223) {
-						romaSb.Append(before);
+						runSb.Append(before);
 					}
 					else {
-						if (0 < romaSb.Length) {
-							sb.Append(ToWide(romaSb.ToString()));
-							romaSb = new StringBuilder();
+						if (0 < runSb.Length) {
+							sb.Append(ToWide(runSb.ToString()));
+							runSb = new StringBuilder();
 						}
 						sb.Append(before);
 					}
 				}
 
-				if (0 < romaSb.Length) {
-					sb.Append(ToWide(romaSb.ToString()));
+				if (0 < runSb.Length) {
+					sb.Append(ToWide(runSb.ToString()));
 				}
 			}
 			else {
@@ -134,19 +128,18 @@ namespace SyvoFen.String
 			string hankaku = Strings.StrConv(after, VbStrConv.Narrow);
 			if (before != hankaku) {
 				int i;
-				var loopTo = before.Length - 1;
-				StringBuilder romaSb;
-				romaSb = new StringBuilder();
+				StringBuilder runSb;
+				runSb = new StringBuilder();
 				StringBuilder sb = new StringBuilder();
-				for (i = 0; i <= loopTo; i++) {
+				for (i = 0; i < before.Length; i++) {
 					// This index comparison relies on hankaku staying aligned with before. The
 					// Insert below keeps that alignment after a mismatch.
 					if (before[i] == hankaku[i]) {
-						romaSb.Append(before[i]);
+						runSb.Append(before[i]);
 					}
 					else {
-						if (0 < romaSb.Length)
-							sb.Append(Strings.StrConv(romaSb.ToString(), VbStrConv.Wide));
+						if (0 < runSb.Length)
+							sb.Append(Strings.StrConv(runSb.ToString(), VbStrConv.Wide));
 						// 65438 and 65439 are U+FF9E and U+FF9F, the half-width voiced and
 						// semi-voiced marks. When they stand alone they are written as separate
 						// full-width marks.
@@ -162,12 +155,12 @@ namespace SyvoFen.String
 							hankaku = hankaku.Insert(i, before[i].ToString());
 						}
 
-						romaSb = new StringBuilder();
+						runSb = new StringBuilder();
 					}
 				}
 
-				if (0 < romaSb.Length)
-					sb.Append(Strings.StrConv(romaSb.ToString(), VbStrConv.Wide));
+				if (0 < runSb.Length)
+					sb.Append(Strings.StrConv(runSb.ToString(), VbStrConv.Wide));
 
 				return sb.ToString();
 			}
@@ -178,15 +171,13 @@ namespace SyvoFen.String
 
 		public static bool IsJISX208ex(string str)
 		{
-			bool val = default;
 			int pos = -1;
-			val = IsJISX208ex(str, ref pos);
-			return val;
+			return IsJISX208ex(str, ref pos);
 		}
 
 		public static bool IsJISX208ex(string str, ref int pos)
 		{
-			bool val = default;
+			bool val;
 			// A U+FFFD replacement character fails the check at its first index, without any
 			// encoding.
 			if (-1 < str.IndexOf("�", StringComparison.Ordinal))
@@ -203,18 +194,15 @@ namespace SyvoFen.String
 
 		public static bool IsJISX208(string str)
 		{
-			bool val = default;
 			int pos = -1;
-			val = IsJISX208(str, ref pos);
-			return val;
+			return IsJISX208(str, ref pos);
 		}
 
 		public static bool IsJISX208(string str, ref int pos)
 		{
 			try
 			{
-				var loopTo = str.Length - 1;
-				for (int i = 0; i <= loopTo; i++)
+				for (int i = 0; i < str.Length; i++)
 				{
 					CharCommon.CharacterType res;
 					byte[] jisBytes = Encoding.GetEncoding("Shift_JIS").GetBytes(str.Substring(i, 1));
@@ -277,7 +265,7 @@ namespace SyvoFen.String
 					break;
 				case 2:
 					//全角文字は2バイトで判断
-					int val = (byte)chars[0] * 256 + (byte)chars[1];
+					int val = chars[0] * 256 + chars[1];
 					if ((0x889F <= val && val <= 0x9872))
 						//第一水準漢字
 						res = CharCommon.CharacterType.KanjiType1;
