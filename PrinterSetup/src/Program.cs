@@ -27,8 +27,8 @@ namespace PrinterSetup
 
             // Starts true so that, when no printer uses the driver, the leftover driver is cleared
             // and the installer is launched.
-            bool flag = true;
-            string dir = ""; ;
+            bool driverUnused = true;
+            string dir = "";
 
             try
             {
@@ -45,10 +45,10 @@ namespace PrinterSetup
                 {
                     // No printer uses the driver, so any installed copy is a leftover that can be
                     // removed before reinstalling.
-                    flag = (oObjectCollection.Count == 0);
+                    driverUnused = (oObjectCollection.Count == 0);
                 }
 
-                if (flag)
+                if (driverUnused)
                 {
                     DeleteDriver(DriverName);
                 }
@@ -60,7 +60,7 @@ namespace PrinterSetup
                 throw new InstallException(ex.Message, ex);
             }
 
-            if (flag)
+            if (driverUnused)
             {
                 TopMostMessageBox.Show("引き続きプリンタドライバのインストールを行います。", "BizFAX スマートキャスティングツールのインストール", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                 // The driver installer is expected in the FDCF subfolder of the folder passed as
