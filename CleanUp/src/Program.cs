@@ -23,15 +23,15 @@ namespace CleanUp
             }
 
             //データが残る
-            string local = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "BizFAX");
+            string dataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "BizFAX");
 
             // Every step is wrapped so that any failure is swallowed and the tool still exits
             // normally.
-            if (Directory.Exists(local))
+            if (Directory.Exists(dataFolder))
             {
                 try
                 {
-                    DeleteFiles(GetOldDouhouFiles(local));
+                    DeleteFiles(GetOldDouhouFiles(dataFolder));
                 }
                 catch
                 {
