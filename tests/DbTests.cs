@@ -22,7 +22,7 @@ namespace Tests
 
         public DbTests()
         {
-            // The code copies the template from the working directory (import.cs OpenDb).
+            // The code copies the template from the working directory (Db.cs OpenDb).
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Directory.CreateDirectory(_dir);
         }
