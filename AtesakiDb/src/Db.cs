@@ -23,7 +23,7 @@ namespace AtesakiDb
         private static int[] _minLength;
         private static int[] _maxLines;
         private static int[] _minLines;
-        private String _MdbFilePath;
+        private String _dbFile;
         private int _cursor;
         private int _rowcount;
         private DataRow _row;
@@ -48,14 +48,14 @@ namespace AtesakiDb
         {
             get
             {
-                return _MdbFilePath;
+                return _dbFile;
             }
             set
             {
-                _MdbFilePath = value;
+                _dbFile = value;
                 // An empty path only clears the length arrays. Any other path creates a new
                 // import, which inserts a fresh t_import_info row, and then loads the file.
-                if (_MdbFilePath == "")
+                if (_dbFile == "")
                 {
                     ResetMinMax();
                 }
@@ -453,7 +453,7 @@ namespace AtesakiDb
             OleDbCommand cmd = null;
 
             //ファイルパス格納
-            _MdbFilePath = DbFile;
+            _dbFile = DbFile;
 
             try
             {
