@@ -238,10 +238,10 @@ namespace Tests
             ConditionStruct[] conditions = new ConditionStruct[5];
             conditions[0] = new ConditionStruct { Column = 2, Value = "東京", Condition = 1, AndOr = 1 };
 
-            Assert.Equal(1, db.UnpateConditions(0, "東京の取引先", conditions));
-            Assert.Equal(1, db.UnpateConditions(0, "消す", conditions));
+            Assert.Equal(1, db.SaveConditions(0, "東京の取引先", conditions));
+            Assert.Equal(1, db.SaveConditions(0, "消す", conditions));
             conditions[1] = new ConditionStruct { Column = 3, Value = "大阪", Condition = 2 };
-            Assert.Equal(1, db.UnpateConditions(1, "無視される名前", conditions));
+            Assert.Equal(1, db.SaveConditions(1, "無視される名前", conditions));
             Assert.Equal(1, db.DeleteConditions(2));
 
             DataTable table = db.GetConditionsTable();

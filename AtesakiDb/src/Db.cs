@@ -2070,7 +2070,7 @@ namespace AtesakiDb
             return result;
         }
 
-        public int UnpateConditions(int id_condition, string name_condition, ConditionStruct[] conditions)
+        public int SaveConditions(int id_condition, string name_condition, ConditionStruct[] conditions)
         {
             StringBuilder sb = new StringBuilder();
             List<object> values = new List<object>();

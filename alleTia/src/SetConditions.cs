@@ -482,7 +482,7 @@ namespace alleTia
                 ConditionStruct[] conditions = new ConditionStruct[5];
                 this.SetConditionStruct( ref conditions );
 
-                this.db.UnpateConditions( dialog.id_condition, dialog.name_condition, conditions );
+                this.db.SaveConditions( dialog.id_condition, dialog.name_condition, conditions );
                 // The list is rebuilt so the new or updated entry appears.
                 this.ResetCondtionCombobox();
             }
