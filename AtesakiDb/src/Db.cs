@@ -894,7 +894,7 @@ namespace AtesakiDb
                 dt.Columns.Add(string.Format("項目{0}", i + 1), Type.GetType("System.String"));
 
                 //キャプションの初期化
-                dt.Columns[string.Format("項目{0}", i + 1)].Caption = Import.CurrentTable.Columns[i].NameColumn; ;
+                dt.Columns[string.Format("項目{0}", i + 1)].Caption = Import.CurrentTable.Columns[i].NameColumn;
 
                 dt.PrimaryKey = new DataColumn[] { dt.Columns[0] };
 
@@ -1386,11 +1386,9 @@ namespace AtesakiDb
                 // CompactDatabase writes a new file, so any existing destination is deleted first.
                 if (File.Exists(dest)) { File.Delete(dest); }
 
-                string sfilename = GetConnectionString(org);
-                string dfilename = GetConnectionString(dest);
                 // Compacting is also the copy step. Both ends take full connection strings rather
                 // than bare paths.
-                je.CompactDatabase(sfilename, dfilename);
+                je.CompactDatabase(GetConnectionString(org), GetConnectionString(dest));
                 result = true;
             }
             catch (Exception ex)
@@ -1799,8 +1797,6 @@ namespace AtesakiDb
         /// </summary>
         private int GetCount(OleDbCommand cmd, int nStart, int nEnd, string condition)
         {
-            int nCnt;
-
             StringBuilder sqlBuffer = new StringBuilder();
 
             DataView dv = new DataView(ImportedTable);
@@ -1811,9 +1807,7 @@ namespace AtesakiDb
             }
             dv.RowFilter = sqlBuffer.ToString();
 
-            nCnt = dv.Count;
-
-            return nCnt;
+            return dv.Count;
         }
 
         public int SelectedRowCount
@@ -2096,7 +2090,7 @@ namespace AtesakiDb
                 // Column, Condition and AndOr are written into the SQL text. Only Value is passed
                 // as a parameter, after name_condition, in condition order.
                 sb.AppendFormat("{0},?,{1},{2},", conditions[i].Column, conditions[i].Condition, conditions[i].AndOr);
-                values.Add(Convert.ToString(conditions[i].Value));
+                values.Add(conditions[i].Value);
             }
             sb.AppendFormat("'{0}','{1}'", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             sb.Append(")");
@@ -2113,7 +2107,7 @@ namespace AtesakiDb
             for (int i = 0; i < conditions.Length; i++)
             {
                 sb.AppendFormat("column{0}={1},data{0}=?,condition{0}={2},conjunction{0}={3},", i + 1, conditions[i].Column, conditions[i].Condition, conditions[i].AndOr);
-                values.Add(Convert.ToString(conditions[i].Value));
+                values.Add(conditions[i].Value);
             }
             sb.AppendFormat("date_lastupdate='{0}' where id_condition={1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), id_condition);
 
