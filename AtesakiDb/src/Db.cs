@@ -161,10 +161,10 @@ namespace AtesakiDb
             }
         }
 
-        public int MaxPage(int _size)
+        public int MaxPage(int size)
         {
             // Example: 25 rows with size 10 gives 3 pages, and 0 rows gives 0.
-            return (int)Math.Ceiling(SendTargetsRowCount * 1.0 / _size);
+            return (int)Math.Ceiling(SendTargetsRowCount * 1.0 / size);
         }
 
         //int型依存のSQL文生成
