@@ -1010,7 +1010,7 @@ namespace AtesakiDb
         public int InsertRow(ref OleDbConnection conn, ref OleDbCommand cmd, string fax, List<string> columns, int status, string filename, string sheet, int rowid, bool updateStatus)
         {
             // When no send flag is given, only rows with status 0 are marked for sending.
-            return InsertRow(ref conn, ref cmd, fax, columns, status, filename, sheet, rowid, updateStatus, (status == 0));
+            return InsertRow(ref conn, ref cmd, fax, columns, status, filename, sheet, rowid, updateStatus, (status == (int)STATUS.エラーなし));
         }
 
         public int InsertRow(ref OleDbConnection conn, ref OleDbCommand cmd, string fax, List<string> columns, int status, string filename, string sheet, int rowid, bool updateStatus, bool flag_send)
@@ -1227,7 +1227,7 @@ namespace AtesakiDb
 
         public void UpdateRow(ref OleDbConnection conn, ref OleDbCommand cmd, string id, string fax, List<string> columns, int status)
         {
-            bool flag_send = (status == 0);
+            bool flag_send = (status == (int)STATUS.エラーなし);
             // A negative status keeps the send flag the row already has.
             if (status < 0)
             {
