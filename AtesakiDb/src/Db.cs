@@ -1092,23 +1092,23 @@ namespace AtesakiDb
         {
             int i;
 
-            List<string> column = new List<string>();
+            List<string> columns = new List<string>();
 
             for (i = 0; i < sashikomiStr.Length; i++)
             {
-                column.Add(sashikomiStr[i].ToString());
+                columns.Add(sashikomiStr[i].ToString());
             }
 
             // Pads to exactly five fields. With five or more inputs the loop runs zero times and
             // nothing is padded.
             for (i = 0; i < (5 - sashikomiStr.Length); i++)
             {
-                column.Add("");
+                columns.Add("");
             }
 
             // updateStatus is false here, so bulk inserts skip the recount, the cursor update and
             // the RowDataChanged event. The caller refreshes afterwards.
-            return InsertRow(ref conn, ref cmd, fax, column, (int)reason, filename, sheet, rowid, false);
+            return InsertRow(ref conn, ref cmd, fax, columns, (int)reason, filename, sheet, rowid, false);
         }
 
         /// <summary>
@@ -1164,22 +1164,22 @@ namespace AtesakiDb
         private void UpdateMaxIdRow(ref OleDbCommand cmd)
         {
             //IDを手動で発番しないと挿入の順番が狂ってしまうので無理やり取得。
-            int buf;
+            int maxIdRow;
             try
             {
                 cmd.CommandText = "select max(id_row) from t_row";
-                // An empty table gives DBNull, whose text does not parse, so buf falls back to 0.
-                if (!int.TryParse(cmd.ExecuteScalar().ToString(), out buf))
+                // An empty table gives DBNull, whose text does not parse, so maxIdRow falls back to 0.
+                if (!int.TryParse(cmd.ExecuteScalar().ToString(), out maxIdRow))
                 {
-                    buf = 0;
+                    maxIdRow = 0;
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                buf = 0;
+                maxIdRow = 0;
             }
-            MaxIdRow = buf;
+            MaxIdRow = maxIdRow;
         }
 
         /// <summary>
@@ -1318,13 +1318,13 @@ namespace AtesakiDb
             {
                 // t_data rows are removed before the t_row row they refer to.
                 cmd.CommandText = string.Format("delete from t_data where id_row={0};", int.Parse(id));
-                int buf = cmd.ExecuteNonQuery();
-                Console.WriteLine("t_data : {0}行削除したよ", buf);
+                int deleted = cmd.ExecuteNonQuery();
+                Console.WriteLine("t_data : {0}行削除したよ", deleted);
 
 
                 cmd.CommandText = string.Format("delete from t_row where id_row={0};", int.Parse(id));
-                buf = cmd.ExecuteNonQuery();
-                Console.WriteLine("t_row : {0}行削除したよ", buf);
+                deleted = cmd.ExecuteNonQuery();
+                Console.WriteLine("t_row : {0}行削除したよ", deleted);
 
                 ResetRowCount(ref conn, ref cmd);
                 // After a delete the cursor steps back by one, except when it is already below 1
