@@ -23,7 +23,7 @@ namespace AtesakiDb
         private static int[] _minLength;
         private static int[] _maxLines;
         private static int[] _minLines;
-        private String _MdbFilePath;
+        private String _dbFile;
         private int _cursor;
         private int _rowcount;
         private DataRow _row;
@@ -48,14 +48,14 @@ namespace AtesakiDb
         {
             get
             {
-                return _MdbFilePath;
+                return _dbFile;
             }
             set
             {
-                _MdbFilePath = value;
+                _dbFile = value;
                 // An empty path only clears the length arrays. Any other path creates a new
                 // import, which inserts a fresh t_import_info row, and then loads the file.
-                if (_MdbFilePath == "")
+                if (_dbFile == "")
                 {
                     ResetMinMax();
                 }
@@ -161,10 +161,10 @@ namespace AtesakiDb
             }
         }
 
-        public int MaxPage(int _size)
+        public int MaxPage(int size)
         {
             // Example: 25 rows with size 10 gives 3 pages, and 0 rows gives 0.
-            return (int)Math.Ceiling(SendTargetsRowCount * 1.0 / _size);
+            return (int)Math.Ceiling(SendTargetsRowCount * 1.0 / size);
         }
 
         //int型依存のSQL文生成
@@ -453,7 +453,7 @@ namespace AtesakiDb
             OleDbCommand cmd = null;
 
             //ファイルパス格納
-            _MdbFilePath = DbFile;
+            _dbFile = DbFile;
 
             try
             {
@@ -894,7 +894,7 @@ namespace AtesakiDb
                 dt.Columns.Add(string.Format("項目{0}", i + 1), Type.GetType("System.String"));
 
                 //キャプションの初期化
-                dt.Columns[string.Format("項目{0}", i + 1)].Caption = Import.CurrentTable.Columns[i].NameColumn; ;
+                dt.Columns[string.Format("項目{0}", i + 1)].Caption = Import.CurrentTable.Columns[i].NameColumn;
 
                 dt.PrimaryKey = new DataColumn[] { dt.Columns[0] };
 
@@ -1010,7 +1010,7 @@ namespace AtesakiDb
         public int InsertRow(ref OleDbConnection conn, ref OleDbCommand cmd, string fax, List<string> columns, int status, string filename, string sheet, int rowid, bool updateStatus)
         {
             // When no send flag is given, only rows with status 0 are marked for sending.
-            return InsertRow(ref conn, ref cmd, fax, columns, status, filename, sheet, rowid, updateStatus, (status == 0));
+            return InsertRow(ref conn, ref cmd, fax, columns, status, filename, sheet, rowid, updateStatus, (status == (int)STATUS.エラーなし));
         }
 
         public int InsertRow(ref OleDbConnection conn, ref OleDbCommand cmd, string fax, List<string> columns, int status, string filename, string sheet, int rowid, bool updateStatus, bool flag_send)
@@ -1092,23 +1092,23 @@ namespace AtesakiDb
         {
             int i;
 
-            List<string> column = new List<string>();
+            List<string> columns = new List<string>();
 
             for (i = 0; i < sashikomiStr.Length; i++)
             {
-                column.Add(sashikomiStr[i].ToString());
+                columns.Add(sashikomiStr[i].ToString());
             }
 
             // Pads to exactly five fields. With five or more inputs the loop runs zero times and
             // nothing is padded.
             for (i = 0; i < (5 - sashikomiStr.Length); i++)
             {
-                column.Add("");
+                columns.Add("");
             }
 
             // updateStatus is false here, so bulk inserts skip the recount, the cursor update and
             // the RowDataChanged event. The caller refreshes afterwards.
-            return InsertRow(ref conn, ref cmd, fax, column, (int)reason, filename, sheet, rowid, false);
+            return InsertRow(ref conn, ref cmd, fax, columns, (int)reason, filename, sheet, rowid, false);
         }
 
         /// <summary>
@@ -1164,22 +1164,22 @@ namespace AtesakiDb
         private void UpdateMaxIdRow(ref OleDbCommand cmd)
         {
             //IDを手動で発番しないと挿入の順番が狂ってしまうので無理やり取得。
-            int buf;
+            int maxIdRow;
             try
             {
                 cmd.CommandText = "select max(id_row) from t_row";
-                // An empty table gives DBNull, whose text does not parse, so buf falls back to 0.
-                if (!int.TryParse(cmd.ExecuteScalar().ToString(), out buf))
+                // An empty table gives DBNull, whose text does not parse, so maxIdRow falls back to 0.
+                if (!int.TryParse(cmd.ExecuteScalar().ToString(), out maxIdRow))
                 {
-                    buf = 0;
+                    maxIdRow = 0;
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                buf = 0;
+                maxIdRow = 0;
             }
-            MaxIdRow = buf;
+            MaxIdRow = maxIdRow;
         }
 
         /// <summary>
@@ -1227,7 +1227,7 @@ namespace AtesakiDb
 
         public void UpdateRow(ref OleDbConnection conn, ref OleDbCommand cmd, string id, string fax, List<string> columns, int status)
         {
-            bool flag_send = (status == 0);
+            bool flag_send = (status == (int)STATUS.エラーなし);
             // A negative status keeps the send flag the row already has.
             if (status < 0)
             {
@@ -1318,13 +1318,13 @@ namespace AtesakiDb
             {
                 // t_data rows are removed before the t_row row they refer to.
                 cmd.CommandText = string.Format("delete from t_data where id_row={0};", int.Parse(id));
-                int buf = cmd.ExecuteNonQuery();
-                Console.WriteLine("t_data : {0}行削除したよ", buf);
+                int deleted = cmd.ExecuteNonQuery();
+                Console.WriteLine("t_data : {0}行削除したよ", deleted);
 
 
                 cmd.CommandText = string.Format("delete from t_row where id_row={0};", int.Parse(id));
-                buf = cmd.ExecuteNonQuery();
-                Console.WriteLine("t_row : {0}行削除したよ", buf);
+                deleted = cmd.ExecuteNonQuery();
+                Console.WriteLine("t_row : {0}行削除したよ", deleted);
 
                 ResetRowCount(ref conn, ref cmd);
                 // After a delete the cursor steps back by one, except when it is already below 1
@@ -1386,11 +1386,9 @@ namespace AtesakiDb
                 // CompactDatabase writes a new file, so any existing destination is deleted first.
                 if (File.Exists(dest)) { File.Delete(dest); }
 
-                string sfilename = GetConnectionString(org);
-                string dfilename = GetConnectionString(dest);
                 // Compacting is also the copy step. Both ends take full connection strings rather
                 // than bare paths.
-                je.CompactDatabase(sfilename, dfilename);
+                je.CompactDatabase(GetConnectionString(org), GetConnectionString(dest));
                 result = true;
             }
             catch (Exception ex)
@@ -1799,8 +1797,6 @@ namespace AtesakiDb
         /// </summary>
         private int GetCount(OleDbCommand cmd, int nStart, int nEnd, string condition)
         {
-            int nCnt;
-
             StringBuilder sqlBuffer = new StringBuilder();
 
             DataView dv = new DataView(ImportedTable);
@@ -1811,9 +1807,7 @@ namespace AtesakiDb
             }
             dv.RowFilter = sqlBuffer.ToString();
 
-            nCnt = dv.Count;
-
-            return nCnt;
+            return dv.Count;
         }
 
         public int SelectedRowCount
@@ -2070,7 +2064,7 @@ namespace AtesakiDb
             return result;
         }
 
-        public int UnpateConditions(int id_condition, string name_condition, ConditionStruct[] conditions)
+        public int SaveConditions(int id_condition, string name_condition, ConditionStruct[] conditions)
         {
             StringBuilder sb = new StringBuilder();
             List<object> values = new List<object>();
@@ -2096,7 +2090,7 @@ namespace AtesakiDb
                 // Column, Condition and AndOr are written into the SQL text. Only Value is passed
                 // as a parameter, after name_condition, in condition order.
                 sb.AppendFormat("{0},?,{1},{2},", conditions[i].Column, conditions[i].Condition, conditions[i].AndOr);
-                values.Add(Convert.ToString(conditions[i].Value));
+                values.Add(conditions[i].Value);
             }
             sb.AppendFormat("'{0}','{1}'", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             sb.Append(")");
@@ -2113,7 +2107,7 @@ namespace AtesakiDb
             for (int i = 0; i < conditions.Length; i++)
             {
                 sb.AppendFormat("column{0}={1},data{0}=?,condition{0}={2},conjunction{0}={3},", i + 1, conditions[i].Column, conditions[i].Condition, conditions[i].AndOr);
-                values.Add(Convert.ToString(conditions[i].Value));
+                values.Add(conditions[i].Value);
             }
             sb.AppendFormat("date_lastupdate='{0}' where id_condition={1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), id_condition);
 
