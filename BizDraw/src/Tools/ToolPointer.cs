@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 
 namespace BizDraw.Tools
 {
-	[ToolAtribute("Pointer", "Resources.cursor.png", Order = 0)]
+	[ToolAttribute("Pointer", "Resources.cursor.png", Order = 0)]
 	[ComVisibleAttribute(false)]
 	public class ToolPointer : Tool
 	{

@@ -13,7 +13,7 @@ namespace BizDraw.Tools
 	/// 差し込み枠の追加ツール
 	/// マウスを押した位置に枠を作り、ドラッグで大きさを決め、離したときに最小サイズ(150×25)に整えます。
 	/// </summary>
-	[ToolAtribute("Rectangle", "Resources.rectangle.png", Order = 1)]
+	[ToolAttribute("Rectangle", "Resources.rectangle.png", Order = 1)]
 	[ComVisibleAttribute(false)]
 	public class ToolRectangle : Tool
 	{

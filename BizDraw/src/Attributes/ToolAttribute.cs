@@ -6,13 +6,13 @@ namespace BizDraw.Attributes
 	/// ツールの名前・アイコン・並び順を表す属性です
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
-	public class ToolAtributeAttribute : Attribute
+	public class ToolAttribute : Attribute
 	{
 		private string name;
 		private string imageResource;
 		private int order;
 
-		public ToolAtributeAttribute(string name, string imageResource)
+		public ToolAttribute(string name, string imageResource)
 		{
 			this.name = name;
 			this.imageResource = imageResource;
