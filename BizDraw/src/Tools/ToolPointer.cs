@@ -189,15 +189,15 @@ namespace BizDraw.Tools
 							{
 								case 1:					//左上
 									ComputeWest(ref changeRect, tempRect);
-									ComputeNouth(ref changeRect, tempRect, drawArea);
+									ComputeNorth(ref changeRect, tempRect, drawArea);
 									continue;
 								case 2:					//中上
 									changeRect.Width = 0;
-									ComputeNouth(ref changeRect, tempRect, drawArea);
+									ComputeNorth(ref changeRect, tempRect, drawArea);
 									continue;
 								case 3:					//右上
 									ComputeEast(ref changeRect, tempRect);
-									ComputeNouth(ref changeRect, tempRect, drawArea);
+									ComputeNorth(ref changeRect, tempRect, drawArea);
 									continue;
 								case 4:					//右中
 									ComputeEast(ref changeRect, tempRect);
@@ -328,7 +328,7 @@ namespace BizDraw.Tools
 		/// height within ±999. This needs a background with a loaded picture, otherwise the access
 		/// throws.
 		/// </summary>
-		private static void ComputeNouth(ref Rectangle rectMoveTo, Rectangle rectObject, DrawArea drawArea)
+		private static void ComputeNorth(ref Rectangle rectMoveTo, Rectangle rectObject, DrawArea drawArea)
 		{
 			if (0 < rectMoveTo.Height && drawArea.Document.BackGround.Picture.Height - rectObject.Y < rectMoveTo.Height)
 			{
