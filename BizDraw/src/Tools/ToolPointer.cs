@@ -284,16 +284,16 @@ namespace BizDraw.Tools
 			}
 			else
 			{
-				rectMoveTo.Width = rectMoveTo.Width < (32) - rectObject.X - rectObject.Width ? (32) - rectObject.X - rectObject.Width :
-									(1696) - rectObject.X - rectObject.Width < rectMoveTo.Width ? (1696) - rectObject.X - rectObject.Width : rectMoveTo.Width;
+				rectMoveTo.Width = rectMoveTo.Width < Common.PICTURE_SIDE_MARGIN - rectObject.X - rectObject.Width ? Common.PICTURE_SIDE_MARGIN - rectObject.X - rectObject.Width :
+									Common.MAX_LEFT - rectObject.X - rectObject.Width < rectMoveTo.Width ? Common.MAX_LEFT - rectObject.X - rectObject.Width : rectMoveTo.Width;
 			}
 			if (rectMoveTo.Width < 0)
 			{
-                rectMoveTo.Width = rectMoveTo.Width < (-1 * rectObject.Width - (32 * 52)) ? (-1 * rectObject.Width - (32 * 52)) : rectMoveTo.Width;
+                rectMoveTo.Width = rectMoveTo.Width < (-1 * rectObject.Width - Common.MAX_WIDTH) ? (-1 * rectObject.Width - Common.MAX_WIDTH) : rectMoveTo.Width;
 			}
 			else
 			{
-                rectMoveTo.Width = rectMoveTo.Width > (32 * 52) - rectObject.Width ? (32 * 52) - rectObject.Width : rectMoveTo.Width;
+                rectMoveTo.Width = rectMoveTo.Width > Common.MAX_WIDTH - rectObject.Width ? Common.MAX_WIDTH - rectObject.Width : rectMoveTo.Width;
 			}
 		}
 
@@ -304,22 +304,22 @@ namespace BizDraw.Tools
 		/// </summary>
 		private static void ComputeWest(ref Rectangle rectMoveTo, Rectangle rectObject)
 		{
-			if (0 < rectMoveTo.Width && (1696) - rectObject.X < rectMoveTo.Width)
+			if (0 < rectMoveTo.Width && Common.MAX_LEFT - rectObject.X < rectMoveTo.Width)
 			{
-				rectMoveTo.Width = (1696) - rectObject.X;
+				rectMoveTo.Width = Common.MAX_LEFT - rectObject.X;
 			}
 			else
 			{
-				rectMoveTo.Width = rectMoveTo.Width < (32) - rectObject.X ? (32) - rectObject.X :
-									(1696) - rectObject.X < rectMoveTo.Width ? (1696) - rectObject.X : rectMoveTo.Width;
+				rectMoveTo.Width = rectMoveTo.Width < Common.PICTURE_SIDE_MARGIN - rectObject.X ? Common.PICTURE_SIDE_MARGIN - rectObject.X :
+									Common.MAX_LEFT - rectObject.X < rectMoveTo.Width ? Common.MAX_LEFT - rectObject.X : rectMoveTo.Width;
 			}
 			if (0 < rectMoveTo.Width)
 			{
-                rectMoveTo.Width = (32 * 52) + rectObject.Width < rectMoveTo.Width ? (32 * 52) + rectObject.Width : rectMoveTo.Width;
+                rectMoveTo.Width = Common.MAX_WIDTH + rectObject.Width < rectMoveTo.Width ? Common.MAX_WIDTH + rectObject.Width : rectMoveTo.Width;
 			}
 			else
 			{
-                rectMoveTo.Width = rectObject.Width - (32 * 52) > rectMoveTo.Width ? rectObject.Width - (32 * 52) : rectMoveTo.Width;
+                rectMoveTo.Width = rectObject.Width - Common.MAX_WIDTH > rectMoveTo.Width ? rectObject.Width - Common.MAX_WIDTH : rectMoveTo.Width;
 			}
 		}
 
@@ -341,11 +341,11 @@ namespace BizDraw.Tools
 			}
 			if (0 < rectMoveTo.Height)
 			{
-                rectMoveTo.Height = (999) + rectObject.Height < rectMoveTo.Height ? (999) + rectObject.Height : rectMoveTo.Height;
+                rectMoveTo.Height = Common.MAX_HEIGHT + rectObject.Height < rectMoveTo.Height ? Common.MAX_HEIGHT + rectObject.Height : rectMoveTo.Height;
 			}
 			else
 			{
-                rectMoveTo.Height = rectObject.Height - (999) > rectMoveTo.Height ? rectObject.Height - (999) : rectMoveTo.Height;
+                rectMoveTo.Height = rectObject.Height - Common.MAX_HEIGHT > rectMoveTo.Height ? rectObject.Height - Common.MAX_HEIGHT : rectMoveTo.Height;
 			}
 		}
 
@@ -367,11 +367,11 @@ namespace BizDraw.Tools
 			}
 			if (rectMoveTo.Height < 0)
 			{
-                rectMoveTo.Height = rectMoveTo.Height < (-1 * rectObject.Height - (999)) ? (-1 * rectObject.Height - (999)) : rectMoveTo.Height;
+                rectMoveTo.Height = rectMoveTo.Height < (-1 * rectObject.Height - Common.MAX_HEIGHT) ? (-1 * rectObject.Height - Common.MAX_HEIGHT) : rectMoveTo.Height;
 			}
 			else
 			{
-                rectMoveTo.Height = rectMoveTo.Height > (999) - rectObject.Height ? (999) - rectObject.Height : rectMoveTo.Height;
+                rectMoveTo.Height = rectMoveTo.Height > Common.MAX_HEIGHT - rectObject.Height ? Common.MAX_HEIGHT - rectObject.Height : rectMoveTo.Height;
 			}
 		}
 
@@ -400,23 +400,23 @@ namespace BizDraw.Tools
 						if (((DrawRectangle)resizedObjects[i]).HasTemplate)
 						{
 							//最小値設定13
-							if (((DrawRectangle)resizedObjects[i]).Rect.Width < 13 || ((DrawRectangle)resizedObjects[i]).Rect.Height < 13)
+							if (((DrawRectangle)resizedObjects[i]).Rect.Width < Common.MIN_HAS_TEMPLATE_SASHIKOMI_WIDTH || ((DrawRectangle)resizedObjects[i]).Rect.Height < Common.MIN_HAS_TEMPLATE_SASHIKOMI_HEIGHT)
 							{
 								((DrawRectangle)resizedObjects[i]).Normalize(
-									Math.Abs(((DrawRectangle)resizedObjects[i]).Rect.Width) < 13 ?
-									13 : ((DrawRectangle)resizedObjects[i]).Rect.Width,
-									Math.Abs(((DrawRectangle)resizedObjects[i]).Rect.Height) < 13 ?
-									13 : ((DrawRectangle)resizedObjects[i]).Rect.Height);
+									Math.Abs(((DrawRectangle)resizedObjects[i]).Rect.Width) < Common.MIN_HAS_TEMPLATE_SASHIKOMI_WIDTH ?
+									Common.MIN_HAS_TEMPLATE_SASHIKOMI_WIDTH : ((DrawRectangle)resizedObjects[i]).Rect.Width,
+									Math.Abs(((DrawRectangle)resizedObjects[i]).Rect.Height) < Common.MIN_HAS_TEMPLATE_SASHIKOMI_HEIGHT ?
+									Common.MIN_HAS_TEMPLATE_SASHIKOMI_HEIGHT : ((DrawRectangle)resizedObjects[i]).Rect.Height);
 							}
 						}
 						else if (!((DrawRectangle)resizedObjects[i]).IsValid)
 						{
 							//最小値を150X25に設定
-							if (((DrawRectangle)resizedObjects[i]).Rect.Width < 150 || ((DrawRectangle)resizedObjects[i]).Rect.Height < 25)
+							if (((DrawRectangle)resizedObjects[i]).Rect.Width < Common.MIN_NO_TEMPLATE_SASHIKOMI_WIDTH || ((DrawRectangle)resizedObjects[i]).Rect.Height < Common.MIN_NO_TEMPLATE_SASHIKOMI_HEIGHT)
 							{
 								((DrawRectangle)resizedObjects[i]).Normalize(
-									Math.Abs(((DrawRectangle)resizedObjects[i]).Rect.Width) < 150 ? 150 : ((DrawRectangle)resizedObjects[i]).Rect.Width,
-									Math.Abs(((DrawRectangle)resizedObjects[i]).Rect.Height) < 25 ? 25 : ((DrawRectangle)resizedObjects[i]).Rect.Height);
+									Math.Abs(((DrawRectangle)resizedObjects[i]).Rect.Width) < Common.MIN_NO_TEMPLATE_SASHIKOMI_WIDTH ? Common.MIN_NO_TEMPLATE_SASHIKOMI_WIDTH : ((DrawRectangle)resizedObjects[i]).Rect.Width,
+									Math.Abs(((DrawRectangle)resizedObjects[i]).Rect.Height) < Common.MIN_NO_TEMPLATE_SASHIKOMI_HEIGHT ? Common.MIN_NO_TEMPLATE_SASHIKOMI_HEIGHT : ((DrawRectangle)resizedObjects[i]).Rect.Height);
 							}
 						}
 						else
