@@ -313,7 +313,7 @@ namespace BizDraw.Core {
                                     px = -1;
                                     cx = -detail.CharSize.Width * Common.LenB(string.Join("", detail.StringOfFrames[j]));
                                 }
-                                g.DrawString(string.Join("", detail.StringOfFrames[j]), font, (Brush)brush, rect.X + cx + (detail.PointOfFrames[j][0].X * px), (float)((rect.Y + detail.PointOfFrames[j][0].Y * cy) * detail.ratioY + py), format);
+                                g.DrawString(string.Join("", detail.StringOfFrames[j]), font, brush, rect.X + cx + (detail.PointOfFrames[j][0].X * px), (float)((rect.Y + detail.PointOfFrames[j][0].Y * cy) * detail.ratioY + py), format);
                             }
                         }
                     }
@@ -393,7 +393,7 @@ namespace BizDraw.Core {
 			} else if (fontSizeCalc == FontSizeCalculation.FitToRect) {
 				int lenB = 0;
 				for (int i = 0; i < lines.Length; i++) {
-					if (lenB < LenB(lines[i])) { lenB = (int)LenB(lines[i]); str = lines[i]; }
+					if (lenB < LenB(lines[i])) { lenB = LenB(lines[i]); str = lines[i]; }
 				}
 				textSize = g.MeasureString(str, font);
 				textSize = GetStringSize(g, str, font, new RectangleF(0, 0, textSize.Width, textSize.Height * lines.Length));
@@ -503,18 +503,12 @@ namespace BizDraw.Core {
 			detail.maxLines = maxLines;
 			detail.minLines = minLines;
 
-			{
-				string tT = targetText;
-				lines = tT.Split(
-					new string[] { Environment.NewLine },
-					StringSplitOptions.None);
-			}
-			{
-				string tT = maxText;
-				datas = tT.Split(
-					new string[] { Environment.NewLine },
-					StringSplitOptions.None);
-			}
+			lines = targetText.Split(
+				new string[] { Environment.NewLine },
+				StringSplitOptions.None);
+			datas = maxText.Split(
+				new string[] { Environment.NewLine },
+				StringSplitOptions.None);
 
 			// MinString starts as maxLength 'A's and becomes the longest line of maxText, in
 			// bytes. maxLength is then reset to that line's byte length, at least 1, and that is
@@ -596,8 +590,7 @@ namespace BizDraw.Core {
 
                 if (detail.fontSizeCalc == Common.FontSizeCalculation.FitToMaxLengthPerLine ||
                     detail.fontSizeCalc == Common.FontSizeCalculation.FitToRect) {
-                    string tT = targetText;
-                    lines = tT.Split(
+                    lines = targetText.Split(
                         new string[] { Environment.NewLine },
                         StringSplitOptions.None);
                     // Per-byte width and per-line height at the minimum text size. One line is
@@ -671,8 +664,7 @@ namespace BizDraw.Core {
 						// count grows to match, and the overflow flags are worked out again for
 						// the wrapped block.
 						targetText = ResplitLines(datas, cmpMaxLength);
-						string tT = targetText;
-						datas = tT.Split(
+						datas = targetText.Split(
 							new string[] { Environment.NewLine },
 							StringSplitOptions.None);
                         baseMaxLines = GetNumLines(targetText);
@@ -738,12 +730,9 @@ namespace BizDraw.Core {
 			#region ### 折り返し適用部分 ###
 			if (detail.wordWrap) {
                 targetText = ResplitLines(lines, cmpMaxLength);
-                {
-                	string tT = targetText;
-                	lines = tT.Split(
-                		new string[] { Environment.NewLine },
-                		StringSplitOptions.None);
-                }
+                lines = targetText.Split(
+                	new string[] { Environment.NewLine },
+                	StringSplitOptions.None);
             }
 			#endregion
 
@@ -888,9 +877,7 @@ namespace BizDraw.Core {
 					splitA.Append(Environment.NewLine);
 				}
 			}
-			string targetText = splitA.ToString();
-
-			return RemoveLastNewLine(targetText);
+			return RemoveLastNewLine(splitA.ToString());
 		}
 
         #endregion
@@ -1089,7 +1076,6 @@ namespace BizDraw.Core {
 		/// the walk steps past it and j ends above index.
 		/// </summary>
 		private static bool IsSplittedZenkaku(byte[] chars, int index) {
-			Encoding sjisEnc = Encoding.GetEncoding("Shift_JIS");
 			int j = 0;
 			for (j = 0; j < index; j++) {
 				j += IsHiWordSjis(chars[j]) ? 1 : 0;
@@ -1302,8 +1288,7 @@ namespace BizDraw.Core {
 				return maxLengthPerLine;
 			}
 
-			string fix_NewLine = lines;
-			foreach (string line in fix_NewLine.Split(new string[] { Environment.NewLine }, StringSplitOptions.None)) {
+			foreach (string line in lines.Split(new string[] { Environment.NewLine }, StringSplitOptions.None)) {
 				var lengthPerLine = LenB(line);
 				// With wrapping, each line takes as many frames as its wrapped pieces. Without
 				// wrapping, each line takes one.
@@ -1382,10 +1367,9 @@ namespace BizDraw.Core {
 			string tmpSeparator = Common.GetSeparator(separator);
 
 			bool hasContents = false;
-			string temp_t = template;
 			string result = template;
 			var regex = new System.Text.RegularExpressions.Regex(@"(?<field>\[@(?<id>[0-9]+)\])");
-			for (var match = regex.Match(temp_t); match.Groups["field"].Success; match = match.NextMatch()) {
+			for (var match = regex.Match(template); match.Groups["field"].Success; match = match.NextMatch()) {
 				// [@n] is 1-based. Column 0 (none), a column past the end of fields, or a null
 				// value, becomes an empty string.
 				int columnIndex = int.Parse(match.Groups["id"].Value) - 1;
