@@ -138,11 +138,11 @@ namespace BizDraw.Core {
 
 		//### 差し込み設定
 		/// <summary>旧オーバーレイファイル拡張</summary>
-		public const string SashikomiExtention_OldOverlay = ".fmt";
+		public const string SashikomiExtension_OldOverlay = ".fmt";
 		/// <summary>iFAXオーバーレイファイル拡張</summary>
-		public const string SashikomiExtention_alleTia = ".fmf";
+		public const string SashikomiExtension_alleTia = ".fmf";
 		/// <summary>BizFAXスマートキャストファイル拡張</summary>
-		public const string SashikomiExtention_BizFAXSmartCast = ".fmf2";
+		public const string SashikomiExtension_BizFAXSmartCast = ".fmf2";
 
 		/// <summary>差し込みの最大件数</summary>
 		public static int SashikomiMax() {
@@ -746,13 +746,12 @@ namespace BizDraw.Core {
 				format.Alignment = StringAlignment.Near;
 				format.LineAlignment = StringAlignment.Near;
 				using (Font font = new Font(FontName(detail.fontId), (float)fontSize)) {
-					double resulttX, resulttY, PositionX, PositionY, PositionY2;
+					double ratioY, PositionX, PositionY, PositionY2;
 
-					// In FitToRect, resulttX is the ratio of the natural text height to the
+					// In FitToRect, ratioY is the ratio of the natural text height to the
 					// rectangle height. Point Y values are divided by it, and PrintText scales
-					// back by it through ratioY.
-					resulttX = detail.fontSizeCalc == Common.FontSizeCalculation.FitToRect ? CharSize.Height * lines.Length / TextRect.Height : 1;
-					resulttY = 1;
+					// back by it through detail.ratioY.
+					ratioY = detail.fontSizeCalc == Common.FontSizeCalculation.FitToRect ? CharSize.Height * lines.Length / TextRect.Height : 1;
 					PositionX = PositionY = PositionY2 = 0;
 
 					switch (detail.vAlign) {
@@ -770,12 +769,12 @@ namespace BizDraw.Core {
 						break;
 					case VerticalAlign.Bottom:
 						PositionX = 0;
-						PositionY = TextRect.Height - CharSize.Height * resulttX * lines.Length;
+						PositionY = TextRect.Height - CharSize.Height * ratioY * lines.Length;
 						PositionY2 = 0;
 						break;
 					default:	// middle
 						PositionX = 0;
-						PositionY = (int)Math.Floor((TextRect.Height - CharSize.Height / resulttX * lines.Length) / 2);
+						PositionY = (int)Math.Floor((TextRect.Height - CharSize.Height / ratioY * lines.Length) / 2);
 						PositionY2 = 0;
 						break;
 					}
@@ -826,11 +825,11 @@ namespace BizDraw.Core {
 
 						for (int i = 0; i < regions.Length; i++) {
 							points[i].X = regions[i].GetBounds(g).X + (float)PositionX;
-							points[i].Y = (float)((TextRect.Y + PositionY + PositionY2 * j + CharSize.Height * j) / resulttX);
+							points[i].Y = (float)((TextRect.Y + PositionY + PositionY2 * j + CharSize.Height * j) / ratioY);
 						}
 						StringOfFrames.Add(lastTextsOfFrames.ToArray());
 						PointOfFrames.Add(points);
-						detail.ratioY = resulttX;
+						detail.ratioY = ratioY;
 					}
 				}
 			}
@@ -928,10 +927,10 @@ namespace BizDraw.Core {
 		}
 
 		private static SizeF GetStringSize(Graphics g, string str, Font font, RectangleF rect) {
-			float aaa;
+			float fudgeFactor;
 			string fontName = font.Name;
 			double fontSize = font.Size;
-			return GetStringSize(g, str, GetNumLines(str), fontName, ref fontSize, false, new SizeF(rect.Width, rect.Height), RoundMode.Ceiling, out aaa);
+			return GetStringSize(g, str, GetNumLines(str), fontName, ref fontSize, false, new SizeF(rect.Width, rect.Height), RoundMode.Ceiling, out fudgeFactor);
 		}
 
         /// <summary>
@@ -1220,7 +1219,7 @@ namespace BizDraw.Core {
 		/// ●小数点以下を切り上げて整数を返す。
 		/// </summary>
 		/// <returns></returns>
-		public static double CeillingEx(double value) {
+		public static double CeilingEx(double value) {
 			// Rounds away from zero: 1.2 gives 2, and −1.2 gives −2.
 			if (value >= 0) {
 				return Math.Ceiling(value);
@@ -1432,16 +1431,16 @@ namespace BizDraw.Core {
 			return GetColoredImage(sourceImage, targetColor, 0);
 		}
 		/// <summary>着色して返す</summary>
-		public static Image GetColoredImage(Image sourceImage, Color targetColor, int TopMergin) {
+		public static Image GetColoredImage(Image sourceImage, Color targetColor, int topMargin) {
             if (sourceImage == null) {
                 return null;
             }
 
 			int imageWidth = sourceImage.Width;
 			int imageHeight = sourceImage.Height;
-			// The bitmap is TopMergin taller. The source is drawn from y = −TopMergin, which moves
+			// The bitmap is topMargin taller. The source is drawn from y = −topMargin, which moves
 			// it down. The band at the top is filled white afterwards.
-			Bitmap bitmap = new Bitmap(imageWidth, imageHeight + TopMergin);
+			Bitmap bitmap = new Bitmap(imageWidth, imageHeight + topMargin);
 			bitmap.SetResolution(sourceImage.HorizontalResolution, sourceImage.VerticalResolution);
 
 			using (Graphics graph = Graphics.FromImage(bitmap)) {
@@ -1451,39 +1450,39 @@ namespace BizDraw.Core {
                     if (1 < sourceImage.GetFrameCount(FrameDimension.Page)) {
                         //マルチページTIFFの表示中のページを１つの画像にする処理
                         using (Bitmap source = new Bitmap(sourceImage)) {
-                            DrawImage(graph, source, imageWidth, imageHeight, targetColor, TopMergin);
+                            DrawImage(graph, source, imageWidth, imageHeight, targetColor, topMargin);
                         }
 
                     } else {
                         graph.DrawImage(sourceImage,
-                            new Rectangle(0, 0, imageWidth, imageHeight + TopMergin),
-                            0, -TopMergin, imageWidth, imageHeight + TopMergin,
+                            new Rectangle(0, 0, imageWidth, imageHeight + topMargin),
+                            0, -topMargin, imageWidth, imageHeight + topMargin,
                             GraphicsUnit.Pixel, SetColorMap(targetColor));
                     }
 
                 } catch (Exception ex) {
                     Console.WriteLine(ex.Message);
                 }
-                if (0 < TopMergin) { graph.FillRectangle(Brushes.White, 0, 0, imageWidth, TopMergin); }
+                if (0 < topMargin) { graph.FillRectangle(Brushes.White, 0, 0, imageWidth, topMargin); }
 			}
 
 			return bitmap;
 		}
-		private static void DrawImage(Graphics graph, Image img, int imageWidth, int imageHeight, Color targetColor, int TopMergin) {
+		private static void DrawImage(Graphics graph, Image img, int imageWidth, int imageHeight, Color targetColor, int topMargin) {
 			graph.DrawImage(img,
-				new Rectangle(0, 0, imageWidth, imageHeight + TopMergin),
-				0, -TopMergin, imageWidth, imageHeight + TopMergin,
+				new Rectangle(0, 0, imageWidth, imageHeight + topMargin),
+				0, -topMargin, imageWidth, imageHeight + topMargin,
 				GraphicsUnit.Pixel,
 				SetColorMap(targetColor));
 		}
-		private static ImageCodecInfo GetEncoderInfo(string mineType) {
+		private static ImageCodecInfo GetEncoderInfo(string mimeType) {
 			ImageCodecInfo[] encoders;
 			encoders = ImageCodecInfo.GetImageEncoders();
 			ImageCodecInfo encoder = null;
 
 			for (int j = 0; j < encoders.Length; j++) {
 				encoder = encoders[j];
-				if (encoder.MimeType == mineType) {
+				if (encoder.MimeType == mimeType) {
 					return encoder;
 				}
 			}
