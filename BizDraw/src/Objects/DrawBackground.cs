@@ -368,7 +368,7 @@ namespace BizDraw.Objects {
                     _selectedFrame = 0;
 
                     // Design時とプレビュー時では、色が異なる
-                    this.UpdatePreviewPicrute();
+                    this.UpdatePreviewPicture();
                     this.UpdateDesignPicture();
 
                     // The rectangle is fitted after the copies are rebuilt, because Picture
@@ -405,7 +405,7 @@ namespace BizDraw.Objects {
             }
             set {
                 _PreviewColor = value;
-                this.UpdatePreviewPicrute();
+                this.UpdatePreviewPicture();
             }
         }
 
@@ -420,7 +420,7 @@ namespace BizDraw.Objects {
         /// <summary>
         /// プレビュー時画像作成
         /// </summary>
-        private void UpdatePreviewPicrute() {
+        private void UpdatePreviewPicture() {
             // ヘッダを描画しないモードでは通常の色、それ以外は薄く表示する
             if( this.Mode == Common.MergeMode.なし
                 || this.Mode == Common.MergeMode.差し込み
@@ -497,12 +497,12 @@ namespace BizDraw.Objects {
                         _picture.SelectActiveFrame( FrameDimension.Page, value );
                         _selectedFrame = value;
 
-                        UpdatePreviewPicrute();
+                        UpdatePreviewPicture();
                         UpdateDesignPicture();
                         this.FitRectangleToPicture();
                         this.OnSelectedFrameChanged( this, EventArgs.Empty );
                     } else if( this.FrameCount < 1 ) {
-                        UpdatePreviewPicrute();
+                        UpdatePreviewPicture();
                         UpdateDesignPicture();
                     }
                 } catch {
@@ -723,7 +723,7 @@ namespace BizDraw.Objects {
                 _mode = value;
 
                 // Design時とプレビュー時では、色が異なる
-                this.UpdatePreviewPicrute();
+                this.UpdatePreviewPicture();
                 this.UpdateDesignPicture();
 
                 this.FitRectangleToPicture();
