@@ -226,41 +226,41 @@ namespace BizDraw.Objects {
             bool result = true;
 
             // 幅 A4サイズのみOK
-            if( tmpPicture.Width != 1728 ) {
-                sb.AppendFormat( "・幅が A4サイズ({0:#,##0}ピクセル)ではありません。" + Environment.NewLine, 1728 );
+            if( tmpPicture.Width != Common.PICTURE_A4_WIDTH ) {
+                sb.AppendFormat( "・幅が A4サイズ({0:#,##0}ピクセル)ではありません。" + Environment.NewLine, Common.PICTURE_A4_WIDTH );
                 result = false;
             }
             // 高さは、A4は Imageだと1257、内部的な処理は2515でやるから(そこは通常FAXの原理と一緒で、高解像度で伸びるから大丈夫)
             if( mustfine ) { // ファインのみ
-                if( tmpPicture.Height > 2515 ) {
-                    sb.AppendFormat( "・高さが A4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, 2515 );
+                if( tmpPicture.Height > Common.MAX_PICTURE_A4_HEIGHT_FINE ) {
+                    sb.AppendFormat( "・高さが A4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, Common.MAX_PICTURE_A4_HEIGHT_FINE );
                     result = false;
                 }
             } else {    // スタンダードが入っている
                 // When standard pages are allowed, the limit depends on resolution: 2515 rows at
                 // 196 dpi, or 1257 rows at 98 dpi, which is about half as many rows for the same
                 // paper.
-                if( tmpPicture.VerticalResolution == 196f ) {
-                    if( tmpPicture.Height > 2515 ) {
-                        sb.AppendFormat( "・高さが A4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, 2515 );
+                if( tmpPicture.VerticalResolution == Common.VERTICAL_RESOLUTION_FINE ) {
+                    if( tmpPicture.Height > Common.MAX_PICTURE_A4_HEIGHT_FINE ) {
+                        sb.AppendFormat( "・高さが A4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, Common.MAX_PICTURE_A4_HEIGHT_FINE );
                         result = false;
                     }
                 } else {
-                    if( tmpPicture.Height > 1257 ) {
-                        sb.AppendFormat( "・高さが A4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, 1257 );
+                    if( tmpPicture.Height > Common.MAX_PICTURE_A4_HEIGHT_NORMAL ) {
+                        sb.AppendFormat( "・高さが A4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, Common.MAX_PICTURE_A4_HEIGHT_NORMAL );
                         result = false;
                     }
                 }
             }
             // 解像度はFAXなら水平=204dpi,垂直(ファイン標準)=196dpi,98dpi
-            if( tmpPicture.HorizontalResolution != 204f ) {
-                sb.AppendFormat( "・水平解像度が {0}dpiではありません。" + Environment.NewLine, 204 );
+            if( tmpPicture.HorizontalResolution != Common.HORIZONTAL_RESOLUTION ) {
+                sb.AppendFormat( "・水平解像度が {0}dpiではありません。" + Environment.NewLine, Common.HORIZONTAL_RESOLUTION );
                 result = false;
             }
             // mustfineなら、196dpi以外はNGにする
             if( mustfine ) {
-                if( tmpPicture.VerticalResolution != 196f ) {
-                    sb.AppendFormat( "・垂直解像度が {0}dpiではありません。" + Environment.NewLine, 196 );
+                if( tmpPicture.VerticalResolution != Common.VERTICAL_RESOLUTION_FINE ) {
+                    sb.AppendFormat( "・垂直解像度が {0}dpiではありません。" + Environment.NewLine, Common.VERTICAL_RESOLUTION_FINE );
                     result = false;
                 }
 
@@ -270,9 +270,9 @@ namespace BizDraw.Objects {
                     sb.Append( "・差し込み機能を使う場合には、A4サイズのファイン画質のファックス画像を開いてください。" + Environment.NewLine );
                 }
             } else {
-                if( tmpPicture.VerticalResolution != 196f
-                 && tmpPicture.VerticalResolution != 98f ) {
-                    sb.AppendFormat( "・垂直解像度が {0}dpiでも {1}dpiでもありません。" + Environment.NewLine, 196, 98 );
+                if( tmpPicture.VerticalResolution != Common.VERTICAL_RESOLUTION_FINE
+                 && tmpPicture.VerticalResolution != Common.VERTICAL_RESOLUTION_NORMAL ) {
+                    sb.AppendFormat( "・垂直解像度が {0}dpiでも {1}dpiでもありません。" + Environment.NewLine, Common.VERTICAL_RESOLUTION_FINE, Common.VERTICAL_RESOLUTION_NORMAL );
                     result = false;
                 }
 
@@ -293,47 +293,47 @@ namespace BizDraw.Objects {
             bool result = true;
 
             // 幅 A4/B4サイズのみOK
-            if( tmpPicture.Width != 1728 && tmpPicture.Width != 2048 ) {
-                sb.AppendFormat( "・幅が A4サイズ({0:#,##0}ピクセル)でもB4サイズ({1:#,##0}ピクセル)でもありません。" + Environment.NewLine, 1728, 2048 );
+            if( tmpPicture.Width != Common.PICTURE_A4_WIDTH && tmpPicture.Width != Common.PICTURE_B4_WIDTH ) {
+                sb.AppendFormat( "・幅が A4サイズ({0:#,##0}ピクセル)でもB4サイズ({1:#,##0}ピクセル)でもありません。" + Environment.NewLine, Common.PICTURE_A4_WIDTH, Common.PICTURE_B4_WIDTH );
                 result = false;
             } else {
                 // 1728幅ならA4、2048ならB4（正しい場合）
-                if( tmpPicture.Width == 1728 ) {
-                    if( tmpPicture.VerticalResolution == 196f ) {
-                        if( tmpPicture.Height > 2515 ) {
-                            sb.AppendFormat( "・高さが A4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, 2515 );
+                if( tmpPicture.Width == Common.PICTURE_A4_WIDTH ) {
+                    if( tmpPicture.VerticalResolution == Common.VERTICAL_RESOLUTION_FINE ) {
+                        if( tmpPicture.Height > Common.MAX_PICTURE_A4_HEIGHT_FINE ) {
+                            sb.AppendFormat( "・高さが A4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, Common.MAX_PICTURE_A4_HEIGHT_FINE );
                             result = false;
                         }
                     } else {
-                        if( tmpPicture.Height > 1257 ) {
-                            sb.AppendFormat( "・高さが A4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, 1257 );
+                        if( tmpPicture.Height > Common.MAX_PICTURE_A4_HEIGHT_NORMAL ) {
+                            sb.AppendFormat( "・高さが A4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, Common.MAX_PICTURE_A4_HEIGHT_NORMAL );
                             result = false;
                         }
                     }
-                } else if( tmpPicture.Width == 2048 ) {
-                    if( tmpPicture.VerticalResolution == 196f ) {
-                        if( tmpPicture.Height > 3083 ) {
-                            sb.AppendFormat( "・高さが B4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, 3083 );
+                } else if( tmpPicture.Width == Common.PICTURE_B4_WIDTH ) {
+                    if( tmpPicture.VerticalResolution == Common.VERTICAL_RESOLUTION_FINE ) {
+                        if( tmpPicture.Height > Common.MAX_PICTURE_B4_HEIGHT_FINE ) {
+                            sb.AppendFormat( "・高さが B4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, Common.MAX_PICTURE_B4_HEIGHT_FINE );
                             result = false;
                         }
                     } else {
-                        if( tmpPicture.Height > 1541 ) {
-                            sb.AppendFormat( "・高さが B4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, 1541 );
+                        if( tmpPicture.Height > Common.MAX_PICTURE_B4_HEIGHT_NORMAL ) {
+                            sb.AppendFormat( "・高さが B4サイズ({0:#,##0}ピクセル)を超えています。" + Environment.NewLine, Common.MAX_PICTURE_B4_HEIGHT_NORMAL );
                             result = false;
                         }
                     }
                 }
             }
             // 解像度はFAXなら水平=204dpi,垂直(ファイン標準)=196dpi,98dpi
-            if( tmpPicture.HorizontalResolution != 204f ) {
-                sb.AppendFormat( "・水平解像度が {0}dpiではありません。" + Environment.NewLine, 204 );
+            if( tmpPicture.HorizontalResolution != Common.HORIZONTAL_RESOLUTION ) {
+                sb.AppendFormat( "・水平解像度が {0}dpiではありません。" + Environment.NewLine, Common.HORIZONTAL_RESOLUTION );
                 result = false;
             }
             // This is checked separately from the height test above. An image whose vertical
             // resolution is neither 196 nor 98 gets both the lower height limit and this message.
-            if( tmpPicture.VerticalResolution != 196f
-                && tmpPicture.VerticalResolution != 98f ) {
-                sb.AppendFormat( "・垂直解像度が {0}dpiでも {1}dpiでもありません。" + Environment.NewLine, 196, 98 );
+            if( tmpPicture.VerticalResolution != Common.VERTICAL_RESOLUTION_FINE
+                && tmpPicture.VerticalResolution != Common.VERTICAL_RESOLUTION_NORMAL ) {
+                sb.AppendFormat( "・垂直解像度が {0}dpiでも {1}dpiでもありません。" + Environment.NewLine, Common.VERTICAL_RESOLUTION_FINE, Common.VERTICAL_RESOLUTION_NORMAL );
                 result = false;
             }
             return result;
@@ -429,7 +429,7 @@ namespace BizDraw.Objects {
                || (this.Mode == Common.MergeMode.q && !this.IsFirstPage()) ) {
                 _PreviewPicture = Common.GetColoredImage( _picture, _PreviewColor );
             } else {
-                _PreviewPicture = Common.GetColoredImage( _picture, _PreviewColor, 40 );
+                _PreviewPicture = Common.GetColoredImage( _picture, _PreviewColor, Common.HEADER_HEIGHT );
             }
         }
         /// <summary>
@@ -452,7 +452,7 @@ namespace BizDraw.Objects {
                 using( Graphics g = Graphics.FromHwnd( new IntPtr( 0 ) ) ) {
                     // The height is scaled to 196 dpi rows, so standard and fine pages match on
                     // screen. For example, 1257 rows at 98 dpi gives 1257*196/98 = 2514.
-                    this.Rect = new Rectangle( 0, 0, Picture.Width, (int)((float)Picture.Height*196f/Picture.VerticalResolution) );
+                    this.Rect = new Rectangle( 0, 0, Picture.Width, (int)((float)Picture.Height*Common.VERTICAL_RESOLUTION_FINE/Picture.VerticalResolution) );
                 }
             }
         }
@@ -648,7 +648,7 @@ namespace BizDraw.Objects {
         private void DrawHeaderText( Graphics g, string text, bool hasDateTimeHeader, Color color ) {
             // A date/time header moves the text down 40 units, which keeps it clear of a line
             // drawn above it.
-            int paperShift = hasDateTimeHeader ? 40 : 0;
+            int paperShift = hasDateTimeHeader ? Common.HEADER_HEIGHT : 0;
             // The text is converted to Shift_JIS and back, so what is shown matches what the fax
             // header can carry.
             string forPaintText = Common.UnicodeToShiftJISToUnicode( text );
