@@ -271,7 +271,7 @@ namespace BizDraw.Objects
 
 				if( !IsValid)
 				{
-					using( SolidBrush brush = new SolidBrush( Color.FromArgb( 40, (int)color.R, (int)color.G, (int)color.B)))
+					using( SolidBrush brush = new SolidBrush( Color.FromArgb( 40, color.R, color.G, color.B)))
 					{
 						g.FillRectangle( brush, GetNormalizedRectangle(Rect));
 					}
@@ -854,12 +854,12 @@ namespace BizDraw.Objects
 			insertColumn1 = info.GetInt32("InsertColumn");
 			insertColumn2 = info.GetInt32("InsertColumn2");
 			insertColumn3 = info.GetInt32("InsertColumn3");
-			isExpert = (bool)info.GetBoolean("IsExpert");
-			doWordWrap = (bool)info.GetBoolean("DoWordWrap");
+			isExpert = info.GetBoolean("IsExpert");
+			doWordWrap = info.GetBoolean("DoWordWrap");
 			// Enum fields are read back as Int32 and cast, so their numeric values must not
 			// change.
 			separator = (FieldSeparator)info.GetInt32("Separator");
-			forceInsertPrePostString = (bool)info.GetBoolean("ForceInsertChar");
+			forceInsertPrePostString = info.GetBoolean("ForceInsertChar");
 			font = (TextFont)info.GetInt32("Font");
 			fontSizeCalculation = (FontSizeCalculation)info.GetInt32("FontSizeCalculation");
 			fontSize = info.GetDouble("FontSize");
