@@ -214,7 +214,7 @@ namespace BizDraw.Objects
 				// A total of 10 with a 2x3 frame passes 4.
 				Common.SetSashikomiDetail(
 					g, ref detail,
-					Rect, 5.0,
+					Rect, MIN_FONT_SIZE,
 					Db.GetMaxLengthPerLine( actualText),
 					Db.GetMaxLengthPerLine( MaxText),
 					Common.GetNumLines( actualText),
@@ -246,7 +246,7 @@ namespace BizDraw.Objects
 
 					Common.SetSashikomiDetail(
 						g, ref detail,
-						Rect, 5.0,
+						Rect, MIN_FONT_SIZE,
 						Db.GetMaxLengthPerLine( actualText),
 						Db.GetMaxLengthPerLine( MaxText),
 						Common.GetNumLines( actualText),
@@ -708,7 +708,7 @@ namespace BizDraw.Objects
 		/// </summary>
 		private void UpdateFrameForce()
 		{
-			const int MIN_LEFT = 32;
+			const int MIN_LEFT = PICTURE_SIDE_MARGIN;
 			
 			int x;
 			int y;
@@ -722,11 +722,11 @@ namespace BizDraw.Objects
 
 			// The horizontal limit is this constant. The vertical one comes from the background
 			// picture.
-			int maxWidth = 1696;
+			int maxRight = MAX_LEFT;
 
-			if( maxWidth < Rect.X + Rect.Width)
+			if( maxRight < Rect.X + Rect.Width)
 			{
-				x = maxWidth - Rect.Width;
+				x = maxRight - Rect.Width;
 				if( x < MIN_LEFT)
 				{
 					width -= MIN_LEFT - x;
