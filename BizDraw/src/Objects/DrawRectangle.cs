@@ -116,15 +116,15 @@ namespace BizDraw.Objects
 			}
 
 			
-			double verticalRatio = 1.0;
-			double horizontalRatio = 1.0;
+			double ratioX = 1.0;
+			double ratioY = 1.0;
 
-			double realWidth = 0;
-			double realHeight = 0;
+			double ySpace = 0;
+			double charWidth = 0;
 
-			double verticalSpace = 0;
+			double charHeight = 0;
 
-			double maxLengthRatio = 1.0;
+			double zoom = 1.0;
 
 			double fontSize = this.fontSize;
 
@@ -134,17 +134,17 @@ namespace BizDraw.Objects
 			rect = Common.SetRatioAndSpace( maxText.ToString(), 
 				minFont, 
 				rect,
-				maxLengthRatio,
+				zoom,
 				fontSizeCalculation,
 				ref fontSize,
 				true, 
 				verticalAlign,
 				maxCharLengthPerLine,
-				ref verticalRatio, 
-				ref horizontalRatio, 
-				ref realWidth, 
-				ref realHeight,
-				ref verticalSpace);
+				ref ratioX, 
+				ref ratioY, 
+				ref ySpace, 
+				ref charWidth,
+				ref charHeight);
 
 			return rect;
 
