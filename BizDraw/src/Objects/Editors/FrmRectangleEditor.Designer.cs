@@ -415,7 +415,7 @@ namespace BizDraw.Objects.Editors {
             0,
             0,
             0});
-            this.RectWidth.ValueChanged += new System.EventHandler(this.RectWhidth_ValueChanged);
+            this.RectWidth.ValueChanged += new System.EventHandler(this.RectWidth_ValueChanged);
             // 
             // RectLeft
             // 
@@ -856,7 +856,7 @@ namespace BizDraw.Objects.Editors {
             this.SizeGripStyle = System.Windows.Forms.SizeGripStyle.Show;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "差し込み枠の設定";
-            this.Load += new System.EventHandler(this.FrmLineEditor_Load);
+            this.Load += new System.EventHandler(this.FrmRectangleEditor_Load);
             ((System.ComponentModel.ISupportInitialize)(this.Sample)).EndInit();
             this.groupBox2.ResumeLayout(false);
             this.groupBox2.PerformLayout();

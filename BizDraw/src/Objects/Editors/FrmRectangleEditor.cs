@@ -111,7 +111,7 @@ namespace BizDraw.Objects.Editors {
         /// <summary>
         /// フォームロード時のイベント ハンドラ
         /// </summary>
-        private void FrmLineEditor_Load(object sender, EventArgs e) {
+        private void FrmRectangleEditor_Load(object sender, EventArgs e) {
             // 位置，大きさの入力コントロールに値を設定
             this.SuspendLayout();
             // These raise the limits before values are assigned, because setting a NumericUpDown
@@ -407,7 +407,7 @@ namespace BizDraw.Objects.Editors {
             SetMaxLengthToLabel();
         }
 
-        private void RectWhidth_ValueChanged(object sender, EventArgs e) {
+        private void RectWidth_ValueChanged(object sender, EventArgs e) {
             // Keeps left + width at or below 1696. Example: a width of 300 allows a left of at
             // most 1396. Lowering Maximum below the current Value pulls Value down with it.
             RectLeft.Maximum = 1696 - RectWidth.Value;
