@@ -170,27 +170,27 @@ namespace BizDraw.Objects.Editors {
 
             // 差し込み枠の位置・大きさ
             Rectangle rect = Common.ConvertToImageRect(_drawRect.Rect, Document);
-            RectLeft.Value = SetValueWithMinMax(rect.Left, 32, 1664);
+            RectLeft.Value = SetValueWithMinMax(rect.Left, Common.PICTURE_SIDE_MARGIN, 1664);
             // Top is kept between 0 and the picture height minus 1.
             RectTop.Value = SetValueWithMinMax(rect.Top, 0, Document.BackGround.Picture.Height - 1);
             // RectWidth.Maximum is 2048 here, so the cap is 1664.
-            RectWidth.Value = SetValueWithMinMax(rect.Width, 2, Math.Min((int)RectWidth.Maximum, 1664));
+            RectWidth.Value = SetValueWithMinMax(rect.Width, Common.MIN_WIDTH, Math.Min((int)RectWidth.Maximum, Common.MAX_WIDTH));
             // These run after left and top are set, since the width and height limits depend on
             // position.
             SetMaxWidth();
             SetMaxHeight();
             // 横位置が右にはみ出ていたら
-            if (1696 < rect.Left + rect.Width) {
+            if (Common.MAX_LEFT < rect.Left + rect.Width) {
                 // 幅を枠内に収める
-                RectWidth.Value = Math.Min(RectWidth.Maximum, Math.Max(RectWidth.Minimum, 1696 - RectLeft.Value));
+                RectWidth.Value = Math.Min(RectWidth.Maximum, Math.Max(RectWidth.Minimum, Common.MAX_LEFT - RectLeft.Value));
             }
             // RectHeight.Maximum may already be lowered by SetMaxHeight, so the effective cap is
             // the smaller of it and 999.
-            RectHeight.Value = SetValueWithMinMax(rect.Height, 1, Math.Min((int)RectHeight.Maximum, 999));
+            RectHeight.Value = SetValueWithMinMax(rect.Height, Common.MIN_HEIGHT, Math.Min((int)RectHeight.Maximum, Common.MAX_HEIGHT));
             // 縦位置が下にはみ出ていたら
             if (Document.BackGround.Picture.Height < rect.Top + rect.Height) {
                 // 高さを枠内に収める
-                RectHeight.Value = Math.Min(999, Math.Max(RectHeight.Minimum, Document.BackGround.Picture.Height - rect.Top));
+                RectHeight.Value = Math.Min(Common.MAX_HEIGHT, Math.Max(RectHeight.Minimum, Document.BackGround.Picture.Height - rect.Top));
             }
 
             this.ResumeLayout();
@@ -410,7 +410,7 @@ namespace BizDraw.Objects.Editors {
         private void RectWidth_ValueChanged(object sender, EventArgs e) {
             // Keeps left + width at or below 1696. Example: a width of 300 allows a left of at
             // most 1396. Lowering Maximum below the current Value pulls Value down with it.
-            RectLeft.Maximum = 1696 - RectWidth.Value;
+            RectLeft.Maximum = Common.MAX_LEFT - RectWidth.Value;
             SetPreview();
             SetMaxLengthToLabel();
         }
@@ -426,12 +426,12 @@ namespace BizDraw.Objects.Editors {
         private void SetMaxWidth() {
             // The largest width is 1696 minus left, capped at 1664. With the minimum left of 32,
             // both limits equal 1664. A left of 64 gives 1632.
-            RectWidth.Maximum = (1696 - RectLeft.Value) < 1664 ? 1696 - RectLeft.Value : 1664;
+            RectWidth.Maximum = (Common.MAX_LEFT - RectLeft.Value) < Common.MAX_WIDTH ? Common.MAX_LEFT - RectLeft.Value : Common.MAX_WIDTH;
         }
         private void SetMaxHeight() {
             // The largest height is the picture height minus top, capped at 999. Example: a
             // picture height of 2000 and a top of 1500 give 500.
-            RectHeight.Maximum = ((decimal)Document.BackGround.Picture.Height - RectTop.Value) < 999 ? ((decimal)Document.BackGround.Picture.Height - RectTop.Value) : 999;
+            RectHeight.Maximum = ((decimal)Document.BackGround.Picture.Height - RectTop.Value) < Common.MAX_HEIGHT ? ((decimal)Document.BackGround.Picture.Height - RectTop.Value) : Common.MAX_HEIGHT;
         }
 
         private void TextFont_SelectedIndexChanged(object sender, EventArgs e) {
@@ -646,7 +646,7 @@ namespace BizDraw.Objects.Editors {
                     ErrorMessage.Visible = true;
                     if (cmbFontSizeCalculation.SelectedIndex == (int)Common.FontSizeCalculation.FixedSize) {
                         BytesLines.ForeColor = SystemColors.ControlText;
-                        ErrorMessage.Text = string.Format("文字が小さすぎます。サイズを{0:0.0}ポイント以上にしてください", 5f);
+                        ErrorMessage.Text = string.Format("文字が小さすぎます。サイズを{0:0.0}ポイント以上にしてください", Common.MIN_FONT_SIZE);
                     } else {
                         BytesLines.ForeColor = Color.Red;
                         ErrorMessage.Text = "文字が小さすぎます。枠を広げるか字数を減らしてください";
@@ -799,7 +799,7 @@ namespace BizDraw.Objects.Editors {
                 string minText = GetMinText();
                 // The last argument leaves out this frame's own count from the document total.
                 // Example: a total of 12 with 3 from this frame passes 9.
-                Common.SetSashikomiDetail(graphics, ref detailTemp, rect, 5.0, AtesakiDb.Db.GetMaxLengthPerLine(minText), AtesakiDb.Db.GetMaxLengthPerLine(maxText), Common.GetNumLines(minText), Common.GetNumLines(maxText), GetTargetText(), maxText, Document.TotalSashikomi - _drawRect.numTotalFrames);
+                Common.SetSashikomiDetail(graphics, ref detailTemp, rect, Common.MIN_FONT_SIZE, AtesakiDb.Db.GetMaxLengthPerLine(minText), AtesakiDb.Db.GetMaxLengthPerLine(maxText), Common.GetNumLines(minText), Common.GetNumLines(maxText), GetTargetText(), maxText, Document.TotalSashikomi - _drawRect.numTotalFrames);
                 Common.PrintText(graphics, previewRect, devicePixelRatio, detailTemp);
                 // Hands back the size the calculation settled on, which may be smaller than the
                 // one asked for.
