@@ -109,16 +109,16 @@ using BizDraw.Tools;
 							// A large value here, so that when FitPage is off the smaller of the
 							// two zooms is always zoomWidth.
 							zoomHeight = 100;
-							System.Console.WriteLine(this.Height - hRuler1.Height * 2 - (double)fh * zoomWidth);
+							System.Console.WriteLine(this.Height - hRuler1.Height * 2 - fh * zoomWidth);
 							// If the page at that zoom is taller than the space under the ruler,
 							// this overflow, capped at one ruler width, is also taken off the
 							// width before the zoom is computed again.
-							compWidth  = Math.Ceiling((double)fh * zoomWidth) - (this.Height - hRuler1.Height * 2);
+							compWidth  = Math.Ceiling(fh * zoomWidth) - (this.Height - hRuler1.Height * 2);
 							compWidth  = (compWidth < 0 ? 0 : (hRuler2.Width < compWidth ? hRuler2.Width : compWidth));
 							zoomWidth = (this.Width - hRuler2.Width * 3 - compWidth)  / fw;
 							if (FitPage) {
 								zoomHeight = (this.Height - hRuler1.Height * 3) / fh;
-								compWidth  = Math.Ceiling((double)fw * zoomHeight) - (this.Width - hRuler2.Width * 2);
+								compWidth  = Math.Ceiling(fw * zoomHeight) - (this.Width - hRuler2.Width * 2);
 								compWidth  = (compWidth < 0 ? 0 : (hRuler1.Height < compWidth ? hRuler1.Height : compWidth));
 								zoomHeight = (this.Height - hRuler1.Height * 3 - compWidth) / fh;
 							}

@@ -179,8 +179,8 @@ namespace BizDraw.Objects
 			// Ratio 1 gives 7, then 8. Ratio 2 gives 3, then 4. Ratio 0.5 gives 14.
 			handleSize = handleSize % 2 == 1 ? handleSize + 1 : handleSize;
 			handleSize = handleSize < 4 ? 4 : handleSize;
-			return new Rectangle( (int)(point.X - handleSize / 2), 
-				(int)(point.Y - handleSize / 2), handleSize, handleSize);
+			return new Rectangle( point.X - handleSize / 2, 
+				point.Y - handleSize / 2, handleSize, handleSize);
 		}
 
 		public virtual void DrawTracker( Graphics g)

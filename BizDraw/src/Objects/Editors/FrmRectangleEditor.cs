@@ -728,7 +728,7 @@ namespace BizDraw.Objects.Editors {
 
                         // グループボックスがはみ出てはみ出さないように幅を調節する
                         if (PreviewGroupBox.Height - 24 < previewHeight) {
-                            previewWidth = previewWidth * (PreviewGroupBox.Height - 24) / (double)previewHeight;
+                            previewWidth = previewWidth * (PreviewGroupBox.Height - 24) / previewHeight;
                             previewHeight = PreviewGroupBox.Height - 24;
                         }
                         // 差し込み枠が縦に長い(or 正方形)
@@ -759,7 +759,7 @@ namespace BizDraw.Objects.Editors {
 
                         // グループボックスがはみ出てはみ出さないように幅を調節する
                         if (PreviewGroupBox.Height - 24 < previewHeight) {
-                            previewWidth = previewWidth * (PreviewGroupBox.Height - 24) / (double)previewHeight;
+                            previewWidth = previewWidth * (PreviewGroupBox.Height - 24) / previewHeight;
                             previewHeight = PreviewGroupBox.Height - 24;
                         }
                     }
