@@ -126,7 +126,7 @@ using BizDraw.Tools;
 						}
 
 						// Every value, fitted or set directly, is clamped to the range 0.1 to 4.
-						value		= (value < 0.1f ? 0.1f : value > 4f ? 4f : value); //ズームコントロールの範囲
+						value		= (value < Core.Common.MIN_ZOOM ? Core.Common.MIN_ZOOM : value > Core.Common.MAX_ZOOM ? Core.Common.MAX_ZOOM : value); //ズームコントロールの範囲
 
 						if (! FollowResize) {
 							// A zoom set by hand keeps two decimals: 1.234 becomes round(123.4) /

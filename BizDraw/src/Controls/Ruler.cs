@@ -201,7 +201,7 @@ namespace BizDraw.Controls
 
         private void PaintV(PaintEventArgs e)
         {
-            float step = (float)(Unit.Scale * ZoomFactor * 196f);
+            float step = (float)(Unit.Scale * ZoomFactor * Common.VERTICAL_RESOLUTION_FINE);
 
             for (int i = 0; i <= this.MaxHeight; i++)
             {

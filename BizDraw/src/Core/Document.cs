@@ -668,7 +668,7 @@ namespace BizDraw.Core
 							g,
 							ref ((DrawRectangle)Items[i]).detail,
 							((DrawRectangle)Items[i]).Rect,
-							5,
+							Common.MIN_FONT_SIZE,
 							((DrawRectangle)Items[i]).detail.minLength,
 							((DrawRectangle)Items[i]).detail.maxLength,
 							((DrawRectangle)Items[i]).detail.minLines,

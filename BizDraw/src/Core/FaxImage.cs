@@ -19,7 +19,7 @@ namespace BizDraw.Core
 		/// <summary>
 		/// True only for a width of exactly 1728 pixels; any other width reads as false.
 		/// </summary>
-		public bool IsA4 { get { return (_picture.Width == 1728); } }
+		public bool IsA4 { get { return (_picture.Width == Common.PICTURE_A4_WIDTH); } }
 		string _filename;
 		public string Filename { get { return _filename; } }
 		public string LastError { get { return this._lastError; } }
