@@ -205,9 +205,9 @@ namespace BizDraw.Controls
 
             for (int i = 0; i <= this.MaxHeight; i++)
             {
-                float xPosition_1 = step * i + (step * 0.25f) + (this.RulerMargin);
-                float xPosition_2 = step * i + (step * 0.5f) + (this.RulerMargin);
-                float xPosition_3 = step * i + (step * 0.75f) + (this.RulerMargin);
+                float yPosition_1 = step * i + (step * 0.25f) + (this.RulerMargin);
+                float yPosition_2 = step * i + (step * 0.5f) + (this.RulerMargin);
+                float yPosition_3 = step * i + (step * 0.75f) + (this.RulerMargin);
 
                 float yPosition = Convert.ToInt32((double)i * step) + this.RulerMargin;
 
@@ -219,9 +219,9 @@ namespace BizDraw.Controls
                 
                 if (i != this.MaxHeight)
                 {
-                    e.Graphics.DrawLine(Pens.Black, this.Width / 2 - 1, xPosition_1, this.Width / 2 + 1, xPosition_1);
-                    e.Graphics.DrawLine(Pens.Black, this.Width / 2 - 2, xPosition_2, this.Width / 2 + 2, xPosition_2);
-                    e.Graphics.DrawLine(Pens.Black, this.Width / 2 - 1, xPosition_3, this.Width / 2 + 1, xPosition_3);
+                    e.Graphics.DrawLine(Pens.Black, this.Width / 2 - 1, yPosition_1, this.Width / 2 + 1, yPosition_1);
+                    e.Graphics.DrawLine(Pens.Black, this.Width / 2 - 2, yPosition_2, this.Width / 2 + 2, yPosition_2);
+                    e.Graphics.DrawLine(Pens.Black, this.Width / 2 - 1, yPosition_3, this.Width / 2 + 1, yPosition_3);
                 }
                 if (i != 0) // do not draw the first one
                 {
