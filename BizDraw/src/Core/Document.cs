@@ -57,7 +57,7 @@ namespace BizDraw.Core
             set { if (_height != value) _height = value; }
         }
 
-        public double WidthMM_
+        public double WidthMM
         {
             get { return _width; }
             set { if (_width != value) _width = value; }
