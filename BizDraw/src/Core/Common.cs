@@ -433,7 +433,6 @@ namespace BizDraw.Core {
             // At least one placeholder character, so the measured string is never empty.
             maxLength = Math.Max(1, maxLength);
 			stA.Append(new string('A', maxLength));
-			string str = stA.ToString();
 			for (int i = 0; i < maxLines; i++) {
 				stB.AppendFormat("{0}{1}", stA.ToString(), Environment.NewLine);
 			}
@@ -457,7 +456,6 @@ namespace BizDraw.Core {
 
 			string MinString = "";
 			bool emptyText = (targetText == "");
-			bool emptyMaxText = (maxText == "");
 			SizeF TextSize  = new SizeF();
 			double fontSize = DEFAULT_FONT_SIZE;
 			// Width and height are taken as absolute values. A rectangle drawn right-to-left or
@@ -478,8 +476,6 @@ namespace BizDraw.Core {
 			double spaceY = 0;
 
 			SizeF CharSize = new SizeF(1, 1);
-			StringBuilder splitA = new StringBuilder();
-			StringBuilder splitB = new StringBuilder();
 
 			List<string> lastTextsOfFrames = new List<string>();
 			List<CharacterRange> linesOfFrames = new List<CharacterRange>();	// CharacterRange の最大長は３２だから、
@@ -658,7 +654,6 @@ namespace BizDraw.Core {
 					cmpMaxLines = (int)Math.Ceiling(TextRect.Height / (TextSize.Height / maxLines));
 					if (cmpMaxLines < 1) { cmpMaxLines = 1; }
 
-					splitA.Length = 0;
 					if (detail.wordWrap) {
 						// With wrapping, maxText is rewrapped to the width that fits. The line
 						// count grows to match, and the overflow flags are worked out again for
