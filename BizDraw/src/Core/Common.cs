@@ -945,10 +945,10 @@ namespace BizDraw.Core {
             format.Alignment = StringAlignment.Near;
             format.LineAlignment = StringAlignment.Near;
 			SizeF resultSize;
-			bool flag = true;
+			bool canMeasure = true;
 			double currentFontSize = fontSize;
 
-			while (flag) {
+			while (canMeasure) {
 				if (currentFontSize <= 0) { break; }
 				using (Font font = new Font(fontName, (float)currentFontSize)) {
                     // NoWrap with MeasureTrailingSpaces: trailing blanks count toward the width,
@@ -1004,7 +1004,7 @@ namespace BizDraw.Core {
 					} else {
 						// A measured area of 1 or less ends the loop. Execution then falls through
 						// to the fallback size below.
-						flag = false;
+						canMeasure = false;
 					}
 				}
 			}
