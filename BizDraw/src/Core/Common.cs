@@ -138,11 +138,11 @@ namespace BizDraw.Core {
 
 		//### 差し込み設定
 		/// <summary>旧オーバーレイファイル拡張</summary>
-		public const string SashikomiExtention_OldOverlay = ".fmt";
+		public const string SashikomiExtension_OldOverlay = ".fmt";
 		/// <summary>iFAXオーバーレイファイル拡張</summary>
-		public const string SashikomiExtention_alleTia = ".fmf";
+		public const string SashikomiExtension_alleTia = ".fmf";
 		/// <summary>BizFAXスマートキャストファイル拡張</summary>
-		public const string SashikomiExtention_BizFAXSmartCast = ".fmf2";
+		public const string SashikomiExtension_BizFAXSmartCast = ".fmf2";
 
 		/// <summary>差し込みの最大件数</summary>
 		public static int SashikomiMax() {
@@ -313,7 +313,7 @@ namespace BizDraw.Core {
                                     px = -1;
                                     cx = -detail.CharSize.Width * Common.LenB(string.Join("", detail.StringOfFrames[j]));
                                 }
-                                g.DrawString(string.Join("", detail.StringOfFrames[j]), font, (Brush)brush, rect.X + cx + (detail.PointOfFrames[j][0].X * px), (float)((rect.Y + detail.PointOfFrames[j][0].Y * cy) * detail.ratioY + py), format);
+                                g.DrawString(string.Join("", detail.StringOfFrames[j]), font, brush, rect.X + cx + (detail.PointOfFrames[j][0].X * px), (float)((rect.Y + detail.PointOfFrames[j][0].Y * cy) * detail.ratioY + py), format);
                             }
                         }
                     }
@@ -393,7 +393,7 @@ namespace BizDraw.Core {
 			} else if (fontSizeCalc == FontSizeCalculation.FitToRect) {
 				int lenB = 0;
 				for (int i = 0; i < lines.Length; i++) {
-					if (lenB < LenB(lines[i])) { lenB = (int)LenB(lines[i]); str = lines[i]; }
+					if (lenB < LenB(lines[i])) { lenB = LenB(lines[i]); str = lines[i]; }
 				}
 				textSize = g.MeasureString(str, font);
 				textSize = GetStringSize(g, str, font, new RectangleF(0, 0, textSize.Width, textSize.Height * lines.Length));
@@ -433,7 +433,6 @@ namespace BizDraw.Core {
             // At least one placeholder character, so the measured string is never empty.
             maxLength = Math.Max(1, maxLength);
 			stA.Append(new string('A', maxLength));
-			string str = stA.ToString();
 			for (int i = 0; i < maxLines; i++) {
 				stB.AppendFormat("{0}{1}", stA.ToString(), Environment.NewLine);
 			}
@@ -457,7 +456,6 @@ namespace BizDraw.Core {
 
 			string MinString = "";
 			bool emptyText = (targetText == "");
-			bool emptyMaxText = (maxText == "");
 			SizeF TextSize  = new SizeF();
 			double fontSize = DEFAULT_FONT_SIZE;
 			// Width and height are taken as absolute values. A rectangle drawn right-to-left or
@@ -478,8 +476,6 @@ namespace BizDraw.Core {
 			double spaceY = 0;
 
 			SizeF CharSize = new SizeF(1, 1);
-			StringBuilder splitA = new StringBuilder();
-			StringBuilder splitB = new StringBuilder();
 
 			List<string> lastTextsOfFrames = new List<string>();
 			List<CharacterRange> linesOfFrames = new List<CharacterRange>();	// CharacterRange の最大長は３２だから、
@@ -503,18 +499,12 @@ namespace BizDraw.Core {
 			detail.maxLines = maxLines;
 			detail.minLines = minLines;
 
-			{
-				string tT = targetText;
-				lines = tT.Split(
-					new string[] { Environment.NewLine },
-					StringSplitOptions.None);
-			}
-			{
-				string tT = maxText;
-				datas = tT.Split(
-					new string[] { Environment.NewLine },
-					StringSplitOptions.None);
-			}
+			lines = targetText.Split(
+				new string[] { Environment.NewLine },
+				StringSplitOptions.None);
+			datas = maxText.Split(
+				new string[] { Environment.NewLine },
+				StringSplitOptions.None);
 
 			// MinString starts as maxLength 'A's and becomes the longest line of maxText, in
 			// bytes. maxLength is then reset to that line's byte length, at least 1, and that is
@@ -596,8 +586,7 @@ namespace BizDraw.Core {
 
                 if (detail.fontSizeCalc == Common.FontSizeCalculation.FitToMaxLengthPerLine ||
                     detail.fontSizeCalc == Common.FontSizeCalculation.FitToRect) {
-                    string tT = targetText;
-                    lines = tT.Split(
+                    lines = targetText.Split(
                         new string[] { Environment.NewLine },
                         StringSplitOptions.None);
                     // Per-byte width and per-line height at the minimum text size. One line is
@@ -665,14 +654,12 @@ namespace BizDraw.Core {
 					cmpMaxLines = (int)Math.Ceiling(TextRect.Height / (TextSize.Height / maxLines));
 					if (cmpMaxLines < 1) { cmpMaxLines = 1; }
 
-					splitA.Length = 0;
 					if (detail.wordWrap) {
 						// With wrapping, maxText is rewrapped to the width that fits. The line
 						// count grows to match, and the overflow flags are worked out again for
 						// the wrapped block.
 						targetText = ResplitLines(datas, cmpMaxLength);
-						string tT = targetText;
-						datas = tT.Split(
+						datas = targetText.Split(
 							new string[] { Environment.NewLine },
 							StringSplitOptions.None);
                         baseMaxLines = GetNumLines(targetText);
@@ -738,12 +725,9 @@ namespace BizDraw.Core {
 			#region ### 折り返し適用部分 ###
 			if (detail.wordWrap) {
                 targetText = ResplitLines(lines, cmpMaxLength);
-                {
-                	string tT = targetText;
-                	lines = tT.Split(
-                		new string[] { Environment.NewLine },
-                		StringSplitOptions.None);
-                }
+                lines = targetText.Split(
+                	new string[] { Environment.NewLine },
+                	StringSplitOptions.None);
             }
 			#endregion
 
@@ -757,13 +741,12 @@ namespace BizDraw.Core {
 				format.Alignment = StringAlignment.Near;
 				format.LineAlignment = StringAlignment.Near;
 				using (Font font = new Font(FontName(detail.fontId), (float)fontSize)) {
-					double resulttX, resulttY, PositionX, PositionY, PositionY2;
+					double ratioY, PositionX, PositionY, PositionY2;
 
-					// In FitToRect, resulttX is the ratio of the natural text height to the
+					// In FitToRect, ratioY is the ratio of the natural text height to the
 					// rectangle height. Point Y values are divided by it, and PrintText scales
-					// back by it through ratioY.
-					resulttX = detail.fontSizeCalc == Common.FontSizeCalculation.FitToRect ? CharSize.Height * lines.Length / TextRect.Height : 1;
-					resulttY = 1;
+					// back by it through detail.ratioY.
+					ratioY = detail.fontSizeCalc == Common.FontSizeCalculation.FitToRect ? CharSize.Height * lines.Length / TextRect.Height : 1;
 					PositionX = PositionY = PositionY2 = 0;
 
 					switch (detail.vAlign) {
@@ -781,12 +764,12 @@ namespace BizDraw.Core {
 						break;
 					case VerticalAlign.Bottom:
 						PositionX = 0;
-						PositionY = TextRect.Height - CharSize.Height * resulttX * lines.Length;
+						PositionY = TextRect.Height - CharSize.Height * ratioY * lines.Length;
 						PositionY2 = 0;
 						break;
 					default:	// middle
 						PositionX = 0;
-						PositionY = (int)Math.Floor((TextRect.Height - CharSize.Height / resulttX * lines.Length) / 2);
+						PositionY = (int)Math.Floor((TextRect.Height - CharSize.Height / ratioY * lines.Length) / 2);
 						PositionY2 = 0;
 						break;
 					}
@@ -837,11 +820,11 @@ namespace BizDraw.Core {
 
 						for (int i = 0; i < regions.Length; i++) {
 							points[i].X = regions[i].GetBounds(g).X + (float)PositionX;
-							points[i].Y = (float)((TextRect.Y + PositionY + PositionY2 * j + CharSize.Height * j) / resulttX);
+							points[i].Y = (float)((TextRect.Y + PositionY + PositionY2 * j + CharSize.Height * j) / ratioY);
 						}
 						StringOfFrames.Add(lastTextsOfFrames.ToArray());
 						PointOfFrames.Add(points);
-						detail.ratioY = resulttX;
+						detail.ratioY = ratioY;
 					}
 				}
 			}
@@ -888,9 +871,7 @@ namespace BizDraw.Core {
 					splitA.Append(Environment.NewLine);
 				}
 			}
-			string targetText = splitA.ToString();
-
-			return RemoveLastNewLine(targetText);
+			return RemoveLastNewLine(splitA.ToString());
 		}
 
         #endregion
@@ -941,10 +922,10 @@ namespace BizDraw.Core {
 		}
 
 		private static SizeF GetStringSize(Graphics g, string str, Font font, RectangleF rect) {
-			float aaa;
+			float fudgeFactor;
 			string fontName = font.Name;
 			double fontSize = font.Size;
-			return GetStringSize(g, str, GetNumLines(str), fontName, ref fontSize, false, new SizeF(rect.Width, rect.Height), RoundMode.Ceiling, out aaa);
+			return GetStringSize(g, str, GetNumLines(str), fontName, ref fontSize, false, new SizeF(rect.Width, rect.Height), RoundMode.Ceiling, out fudgeFactor);
 		}
 
         /// <summary>
@@ -964,10 +945,10 @@ namespace BizDraw.Core {
             format.Alignment = StringAlignment.Near;
             format.LineAlignment = StringAlignment.Near;
 			SizeF resultSize;
-			bool flag = true;
+			bool canMeasure = true;
 			double currentFontSize = fontSize;
 
-			while (flag) {
+			while (canMeasure) {
 				if (currentFontSize <= 0) { break; }
 				using (Font font = new Font(fontName, (float)currentFontSize)) {
                     // NoWrap with MeasureTrailingSpaces: trailing blanks count toward the width,
@@ -1023,7 +1004,7 @@ namespace BizDraw.Core {
 					} else {
 						// A measured area of 1 or less ends the loop. Execution then falls through
 						// to the fallback size below.
-						flag = false;
+						canMeasure = false;
 					}
 				}
 			}
@@ -1089,7 +1070,6 @@ namespace BizDraw.Core {
 		/// the walk steps past it and j ends above index.
 		/// </summary>
 		private static bool IsSplittedZenkaku(byte[] chars, int index) {
-			Encoding sjisEnc = Encoding.GetEncoding("Shift_JIS");
 			int j = 0;
 			for (j = 0; j < index; j++) {
 				j += IsHiWordSjis(chars[j]) ? 1 : 0;
@@ -1234,7 +1214,7 @@ namespace BizDraw.Core {
 		/// ●小数点以下を切り上げて整数を返す。
 		/// </summary>
 		/// <returns></returns>
-		public static double CeillingEx(double value) {
+		public static double CeilingEx(double value) {
 			// Rounds away from zero: 1.2 gives 2, and −1.2 gives −2.
 			if (value >= 0) {
 				return Math.Ceiling(value);
@@ -1302,8 +1282,7 @@ namespace BizDraw.Core {
 				return maxLengthPerLine;
 			}
 
-			string fix_NewLine = lines;
-			foreach (string line in fix_NewLine.Split(new string[] { Environment.NewLine }, StringSplitOptions.None)) {
+			foreach (string line in lines.Split(new string[] { Environment.NewLine }, StringSplitOptions.None)) {
 				var lengthPerLine = LenB(line);
 				// With wrapping, each line takes as many frames as its wrapped pieces. Without
 				// wrapping, each line takes one.
@@ -1382,10 +1361,9 @@ namespace BizDraw.Core {
 			string tmpSeparator = Common.GetSeparator(separator);
 
 			bool hasContents = false;
-			string temp_t = template;
 			string result = template;
 			var regex = new System.Text.RegularExpressions.Regex(@"(?<field>\[@(?<id>[0-9]+)\])");
-			for (var match = regex.Match(temp_t); match.Groups["field"].Success; match = match.NextMatch()) {
+			for (var match = regex.Match(template); match.Groups["field"].Success; match = match.NextMatch()) {
 				// [@n] is 1-based. Column 0 (none), a column past the end of fields, or a null
 				// value, becomes an empty string.
 				int columnIndex = int.Parse(match.Groups["id"].Value) - 1;
@@ -1448,16 +1426,16 @@ namespace BizDraw.Core {
 			return GetColoredImage(sourceImage, targetColor, 0);
 		}
 		/// <summary>着色して返す</summary>
-		public static Image GetColoredImage(Image sourceImage, Color targetColor, int TopMergin) {
+		public static Image GetColoredImage(Image sourceImage, Color targetColor, int topMargin) {
             if (sourceImage == null) {
                 return null;
             }
 
 			int imageWidth = sourceImage.Width;
 			int imageHeight = sourceImage.Height;
-			// The bitmap is TopMergin taller. The source is drawn from y = −TopMergin, which moves
+			// The bitmap is topMargin taller. The source is drawn from y = −topMargin, which moves
 			// it down. The band at the top is filled white afterwards.
-			Bitmap bitmap = new Bitmap(imageWidth, imageHeight + TopMergin);
+			Bitmap bitmap = new Bitmap(imageWidth, imageHeight + topMargin);
 			bitmap.SetResolution(sourceImage.HorizontalResolution, sourceImage.VerticalResolution);
 
 			using (Graphics graph = Graphics.FromImage(bitmap)) {
@@ -1467,39 +1445,39 @@ namespace BizDraw.Core {
                     if (1 < sourceImage.GetFrameCount(FrameDimension.Page)) {
                         //マルチページTIFFの表示中のページを１つの画像にする処理
                         using (Bitmap source = new Bitmap(sourceImage)) {
-                            DrawImage(graph, source, imageWidth, imageHeight, targetColor, TopMergin);
+                            DrawImage(graph, source, imageWidth, imageHeight, targetColor, topMargin);
                         }
 
                     } else {
                         graph.DrawImage(sourceImage,
-                            new Rectangle(0, 0, imageWidth, imageHeight + TopMergin),
-                            0, -TopMergin, imageWidth, imageHeight + TopMergin,
+                            new Rectangle(0, 0, imageWidth, imageHeight + topMargin),
+                            0, -topMargin, imageWidth, imageHeight + topMargin,
                             GraphicsUnit.Pixel, SetColorMap(targetColor));
                     }
 
                 } catch (Exception ex) {
                     Console.WriteLine(ex.Message);
                 }
-                if (0 < TopMergin) { graph.FillRectangle(Brushes.White, 0, 0, imageWidth, TopMergin); }
+                if (0 < topMargin) { graph.FillRectangle(Brushes.White, 0, 0, imageWidth, topMargin); }
 			}
 
 			return bitmap;
 		}
-		private static void DrawImage(Graphics graph, Image img, int imageWidth, int imageHeight, Color targetColor, int TopMergin) {
+		private static void DrawImage(Graphics graph, Image img, int imageWidth, int imageHeight, Color targetColor, int topMargin) {
 			graph.DrawImage(img,
-				new Rectangle(0, 0, imageWidth, imageHeight + TopMergin),
-				0, -TopMergin, imageWidth, imageHeight + TopMergin,
+				new Rectangle(0, 0, imageWidth, imageHeight + topMargin),
+				0, -topMargin, imageWidth, imageHeight + topMargin,
 				GraphicsUnit.Pixel,
 				SetColorMap(targetColor));
 		}
-		private static ImageCodecInfo GetEncoderInfo(string mineType) {
+		private static ImageCodecInfo GetEncoderInfo(string mimeType) {
 			ImageCodecInfo[] encoders;
 			encoders = ImageCodecInfo.GetImageEncoders();
 			ImageCodecInfo encoder = null;
 
 			for (int j = 0; j < encoders.Length; j++) {
 				encoder = encoders[j];
-				if (encoder.MimeType == mineType) {
+				if (encoder.MimeType == mimeType) {
 					return encoder;
 				}
 			}

@@ -116,15 +116,15 @@ namespace BizDraw.Objects
 			}
 
 			
-			double verticalRatio = 1.0;
-			double horizontalRatio = 1.0;
+			double ratioX = 1.0;
+			double ratioY = 1.0;
 
-			double realWidth = 0;
-			double realHeight = 0;
+			double ySpace = 0;
+			double charWidth = 0;
 
-			double verticalSpace = 0;
+			double charHeight = 0;
 
-			double maxLengthRatio = 1.0;
+			double zoom = 1.0;
 
 			double fontSize = this.fontSize;
 
@@ -134,17 +134,17 @@ namespace BizDraw.Objects
 			rect = Common.SetRatioAndSpace( maxText.ToString(), 
 				minFont, 
 				rect,
-				maxLengthRatio,
+				zoom,
 				fontSizeCalculation,
 				ref fontSize,
 				true, 
 				verticalAlign,
 				maxCharLengthPerLine,
-				ref verticalRatio, 
-				ref horizontalRatio, 
-				ref realWidth, 
-				ref realHeight,
-				ref verticalSpace);
+				ref ratioX, 
+				ref ratioY, 
+				ref ySpace, 
+				ref charWidth,
+				ref charHeight);
 
 			return rect;
 
@@ -214,7 +214,7 @@ namespace BizDraw.Objects
 				// A total of 10 with a 2x3 frame passes 4.
 				Common.SetSashikomiDetail(
 					g, ref detail,
-					Rect, 5.0,
+					Rect, MIN_FONT_SIZE,
 					Db.GetMaxLengthPerLine( actualText),
 					Db.GetMaxLengthPerLine( MaxText),
 					Common.GetNumLines( actualText),
@@ -246,7 +246,7 @@ namespace BizDraw.Objects
 
 					Common.SetSashikomiDetail(
 						g, ref detail,
-						Rect, 5.0,
+						Rect, MIN_FONT_SIZE,
 						Db.GetMaxLengthPerLine( actualText),
 						Db.GetMaxLengthPerLine( MaxText),
 						Common.GetNumLines( actualText),
@@ -271,7 +271,7 @@ namespace BizDraw.Objects
 
 				if( !IsValid)
 				{
-					using( SolidBrush brush = new SolidBrush( Color.FromArgb( 40, (int)color.R, (int)color.G, (int)color.B)))
+					using( SolidBrush brush = new SolidBrush( Color.FromArgb( 40, color.R, color.G, color.B)))
 					{
 						g.FillRectangle( brush, GetNormalizedRectangle(Rect));
 					}
@@ -708,7 +708,7 @@ namespace BizDraw.Objects
 		/// </summary>
 		private void UpdateFrameForce()
 		{
-			const int MIN_LEFT = 32;
+			const int MIN_LEFT = PICTURE_SIDE_MARGIN;
 			
 			int x;
 			int y;
@@ -722,11 +722,11 @@ namespace BizDraw.Objects
 
 			// The horizontal limit is this constant. The vertical one comes from the background
 			// picture.
-			int maxWidth = 1696;
+			int maxRight = MAX_LEFT;
 
-			if( maxWidth < Rect.X + Rect.Width)
+			if( maxRight < Rect.X + Rect.Width)
 			{
-				x = maxWidth - Rect.Width;
+				x = maxRight - Rect.Width;
 				if( x < MIN_LEFT)
 				{
 					width -= MIN_LEFT - x;
@@ -854,12 +854,12 @@ namespace BizDraw.Objects
 			insertColumn1 = info.GetInt32("InsertColumn");
 			insertColumn2 = info.GetInt32("InsertColumn2");
 			insertColumn3 = info.GetInt32("InsertColumn3");
-			isExpert = (bool)info.GetBoolean("IsExpert");
-			doWordWrap = (bool)info.GetBoolean("DoWordWrap");
+			isExpert = info.GetBoolean("IsExpert");
+			doWordWrap = info.GetBoolean("DoWordWrap");
 			// Enum fields are read back as Int32 and cast, so their numeric values must not
 			// change.
 			separator = (FieldSeparator)info.GetInt32("Separator");
-			forceInsertPrePostString = (bool)info.GetBoolean("ForceInsertChar");
+			forceInsertPrePostString = info.GetBoolean("ForceInsertChar");
 			font = (TextFont)info.GetInt32("Font");
 			fontSizeCalculation = (FontSizeCalculation)info.GetInt32("FontSizeCalculation");
 			fontSize = info.GetDouble("FontSize");
