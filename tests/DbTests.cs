@@ -100,7 +100,7 @@ namespace Tests
             db.Import.DupeCondition = 3;
             db.Import.UseExclusive = false;
 
-            // InsertRow returns the new 整理番号 (RibbonForm1.7 writes it into the grid).
+            // InsertRow returns the new 整理番号 (RibbonForm1.ResultGrid writes it into the grid).
             int id = db.InsertRow("045-000-1111", new List<string> { "D", "新人" }, 0, true);
             Assert.Equal(7, id);
             // The send flag given is the one stored.
@@ -287,7 +287,7 @@ namespace Tests
         {
             Db db = Filled();
             int id;
-            // As RibbonForm1.7 deletes: on the connection Db.OpenDb(ref conn, ref cmd) hands out.
+            // As RibbonForm1.ResultGrid deletes: on the connection Db.OpenDb(ref conn, ref cmd) hands out.
             using (Caller c = new Caller(db))
             {
                 c.Call(db, "DeleteRow", "6");
