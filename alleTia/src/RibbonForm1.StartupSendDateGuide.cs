@@ -194,7 +194,7 @@ namespace alleTia
         /// application data folder and in the given folder. Any exception from either step yields
         /// false.
         /// </summary>
-        private bool CanIWriteToMyFolders(string defaultFolde)
+        private bool CanIWriteToMyFolders(string defaultFolder)
         {
             System.IO.Path.GetTempPath();
             string appPath = common.GetFolder(System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "PeldeRia"));
@@ -206,7 +206,7 @@ namespace alleTia
             {
                 using (System.IO.FileStream fs = System.IO.File.Open(System.IO.Path.Combine(appPath, filename), System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite))
                 {
-                    fs.WriteByte((byte)1);
+                    fs.WriteByte(1);
                 }
 
                 // The probe file is removed right away so no stray files build up.
@@ -216,11 +216,11 @@ namespace alleTia
                 // Its failure also returns false.
                 try
                 {
-                    using (System.IO.FileStream fs = System.IO.File.Open(System.IO.Path.Combine(defaultFolde, filename), System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite))
+                    using (System.IO.FileStream fs = System.IO.File.Open(System.IO.Path.Combine(defaultFolder, filename), System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite))
                     {
-                        fs.WriteByte((byte)1);
+                        fs.WriteByte(1);
                     }
-                    System.IO.File.Delete(System.IO.Path.Combine(defaultFolde, filename));
+                    System.IO.File.Delete(System.IO.Path.Combine(defaultFolder, filename));
                 }
                 catch
                 {
@@ -251,10 +251,10 @@ namespace alleTia
             ListFiles = new System.Collections.Generic.List<string>();
 
             // 引数があった場合
-            if ((1 < args.Length))
+            if (1 < args.Length)
             {
                 // 引数の数だけ
-                for (i = 1; (i < args.Length); i = (i + 1))
+                for (i = 1; i < args.Length; i++)
                 {
                     // ファイルの拡張子により処理を分ける
                     switch (this.getFileType(args[i]))
@@ -302,8 +302,7 @@ namespace alleTia
             // keeps the form open.
             if (this.documentArea1.Document.IsDirty)
             {
-                System.Windows.Forms.DialogResult ret = this.ConfirmSaveSashikomi();
-                switch (ret)
+                switch (this.ConfirmSaveSashikomi())
                 {
                     case System.Windows.Forms.DialogResult.No:
                         break;
@@ -472,7 +471,7 @@ namespace alleTia
             System.DateTime max_date_time = datetime.AddHours(96);
             
             // 96時間後の正時頃まで指定可能
-            return datetime = max_date_time.AddMinutes(-datetime.Minute).AddSeconds(60 - datetime.Second);
+            return max_date_time.AddMinutes(-datetime.Minute).AddSeconds(60 - datetime.Second);
         }
 
         /// <summary>

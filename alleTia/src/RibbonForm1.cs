@@ -527,15 +527,15 @@ namespace alleTia
 			{
 				// The "now" file left in the working folder marks a send that began. It counts as
 				// unfinished only when no send is running now.
-				string NowDataFolder = System.IO.Path.Combine(common.GetFolder(), "now");
+				string nowFile = System.IO.Path.Combine(common.GetFolder(), "now");
 				string[] Files = common.GetOldDouhouFiles();
 
 				// When IsNowSending is true, another send owns these files. In that case they are
 				// neither resent nor deleted.
-				if (!common.IsNowSending() && System.IO.File.Exists(NowDataFolder))
+				if (!common.IsNowSending() && System.IO.File.Exists(nowFile))
 				{
 					// Save() 結果
-					string[] prevStatus = System.IO.File.ReadAllLines(NowDataFolder, Encoding.GetEncoding("Shift_JIS"));
+					string[] prevStatus = System.IO.File.ReadAllLines(nowFile, Encoding.GetEncoding("Shift_JIS"));
 
 					// The prompt appears only when leftover files exist. Its creation time is
 					// taken from the first entry, Files[0].
@@ -558,8 +558,7 @@ namespace alleTia
 							// Passes /force to iFAXm2f.exe in the application folder, which
 							// resends the leftover files. This handler does not wait for that
 							// process.
-							string cmdlne = "/force";
-							System.Diagnostics.Process.Start(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "iFAXm2f.exe"), cmdlne);
+							System.Diagnostics.Process.Start(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "iFAXm2f.exe"), "/force");
 						}
 						else
 						{
