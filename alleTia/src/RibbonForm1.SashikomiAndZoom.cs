@@ -43,12 +43,12 @@ namespace alleTia
                 {
                     // With no rows and no imported tables, the use-frames checkbox is re-enabled.
                     // Invoke runs it on the thread that owns the form.
-                    base.Invoke(new SetRibbonCheckBoxUseSashikomiEnableDelegate(this.SetRibbonCheckBoxUseSashikomiEnable), new object[] { true });
+                    base.Invoke(new SetRibbonCheckBoxUseSashikomiEnableDelegate(this.SetRibbonCheckBoxUseSashikomiEnable), true);
                 }
                 // The new cursor's row is bound for merging only when its エラー cell is non-null and
                 // its 送信フラグ cell parses as true. bool.Parse throws if that cell's text is not
                 // "True" or "False".
-                if ((1 <= this.documentArea1.Document.Db.Cursor) && ((0 < this.c1dbResult.RowCount) && ((this.c1dbResult[this.documentArea1.Document.Db.Cursor - 1, "エラー"] != DBNull.Value) && bool.Parse(((object) this.c1dbResult[this.documentArea1.Document.Db.Cursor - 1, "送信フラグ"]).ToString()))))
+                if ((1 <= this.documentArea1.Document.Db.Cursor) && ((0 < this.c1dbResult.RowCount) && ((this.c1dbResult[this.documentArea1.Document.Db.Cursor - 1, "エラー"] != DBNull.Value) && bool.Parse(this.c1dbResult[this.documentArea1.Document.Db.Cursor - 1, "送信フラグ"].ToString()))))
                 {
                     this.documentArea1.Document.Db.Row = ((DataRowView) this.c1dbResult[this.documentArea1.Document.Db.Cursor - 1]).Row;
                 }
@@ -62,7 +62,7 @@ namespace alleTia
                 // Cursor 0 (before the first record) still selects grid row 0.
                 this.c1dbResult.Row = (0 < this.documentArea1.Document.Db.Cursor) ? (this.documentArea1.Document.Db.Cursor - 1) : 0;
                 base.Invoke(new SetRecordTextDelegate(this.SetRecordText));
-                base.Invoke(new SetButtonEnableDelegate(this.SetButtonEnable), new object[] { this.documentArea1.Document.Db.Cursor });
+                base.Invoke(new SetButtonEnableDelegate(this.SetButtonEnable), this.documentArea1.Document.Db.Cursor);
             }
         }
 
@@ -109,13 +109,13 @@ namespace alleTia
         /// </summary>
         private bool DoCancelSashikomi()
         {
-            bool flag = false;
+            bool cancel = false;
             if (this.documentArea1.Document.IsDirty)
             {
                 switch (this.ConfirmSaveSashikomi())
                 {
                     case DialogResult.Yes:
-                        flag = !this.DoSaveSashikomi();
+                        cancel = !this.DoSaveSashikomi();
                         break;
 
                     case DialogResult.No:
@@ -123,16 +123,16 @@ namespace alleTia
                         break;
 
                     default:
-                        flag = true;
+                        cancel = true;
                         break;
                 }
             }
-            return flag;
+            return cancel;
         }
 
         private bool DoOpenSashikomi()
         {
-            bool flag = false;
+            bool loaded = false;
             // The last folder is remembered only after a successful load.
             OpenFileDialog dialog1 = new OpenFileDialog();
             dialog1.FileName = "";
@@ -144,20 +144,20 @@ namespace alleTia
             dialog1.CheckFileExists = true;
             if (dialog1.ShowDialog() == DialogResult.OK)
             {
-                flag = this.LoadSashikomi(dialog1.FileName);
-                if (flag)
+                loaded = this.LoadSashikomi(dialog1.FileName);
+                if (loaded)
                 {
                     Settings.Default.PrevSashikomiFolder = Path.GetDirectoryName(dialog1.FileName);
                     this.recentDocuments.Update(dialog1.FileName);
                 }
             }
             dialog1.Dispose();
-            return flag;
+            return loaded;
         }
 
         private bool DoSaveAsSashikomi()
         {
-            bool flag = false;
+            bool saved = false;
             string fileNameWithoutExtension;
             // For an unsaved document, a name is proposed from the background image name plus the
             // next free number among the .fmf2 files in the last folder. For example, with fax.tif
@@ -177,7 +177,7 @@ namespace alleTia
                 fileNameWithoutExtension = Path.GetFileNameWithoutExtension(this.documentArea1.Document.BackGround.PicturePath);
                 if (0 < files.Length)
                 {
-                    string str = "";
+                    string maxNumber = "";
                     for (int i = 0; i < files.Length; i++)
                     {
                         // Regex.Escape keeps characters in the image name, such as dots or
@@ -188,10 +188,10 @@ namespace alleTia
                         {
                             // Keeps the larger of the current candidate and this match, padded to
                             // width 10 so that the ordinal comparison orders the numbers by value.
-                            str = string.Format("{0, 10}", (string.CompareOrdinal(string.Format("{0, 10}", match.Groups[1].Value), str) < 0) ? str : match.Groups[1].Value);
+                            maxNumber = string.Format("{0, 10}", (string.CompareOrdinal(string.Format("{0, 10}", match.Groups[1].Value), maxNumber) < 0) ? maxNumber : match.Groups[1].Value);
                         }
                     }
-                    fileNameWithoutExtension = "" == str ? (fileNameWithoutExtension + "_1") : (fileNameWithoutExtension + "_" + (int.Parse(str.Trim()) + 1).ToString());
+                    fileNameWithoutExtension = "" == maxNumber ? (fileNameWithoutExtension + "_1") : (fileNameWithoutExtension + "_" + (int.Parse(maxNumber.Trim()) + 1).ToString());
                 }
             }
             else if (Path.GetExtension(this.documentArea1.Document.Filename).ToLower() == ".fmf")
@@ -216,14 +216,14 @@ namespace alleTia
             if (dialog1.ShowDialog() == DialogResult.OK)
             {
                 this.documentArea1.Document.Filename = dialog1.FileName;
-                flag = this.DoSaveSashikomi();
-                if (flag)
+                saved = this.DoSaveSashikomi();
+                if (saved)
                 {
                     Settings.Default.PrevSashikomiFolder = Path.GetDirectoryName(dialog1.FileName);
                     this.recentDocuments.Update(dialog1.FileName);
                 }
             }
-            return flag;
+            return saved;
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace alleTia
         /// </summary>
         private bool DoSaveSashikomi()
         {
-            bool flag = false;
+            bool saved = false;
             try
             {
                 if (this.documentArea1.Document.Filename == Document.DefaultFilename)
@@ -252,9 +252,9 @@ namespace alleTia
                 // After an error, the user is sent to Save As to pick another location. The result
                 // is that save's outcome, so cancelling returns false.
                 MessageBox.Show(this, string.Format("差し込み枠ファイルの保存中に以下のエラーが発生しました。{0}指定したフォルダが読み取り専用になっていないか、アクセス権があるかご確認ください。{0}{0}エラーの詳細：{1}", Environment.NewLine, exception.Message), "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                flag = this.DoSaveAsSashikomi();
+                saved = this.DoSaveAsSashikomi();
             }
-            return flag;
+            return saved;
         }
 
         private void Document_DirtyFlagChanged(object sender, EventArgs e)
@@ -313,7 +313,7 @@ namespace alleTia
 
         private bool LoadSashikomi(string filename)
         {
-            bool flag = false;
+            bool loaded = false;
             try
             {
                 // Frames are placed on the fax image, so a layout cannot be opened before an image
@@ -330,7 +330,7 @@ namespace alleTia
                 if (filename == "")
                 {
                     this.documentArea1.Document.Filename = Document.DefaultFilename;
-                    flag = false;
+                    loaded = false;
                 }
                 else
                 {
@@ -339,19 +339,19 @@ namespace alleTia
                         // Each frame gets a status. Only the first problem found is shown to the
                         // user, so one load never produces a stack of message boxes.
                         Dictionary<int, Document.SashikomiStatus> dictionary = this.documentArea1.Document.ValidateSashikomi(graphics);
-                        foreach (int num in dictionary.Keys)
+                        foreach (int index in dictionary.Keys)
                         {
-                            if (dictionary[num] == Document.SashikomiStatus.枠サイズオーバー)
+                            if (dictionary[index] == Document.SashikomiStatus.枠サイズオーバー)
                             {
                                 MessageBox.Show(this, "インポートされている宛先データが収まらない差し込み枠があります。差し込み枠の設定を修正してください。", "操作の確認", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
                             }
-                            if (dictionary[num] == Document.SashikomiStatus.設定なし)
+                            if (dictionary[index] == Document.SashikomiStatus.設定なし)
                             {
                                 MessageBox.Show(this, "未設定の差し込み枠があります。差し込み枠の設定を修正してください。", "操作の確認", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
                             }
-                            if (dictionary[num] == Document.SashikomiStatus.差し込み枠数オーバー)
+                            if (dictionary[index] == Document.SashikomiStatus.差し込み枠数オーバー)
                             {
                                 MessageBox.Show(this, "利用可能な差し込み枠数をオーバーしています。差し込み枠の設定を修正してください。", "操作の確認", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
@@ -359,26 +359,26 @@ namespace alleTia
                         }
                         // Every frame is still marked, so each non-Within frame is flagged invalid
                         // even though only one message was shown.
-                        foreach (int num2 in dictionary.Keys)
+                        foreach (int index in dictionary.Keys)
                         {
-                            (this.documentArea1.Document.Items[num2] as DrawRectangle).IsValid = dictionary[num2] == Document.SashikomiStatus.エラーなし;
+                            (this.documentArea1.Document.Items[index] as DrawRectangle).IsValid = dictionary[index] == Document.SashikomiStatus.エラーなし;
                         }
                     }
                     this.documentArea1.Document.Filename = filename;
                     this.recentDocuments.Update(this.documentArea1.Document.Filename);
-                    flag = true;
+                    loaded = true;
                 }
             }
             catch (Exception exception)
             {
                 MessageBox.Show(this, string.Format("差し込み枠ファイルの読み込み中に以下のエラーが発生しました。{0}{0}エラーの詳細：{1}", Environment.NewLine, exception.Message), "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                flag = false;
+                loaded = false;
             }
             // Runs on success, failure and exception alike. A load never leaves the document
             // marked as changed.
             this.documentArea1.Document.SetDirtyFlag(false);
             this.documentArea1.Panel.Refresh();
-            return flag;
+            return loaded;
         }
 
         private bool NewSashikomi()
@@ -571,7 +571,7 @@ namespace alleTia
                 Console.WriteLine("ribbonTrackBarZoom_Scroll : {0}", this.ribbonTrackBarZoom.Value);
                 // Manual zoom stops following window resizes.
                 this.KeepFollowResize = false;
-                this.SetZoom(((float) this.ribbonTrackBarZoom.Value) / 100f);
+                this.SetZoom(this.ribbonTrackBarZoom.Value / 100f);
             }
         }
 
@@ -760,8 +760,8 @@ namespace alleTia
         {
             // Snaps to a multiple of SmallChange. For example, zoom 1.25 with SmallChange 10 gives
             // round(12.5) = 13, so the value is 130. The result is never below Minimum.
-            int value = (int) Math.Round((double) (zoom * (100f / this.ribbonTrackBarZoom.SmallChange)), MidpointRounding.AwayFromZero);
-            this.ribbonTrackBarZoom.Value = Math.Max(this.ribbonTrackBarZoom.Minimum, (int) (value * this.ribbonTrackBarZoom.SmallChange));
+            int value = (int) Math.Round(zoom * (100f / this.ribbonTrackBarZoom.SmallChange), MidpointRounding.AwayFromZero);
+            this.ribbonTrackBarZoom.Value = Math.Max(this.ribbonTrackBarZoom.Minimum, value * this.ribbonTrackBarZoom.SmallChange);
         }
 
         private void UpdateZoomSettings()
@@ -781,7 +781,7 @@ namespace alleTia
                 this.KeepFollowResize = false;
                 string str = this.ribbonComboBoxZoom.SelectedItem.Text;
                 Regex regex = new Regex("[^0-9]+");
-                this.SetZoom(((float) int.Parse(regex.Replace(str, ""))) / 100f);
+                this.SetZoom(int.Parse(regex.Replace(str, "")) / 100f);
             }
         }
 
