@@ -194,7 +194,7 @@ namespace alleTia
 
     private void UpdateAlignmentUI(List<DrawObject> SelectedObjects)
     {
-      bool can_change_v_align = false;
+      bool anyFitToRect = false;
 
       if (SelectedObjects.Count > 0)
       {
@@ -209,7 +209,7 @@ namespace alleTia
         // Every selected object is cast to DrawRectangle, so the selection must hold only
         // rectangles. Otherwise an InvalidCastException is thrown.
         FontSizeCalculation = ((DrawRectangle)SelectedObjects[0]).fontSizeCalculation;
-        can_change_v_align = FontSizeCalculation == Common.FontSizeCalculation.FitToRect;
+        anyFitToRect = FontSizeCalculation == Common.FontSizeCalculation.FitToRect;
         if (FontSizeCalculation == Common.FontSizeCalculation.FixedSize)
         {
           FontSize = ((DrawRectangle)SelectedObjects[0]).fontSize;
@@ -222,7 +222,7 @@ namespace alleTia
         {
           // The vertical group is locked if any selected frame uses AutoOneLine, not only when all
           // of them do.
-          can_change_v_align |= ((DrawRectangle)SelectedObjects[i]).fontSizeCalculation == Common.FontSizeCalculation.FitToRect;
+          anyFitToRect |= ((DrawRectangle)SelectedObjects[i]).fontSizeCalculation == Common.FontSizeCalculation.FitToRect;
           if (FontSizeCalculation == Common.FontSizeCalculation.FixedSize &&
               FontSizeCalculation != ((DrawRectangle)SelectedObjects[i]).fontSizeCalculation)
           {
@@ -283,7 +283,7 @@ namespace alleTia
         }
 
         // update text alignment 縦方向
-        ToggleGroupVertical.Enabled = !can_change_v_align;
+        ToggleGroupVertical.Enabled = !anyFitToRect;
         switch (VerticalAlign)
         {
           case Common.VerticalAlign.Top:
@@ -613,9 +613,9 @@ namespace alleTia
 
     private void ribbonButtonArrangePage_Click(object sender, EventArgs e)
     {
-      ArrangePage x = new ArrangePage(this, documentArea1.Document);
-      x.ShowDialog(this);
-      x.Dispose();
+      ArrangePage dialog = new ArrangePage(this, documentArea1.Document);
+      dialog.ShowDialog(this);
+      dialog.Dispose();
       ResetPageMenu();
       // If arranging removed every page, the picture is cleared and the ribbon groups are
       // disabled.
