@@ -254,15 +254,14 @@ namespace alleTia
         /// </summary>
         private string shortenFilename(string Filename)
         {
-            string _Filename = null;
-            _Filename = Filename;
+            string shortName = Filename;
 
             if (20 < Filename.Length)
             {
-                _Filename = Filename.Substring(0, 10) + "...\\" + Path.GetFileName(Filename);
+                shortName = Filename.Substring(0, 10) + "...\\" + Path.GetFileName(Filename);
             }
 
-            return _Filename;
+            return shortName;
         }
 
         /// <summary>
@@ -700,13 +699,13 @@ namespace alleTia
                             {
                                 switch (m)
                                 {
-                                    case -1:
+                                    case (int)READ_FILE_RESULT.Ignore:
                                         break;
 
-                                    case -2:
+                                    case (int)READ_FILE_RESULT.Abort:
                                         break;
 
-                                    case -3:
+                                    case (int)READ_FILE_RESULT.CancelThread:
                                         e.Cancel = true;
                                         break;
                                 }
@@ -847,18 +846,18 @@ namespace alleTia
             OleDbDataReader _rdrUpdate;
             ArrayList _alIdRow = new ArrayList();
             ArrayList _alAtena_FAX = new ArrayList();
-            ArrayList _alMaxList = new ArrayList();
+            ArrayList _alItem1 = new ArrayList();
 
             int i;
             int _iCount = 0;
-            StringBuilder _stbNumberOfIteration = new StringBuilder();
+            StringBuilder _stbQuery = new StringBuilder();
 
             if (check項目1)
             {
                 bwCleanup.ReportProgress(0, " 重複データがないか確認しています...");
                 // Rows already flagged as duplicate or as not matching a condition are left out of
                 // the grouping, so a row marked by an earlier pass does not form a new group.
-                _stbNumberOfIteration.AppendFormat(
+                _stbQuery.AppendFormat(
                     "select min(r.id_row) as id, fax_nohyphen as FAX番号, data as 項目1 from t_row as r, t_data as d where r.id_import={0} and r.id_row=d.id_row and d.id_column=0 and 0=(status and {1}) and 0=(status and {2}) group by fax_nohyphen, data having count(fax_nohyphen)>1"
                     , documentArea1.Document.Db.Import.IdImport
                     , ((int)common.DataRowStatus.重複)
@@ -868,20 +867,20 @@ namespace alleTia
             else
             {
                 bwCleanup.ReportProgress(0, " FAX番号が重複していないか確認しています...");
-                _stbNumberOfIteration.AppendFormat(
+                _stbQuery.AppendFormat(
                     "select min(id_row) as id, fax_nohyphen as FAX番号 from t_row where id_import={0} and 0=(status and {1}) and 0=(status and {2}) group by fax_nohyphen having count(fax_nohyphen)>1"
                     , documentArea1.Document.Db.Import.IdImport
                     , ((int)common.DataRowStatus.重複)
                     , ((int)common.DataRowStatus.条件に合わない)
                 );
             }
-            cmd_AtesakiDB.CommandText = _stbNumberOfIteration.ToString();
+            cmd_AtesakiDB.CommandText = _stbQuery.ToString();
             _rdrUpdate = cmd_AtesakiDB.ExecuteReader();
             while (_rdrUpdate.Read())
             {
                 if (check項目1)
                 {
-                    _alMaxList.Add(_rdrUpdate["項目1"]);
+                    _alItem1.Add(_rdrUpdate["項目1"]);
                     _alIdRow.Add(_rdrUpdate["id"]);
                     _alAtena_FAX.Add(_rdrUpdate["FAX番号"]);
                 }
@@ -895,7 +894,7 @@ namespace alleTia
             string _text = "";
             for (i = 0; i < _alIdRow.Count; i++)
             {
-                _stbNumberOfIteration = new StringBuilder();
+                _stbQuery = new StringBuilder();
                 cmd_AtesakiDB.Parameters.Clear();
                 if (check項目1)
                 {
@@ -903,7 +902,7 @@ namespace alleTia
                     // The status flag is added as a number. In both updates, the filter on the
                     // not-matching bit keeps rows that already have that bit from being counted
                     // again.
-                    _stbNumberOfIteration.AppendFormat(
+                    _stbQuery.AppendFormat(
                         "update t_row as r, t_data as d set r.status=r.status+{0}, r.flag_send=false where r.id_import={1} and r.id_row>{2} and r.id_row=d.id_row and d.id_column=0 and d.data=? and r.fax_nohyphen=? and 0=(r.status and {0})"
                         , ((int)common.DataRowStatus.条件に合わない)
                         , documentArea1.Document.Db.Import.IdImport
@@ -911,13 +910,13 @@ namespace alleTia
                     );
                     // OLE DB binds "?" markers by the order the parameters are added, not by name,
                     // so data must be added before fax here.
-                    cmd_AtesakiDB.Parameters.AddWithValue("@data", _alMaxList[i].ToString());
+                    cmd_AtesakiDB.Parameters.AddWithValue("@data", _alItem1[i].ToString());
                     cmd_AtesakiDB.Parameters.AddWithValue("@fax", _alAtena_FAX[i].ToString());
                 }
                 else
                 {
                     _text = " 重複したFAX番号を整理しています";
-                    _stbNumberOfIteration.AppendFormat(
+                    _stbQuery.AppendFormat(
                         "update t_row as r set r.status=r.status+{0}, r.flag_send=false where r.id_import={1} and r.id_row>{2} and r.fax_nohyphen=? and 0=(r.status and {3})"
                         , ((int)common.DataRowStatus.重複)
                         , documentArea1.Document.Db.Import.IdImport
@@ -931,7 +930,7 @@ namespace alleTia
                 // groups, the loop does not run and only the final 100 is reported.
                 bwCleanup.ReportProgress(i * 90 / _alIdRow.Count, _text);
 
-                cmd_AtesakiDB.CommandText = _stbNumberOfIteration.ToString();
+                cmd_AtesakiDB.CommandText = _stbQuery.ToString();
                 _iCount += cmd_AtesakiDB.ExecuteNonQuery();
             }
             cmd_AtesakiDB.Parameters.Clear();

@@ -59,7 +59,7 @@ namespace alleTia
                                     )
         {
             C1XLBook mySheet = null;
-            AtesakiDb.STATUS reason = 0;
+            AtesakiDb.STATUS reason = AtesakiDb.STATUS.エラーなし;
             int id = 0;
 
             // The caller gives the fax column as 1-based. Cell access here is 0-based, so column 1
@@ -75,10 +75,8 @@ namespace alleTia
                 }
                 catch (Exception e)
                 {
-                    Type t = e.GetType();
-                    Type s = typeof(ArgumentException);
                     errorMessage(e);
-                    return -2;
+                    return (int)READ_FILE_RESULT.Abort;
                 }
                 // The header rows counted in Skips are never read. The loop below starts at row
                 // index Skips.
@@ -128,7 +126,7 @@ namespace alleTia
                     {
                         // -3 tells the caller that the user cancelled, as opposed to -1 (file
                         // skipped) or -2 (abort).
-                        return -3;
+                        return (int)READ_FILE_RESULT.CancelThread;
                     }
                 }
             }
@@ -187,7 +185,7 @@ namespace alleTia
             string FileName = null;
             CsvReader csv = null;
             bool doRetry = false;
-            AtesakiDb.STATUS reason = 0;
+            AtesakiDb.STATUS reason = AtesakiDb.STATUS.エラーなし;
             int index = 0;
 
             FileName = tfTargetFile.Name;
@@ -223,7 +221,7 @@ namespace alleTia
                             // Abort returns -2, the same code as declining the generic error
                             // dialog below.
                             doRetry = true;
-                            return -2;
+                            return (int)READ_FILE_RESULT.Abort;
                         case System.Windows.Forms.DialogResult.Retry:
                             // PosFax has already been made 0-based above. It is passed back as
                             // 1-based so that the retry converts it only once.
@@ -240,7 +238,7 @@ namespace alleTia
                         case System.Windows.Forms.DialogResult.Ignore:
                             // -1 means this file was skipped and the import can continue with
                             // other files.
-                            return -1;
+                            return (int)READ_FILE_RESULT.Ignore;
                     }
                 }
                 else
@@ -261,7 +259,7 @@ namespace alleTia
                     }
                     else
                     {
-                        return -2;
+                        return (int)READ_FILE_RESULT.Abort;
                     }
                 }
             }
@@ -307,7 +305,7 @@ namespace alleTia
                     }
                     if (bwCleanup.CancellationPending)
                     {
-                        return -3;
+                        return (int)READ_FILE_RESULT.CancelThread;
                     }
                 }
             }
@@ -343,7 +341,7 @@ namespace alleTia
             OleDbConnection objConn = null;
             OleDbCommand cmd = null;
             OleDbDataReader orderReader = null;
-            AtesakiDb.STATUS reason = 0;
+            AtesakiDb.STATUS reason = AtesakiDb.STATUS.エラーなし;
             int index = 0;
 
             PosFax -= 1;
@@ -394,7 +392,7 @@ namespace alleTia
                     }
                     if (bwCleanup.CancellationPending)
                     {
-                        return -3;
+                        return (int)READ_FILE_RESULT.CancelThread;
                     }
                 }
                 // The reader is closed before the connection is disposed in finally. A cancel or a
@@ -457,7 +455,7 @@ namespace alleTia
             nSubTotal++;
             nNowRowCount++;
             // The error reason is reset, so flags from the previous row never carry into this one.
-            reason = 0;
+            reason = AtesakiDb.STATUS.エラーなし;
             // Percent is integer maths. For example, 250 rows of 1,000 gives 25.
             bwCleanup.ReportProgress(nNowRowCount * 100 / nTotalRowCount, string.Format(" チェック中 ({0:#,##0}／{1:#,##0})", nNowRowCount, nTotalRowCount));
         }
@@ -504,7 +502,7 @@ namespace alleTia
                     {
                         pResult |= EvaluateCondition(GetData(RowData, row, obj.Column - 1), obj.Value, obj.Condition);
                     }
-                    pAndOr = obj.AndOr == 1;
+                    pAndOr = obj.AndOr == common.CONDITION_AND_OR_VALUE.IS_AND;
                 }
                 result.Add(pResult);
             }
@@ -666,7 +664,7 @@ namespace alleTia
             // data" rule further down.
             StringBuilder[] sashikomiStr = new StringBuilder[mySashikomi.Length];
             string sTemp = null;
-            AtesakiDb.STATUS reason = 0;
+            AtesakiDb.STATUS reason = AtesakiDb.STATUS.エラーなし;
             bool bRetVal = true;
 
             try
@@ -676,8 +674,7 @@ namespace alleTia
                 {
                     if (deleteNull == DeleteNull.無い)
                     {
-                        var res = CheckNULL(Filename, row, Fax);
-                        switch (res)
+                        switch (CheckNULL(Filename, row, Fax))
                         {
                             // Yes: strip the characters from this row and from every later row
                             // without asking again.
@@ -714,7 +711,7 @@ namespace alleTia
                 // The fax number is validated while its formatting is intact. Any error bit is
                 // ORed into reason.
                 CheckResult(ref reason, common.getErrorReasonValueFax(ref Fax, Allow0x0));
-                if (reason == 0)
+                if (reason == AtesakiDb.STATUS.エラーなし)
                 {
                     // Only a valid number is reduced to digits, so "03-1234-5678" is stored as
                     // "0312345678". A number with an error keeps its raw text for display.
@@ -796,8 +793,7 @@ namespace alleTia
                     {
                         if (deleteNull == DeleteNull.無い)
                         {
-                            var res = CheckNULL(Filename, row, sTemp);
-                            switch (res)
+                            switch (CheckNULL(Filename, row, sTemp))
                             {
                                 case System.Windows.Forms.DialogResult.Yes:
                                     deleteNull = DeleteNull.削除;
@@ -932,14 +928,13 @@ namespace alleTia
         /// <param name="st"></param>
         private bool CheckResult(ref AtesakiDb.STATUS reason, AtesakiDb.STATUS st)
         {
-            bool bRetVal = false;
-            bRetVal = true;
+            bool bRetVal = true;
             // Status values are bit flags. Several reasons on one row are ORed together, for
             // example 1 | 4 = 5, but the error total goes up only once per row.
-            if (st != 0)
+            if (st != AtesakiDb.STATUS.エラーなし)
             {
                 bRetVal = false;
-                if (reason == 0)
+                if (reason == AtesakiDb.STATUS.エラーなし)
                 {
                     nTotalErrorCount++;
                 }
@@ -959,8 +954,8 @@ namespace alleTia
         private bool InsertAtesaki(string filename, string sheet, int rowid, string fax, StringBuilder[] sashikomiStr, AtesakiDb.STATUS reason)
         {
             // A zero result from the database counts as a failed insert.
-            int bRetVal = documentArea1.Document.Db.InsertAtesaki(filename, sheet, rowid, fax, sashikomiStr, reason);
-            if (bRetVal == 0)
+            int inserted = documentArea1.Document.Db.InsertAtesaki(filename, sheet, rowid, fax, sashikomiStr, reason);
+            if (inserted == 0)
             {
                 return false;
             }
