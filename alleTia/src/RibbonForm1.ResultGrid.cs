@@ -71,18 +71,18 @@ namespace alleTia
             // SetDataBinding.
             C1.Win.C1TrueDBGrid.SortDirEnum[] ColumnSortDirection = new C1.Win.C1TrueDBGrid.SortDirEnum[c1dbResult.Columns.Count];
 
-            int frstRow = c1dbResult.FirstRow;
+            int firstRow = c1dbResult.FirstRow;
 
             for (colIdx = 0; colIdx < c1dbResult.Columns.Count; colIdx++)
             {
                 ColumnSortDirection[colIdx] = c1dbResult.Columns[colIdx].SortDirection;
             }
-            int crtRowSav = c1dbResult.Col;
-            int crtColSav = c1dbResult.Row;
+            int crtColSav = c1dbResult.Col;
+            int crtRowSav = c1dbResult.Row;
 
             c1dbResult.SetDataBinding(documentArea1.Document.Db.ResultTable, documentArea1.Document.Db.ResultTable.TableName, true);
-            c1dbResult.Col = crtRowSav;
-            c1dbResult.Row = crtColSav;
+            c1dbResult.Col = crtColSav;
+            c1dbResult.Row = crtRowSav;
             // Db.Cursor is 1-based, while the grid row is 0-based.
             documentArea1.Document.Db.Cursor = c1dbResult.Row + 1;
 
@@ -97,7 +97,7 @@ namespace alleTia
             // example when the list got shorter, so it falls back to the top.
             try
             {
-                c1dbResult.FirstRow = frstRow;
+                c1dbResult.FirstRow = firstRow;
             }
             catch
             {
@@ -200,7 +200,7 @@ namespace alleTia
             Console.WriteLine("c1dbResult_BeforeColEdit");
             // An empty send-flag cell counts as true here. That is the same default AfterColEdit
             // uses for a new row.
-            _old_flag_send = (((object)c1db[c1db.Row, "送信フラグ"]).ToString() == "" || bool.Parse(((object)c1db[c1db.Row, "送信フラグ"]).ToString()));
+            _old_flag_send = (c1db[c1db.Row, "送信フラグ"].ToString() == "" || bool.Parse(c1db[c1db.Row, "送信フラグ"].ToString()));
 
             switch (e.Column.Name)
             {
@@ -213,7 +213,7 @@ namespace alleTia
                 case "送信フラグ":
                     // The send flag is editable when the row's status is 0 or shares at least one
                     // bit with SendFlagEditableStatus, as AfterColEdit allows.
-                    if ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) > 0) && ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) & SendFlagEditableStatus) == 0))
+                    if ((int.Parse(c1db[c1db.Row, "エラー"].ToString()) > 0) && ((int.Parse(c1db[c1db.Row, "エラー"].ToString()) & SendFlagEditableStatus) == 0))
                     {
                         e.Cancel = true;
                     }
@@ -224,7 +224,7 @@ namespace alleTia
             {
                 // The value saved here is what AfterColEdit compares against and restores on
                 // rollback. Cancelled edits leave the previous value in place.
-                oldCellValue = ((object)c1db[c1db.Row, e.Column.Name]).ToString();
+                oldCellValue = c1db[c1db.Row, e.Column.Name].ToString();
             }
         }
 
@@ -234,7 +234,7 @@ namespace alleTia
 
             // An edit that leaves the cell text equal to the value saved in BeforeColEdit is
             // treated as no change, and nothing is re-checked or written.
-            if (((object)c1db.Columns[e.ColIndex].CellValue(c1db.Row)).ToString() == oldCellValue)
+            if (c1db.Columns[e.ColIndex].CellValue(c1db.Row).ToString() == oldCellValue)
             {
                 return;
             }
@@ -250,7 +250,7 @@ namespace alleTia
                 string faxNoEntered, faxNoOld;
                 List<string> _param = new List<string>();
                 List<string> _param2 = new List<string>();
-                bool flg_canceledSahsikomi = false;
+                bool flg_canceledSashikomi = false;
                 int rdsrRow = c1db.Row;
                 // A row whose 整理番号 is empty or not an integer gets Index 0, and Index 0 is then
                 // handled as a new row to insert rather than an existing one to update.
@@ -262,10 +262,10 @@ namespace alleTia
                 faxNoOld = faxNoEntered;
                 // For a new row (Index 0), the old send flag counts as true and the old status as
                 // 0, so the counters treat the row as previously sendable and error-free.
-                bool oldFlag = Index == 0 || bool.Parse(((object)c1db[rdsrRow, "送信フラグ"]).ToString());
-                STATUS oldStatus = (STATUS)(Index == 0 ? 0 : int.Parse(((object)c1db[rdsrRow, "エラー"]).ToString()));
+                bool oldFlag = Index == 0 || bool.Parse(c1db[rdsrRow, "送信フラグ"].ToString());
+                STATUS oldStatus = (STATUS)(Index == 0 ? 0 : int.Parse(c1db[rdsrRow, "エラー"].ToString()));
 
-                STATUS _status = (STATUS)0;
+                STATUS _status = STATUS.エラーなし;
 
                 if (c1db.Columns.Count > 5)
                 {
@@ -282,7 +282,7 @@ namespace alleTia
                         // The send flag can only be turned on for rows with status 0 or a status
                         // that shares a bit with SendFlagEditableStatus. Otherwise the cell is
                         // forced back to false and the save is skipped.
-                        if ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) > 0) && ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) & SendFlagEditableStatus) == 0))
+                        if ((int.Parse(c1db[c1db.Row, "エラー"].ToString()) > 0) && ((int.Parse(c1db[c1db.Row, "エラー"].ToString()) & SendFlagEditableStatus) == 0))
                         {
                                 c1db.Columns[e.ColIndex].Value = false;
                                 return;
@@ -309,11 +309,9 @@ namespace alleTia
 
                 try
                 {
-                    STATUS _status_dupe = (STATUS)0;
+                    STATUS _status_dupe = STATUS.エラーなし;
 
-                    StringBuilder strSb;
-
-                    strSb = new StringBuilder();
+                    StringBuilder strSb = new StringBuilder();
                     // This looks for other rows (整理番号 not equal to Index) whose digits-only number
                     // matches and whose status is NONE. If any exist, the duplicate setting and
                     // the 項目1 match below decide between DUPE and CHECK.
@@ -435,17 +433,17 @@ namespace alleTia
                                             // The first Overflow or Error found stops the scan.
                                             // The choice made for that one slot decides whether
                                             // the whole change is kept.
-                                            flg_canceledSahsikomi = (DialogResult.No == MessageBox.Show(this, string.Format("既に設定されている差し込み枠に文字が収まりません。このまま変更してよろしいですか？{0}{0}　はい ⇒ データを変更します（差し込み枠の修正が必要です）。{0}　いいえ ⇒ データは変更されません。", Environment.NewLine), "操作の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk));
+                                            flg_canceledSashikomi = (DialogResult.No == MessageBox.Show(this, string.Format("既に設定されている差し込み枠に文字が収まりません。このまま変更してよろしいですか？{0}{0}　はい ⇒ データを変更します（差し込み枠の修正が必要です）。{0}　いいえ ⇒ データは変更されません。", Environment.NewLine), "操作の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk));
                                             break;
                                         }
                                         if (result[key] == BizDraw.Core.Document.SashikomiStatus.差し込み枠数オーバー)
                                         {
                                             MessageBox.Show(this, "既に設定されている差し込み枠に収まりません。この操作はキャンセルされます。", "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                            flg_canceledSahsikomi = true;
+                                            flg_canceledSashikomi = true;
                                             break;
                                         }
                                     }
-                                    if (flg_canceledSahsikomi)
+                                    if (flg_canceledSashikomi)
                                     {
                                         documentArea1.Document.Db.UpdateRow(Index.ToString(), faxNoEntered, _param2, (int)_status, oldFlag);
                                     }
@@ -479,7 +477,7 @@ namespace alleTia
                         {
                             MessageBox.Show(this, string.Format("差し込み枠が設定されている状態で送信対象件数が0になるような変更はできません。{0}この操作はキャンセルされます。", Environment.NewLine), "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             oldFlag = true;
-                            flg_canceledSahsikomi = true;
+                            flg_canceledSashikomi = true;
                             documentArea1.Document.Db.UpdateRow(Index.ToString(), faxNoOld, _param2, (int)oldStatus, oldFlag);
                         }
                         else
@@ -529,7 +527,7 @@ namespace alleTia
 
                     // On rejection, the grid row goes back to the old number, status and fields,
                     // but it keeps the oldFlag computed above.
-                    if (flg_canceledSahsikomi)
+                    if (flg_canceledSashikomi)
                     {
                         _objs[1] = Regex.Replace(faxNoOld, "[^0-9]*", "");
                         _objs[2] = faxNoOld;
@@ -543,7 +541,7 @@ namespace alleTia
 
                     ((DataRowView)c1db[rdsrRow]).Row.ItemArray = _objs;
 
-                    if (!flg_canceledSahsikomi)
+                    if (!flg_canceledSashikomi)
                     {
                         if (cmbDupeCondition.SelectedIndex != 0 && faxNoEntered != "")
                         {
@@ -614,7 +612,7 @@ namespace alleTia
             OleDbConnection conn = null;
             OleDbCommand cmd = null;
 
-            int colIdx;
+            int rowIdx;
 
             try
             {
@@ -627,25 +625,25 @@ namespace alleTia
                 documentArea1.Document.Db.OpenDb(ref conn, ref cmd);
 
                 // The loop variable here indexes SelectedRows, not columns.
-                for (colIdx = 0; colIdx < c1db.SelectedRows.Count; colIdx++)
+                for (rowIdx = 0; rowIdx < c1db.SelectedRows.Count; rowIdx++)
                 {
-                    documentArea1.Document.Db.DeleteRow(ref conn, ref cmd, ((object)c1db[c1db.SelectedRows[colIdx], "整理番号"]).ToString());
+                    documentArea1.Document.Db.DeleteRow(ref conn, ref cmd, c1db[c1db.SelectedRows[rowIdx], "整理番号"].ToString());
 
-                    Index.Add(int.Parse(((object)c1db[c1db.SelectedRows[colIdx], "整理番号"]).ToString()));
-                    nohyphen.Add(((object)c1db[c1db.SelectedRows[colIdx], "ハイフン無し"]).ToString());
+                    Index.Add(int.Parse(c1db[c1db.SelectedRows[rowIdx], "整理番号"].ToString()));
+                    nohyphen.Add(c1db[c1db.SelectedRows[rowIdx], "ハイフン無し"].ToString());
                     if (c1db.Columns.Count > 5)
                     {
-                        data1.Add(((object)c1db[c1db.SelectedRows[colIdx], 5]).ToString());
+                        data1.Add(c1db[c1db.SelectedRows[rowIdx], 5].ToString());
                     }
 
                     DataNum--;
                     // Counters are adjusted per row and later replaced by the re-count in
                     // setNumText.
-                    if (int.Parse(((object)c1db[c1db.SelectedRows[colIdx], "エラー"]).ToString()) == (int)STATUS.FAX番号なし)
+                    if (int.Parse(c1db[c1db.SelectedRows[rowIdx], "エラー"].ToString()) == (int)STATUS.FAX番号なし)
                     {
                         NoFaxNum--;
                     }
-                    else if (int.Parse(((object)c1db[c1db.SelectedRows[colIdx], "エラー"]).ToString()) != (int)STATUS.エラーなし)
+                    else if (int.Parse(c1db[c1db.SelectedRows[rowIdx], "エラー"].ToString()) != (int)STATUS.エラーなし)
                     {
                         ErrorNum--;
                     }
@@ -743,11 +741,11 @@ namespace alleTia
             {
                 try
                 {
-                    int c1dbEntJ = c1dbResult.Columns.Count;
+                    int columnCount = c1dbResult.Columns.Count;
                     // Pass 1 runs only when there are data fields. It takes rows with the same
                     // number and the same 項目1, moves DUPE to CHECK, and leaves the lowest id_row
                     // without CHECK, so that row counts as the original.
-                    if (c1dbEntJ > 5 && data1.Count > 0)
+                    if (columnCount > 5 && data1.Count > 0)
                     {
                         Index.Clear();
                         status.Clear();
@@ -775,7 +773,7 @@ namespace alleTia
                         if (status.Count > 0)
                         {
                             //重複要確認を除去
-                            status[0] = (STATUS)(status[0] - (int)STATUS.UnknownError);
+                            status[0] = status[0] - (int)STATUS.UnknownError;
                         }
 
                         for (int i = 0; i < Index.Count; i++)
@@ -799,7 +797,7 @@ namespace alleTia
                 // their own 項目1.
                 try
                 {
-                    int c1dbEntered = c1dbResult.Columns.Count;
+                    int columnCount = c1dbResult.Columns.Count;
                     //アチラ側の処理
                     Index.Clear();
                     status.Clear();
@@ -835,7 +833,7 @@ namespace alleTia
                     if (status.Count > 0)
                     {
                         //重複要確認を除去
-                        status[0] = (STATUS)(status[0] - (int)STATUS.FAX番号重複);
+                        status[0] = status[0] - (int)STATUS.FAX番号重複;
 
                         if (data12.Count > 0)
                         {
@@ -888,10 +886,10 @@ namespace alleTia
                                             // The first row loses CHECK. It gets DUPE when there
                                             // are no data fields (fewer than six columns) or when
                                             // number duplicates count as errors.
-                                            _new_status[0] = (STATUS)((int)_new_status[0] - (int)STATUS.UnknownError | ((c1dbEntered < 6 || doCheckNumDupe) ? (int)STATUS.FAX番号重複 : 0)); //データ項目が実装されていなければ「重複チェックNG」で扱う
+                                            _new_status[0] = (STATUS)((int)_new_status[0] - (int)STATUS.UnknownError | ((columnCount < 6 || doCheckNumDupe) ? (int)STATUS.FAX番号重複 : 0)); //データ項目が実装されていなければ「重複チェックNG」で扱う
 
                                             qry.Length = 0;
-                                            qry.AppendFormat("update t_row as r set r.status={0} where r.id_import={1} and r.id_row={2}", (int)_new_status[0], documentArea1.Document.Db.Import.IdImport, (int)_new_Index[0]);
+                                            qry.AppendFormat("update t_row as r set r.status={0} where r.id_import={1} and r.id_row={2}", (int)_new_status[0], documentArea1.Document.Db.Import.IdImport, _new_Index[0]);
                                             setCommand(cmd, qry.ToString());
                                             cmd.ExecuteNonQuery();
                                         }
@@ -904,7 +902,7 @@ namespace alleTia
                     for (int i = 0; i < Index.Count; i++)
                     {
                         //データ項目が実装されていなければ「重複チェックNG」で扱う
-                        if (c1dbEntered >= 6 && !doCheckNumDupe && (status[i] & STATUS.FAX番号重複) == STATUS.FAX番号重複)
+                        if (columnCount >= 6 && !doCheckNumDupe && (status[i] & STATUS.FAX番号重複) == STATUS.FAX番号重複)
                         {
                             status[i] = status[i] - (int)STATUS.FAX番号重複;
                         }
@@ -929,9 +927,9 @@ namespace alleTia
             if ((((C1.Win.C1TrueDBGrid.C1TrueDBGrid)sender).DataSource != null))
             {
                 // An empty status cell is skipped, because int.Parse would throw on it.
-                if (((object)c1dbResult[e.Row, "エラー"]).ToString() != "")
+                if (c1dbResult[e.Row, "エラー"].ToString() != "")
                 {
-                    if (int.Parse(((object)c1dbResult[e.Row, "エラー"]).ToString()) > 0)
+                    if (int.Parse(c1dbResult[e.Row, "エラー"].ToString()) > 0)
                     {
                         e.CellStyle.ForeColor = c1dbResult.Styles["ErrorRow"].ForeColor;
                         e.CellStyle.Font = c1dbResult.Styles["ErrorRow"].Font;
