@@ -403,7 +403,7 @@ namespace alleTia
 			/// <summary>
 			/// 送信日、時間が不正なため日付と時間の算出が出来ない
 			/// </summary>
-			_invalidDateHour,
+			InvalidDateHour,
 
 			/// <summary>
 			/// 送信日、時間が数字でない
