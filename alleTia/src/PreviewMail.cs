@@ -26,7 +26,7 @@ namespace alleTia
         private int _splitNum = 3000;
         private int _interval = 1;
         private bool showWarning = true;
-        private int _i = 0;
+        private int _pageInProgress = 0;
 
         public bool IsTest { get; set; }
 
@@ -82,13 +82,13 @@ namespace alleTia
             IsTest = false;
 
             // Total picture bytes, computed once and used by the size prompt.
-            _PicturesBytes = (int)GetPircuresBytes();
+            _PicturesBytes = (int)GetPicturesBytes();
         }
 
         /// <summary>
         /// サイズ取得
         /// </summary>
-        private long GetPircuresBytes()
+        private long GetPicturesBytes()
         {
             int i;
             long r = 0;
@@ -169,11 +169,11 @@ namespace alleTia
         /// <summary>
         /// ページ毎の件名
         /// </summary>
-        void SetSubject(int _page)
+        void SetSubject(int page)
         {
             tbSubject.Text = _subject;
             // The page is shown as six digits. Page 12 shows "- 000012".
-            lbSubject.Text = string.Format("- {0:D6}", _page);
+            lbSubject.Text = string.Format("- {0:D6}", page);
         }
 
         #endregion
@@ -191,7 +191,6 @@ namespace alleTia
             // indexes come back through ref, so each click depends on what the previous click
             // left.
             StringBuilder sql = new StringBuilder(_db.GetSqlWithLimit(_page, _splitNum, _nextIndex, condition, Db.Order.Descending, ref _nextIndex, ref _prevIndex));
-            Match matches = Regex.Match(sql.ToString(), @"^[^0-9]*([0-9]+).*?([0-9]+)[^0-9]*$");
 
             SetPageLabel(_page);
             SetSubject(_page);
@@ -215,7 +214,6 @@ namespace alleTia
             _page++;
 
             StringBuilder sql = new StringBuilder(_db.GetSqlWithLimit(_page, _splitNum, _prevIndex, condition, Db.Order.Ascending, ref _nextIndex, ref _prevIndex));
-            Match matches = Regex.Match(sql.ToString(), @"^[^0-9]*([0-9]+).*?([0-9]+)[^0-9]*$");
 
             SetPageLabel(_page);
 
@@ -395,7 +393,7 @@ namespace alleTia
             }
 
             // 実行ファイルと同じフォルダの iFAXm2f.exe
-            var m2fFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "iFAXm2f.exe");
+            var m2fFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), common.MAIL2FAX);
 
             Process.Start(m2fFile, teldeZaArgs.ToString());
         }
@@ -492,7 +490,7 @@ namespace alleTia
             string hashChecker = "";
             for (i = 1; i < _pageMax + 1; i++)
             {
-                _i = i;
+                _pageInProgress = i;
                 lbFinishTime.Text = string.Format("同報ファイル生成中... ({0}/{1})", i, _pageMax);
                 // The value is set before the page is built, so it reaches 100 at the start of the
                 // last page. Page 2 of 4 gives 50.
@@ -576,20 +574,20 @@ namespace alleTia
             }
 
             // 送信準備簿を作る
-            string check2 = Path.Combine(sb.ToString(), "prev.cmp");
+            string prevJobFile = Path.Combine(sb.ToString(), "prev.cmp");
             string nowHash = "";
             // The repeat check and the record written below only happen for a real send run that
             // was not stopped. Test runs and saves to a folder never touch these files.
-            bool flag2 = !IsTest && !_stop && _list == RibbonForm1.ListMode.送信;
-            if (flag2 && IsSamePrevJob(check2, targetAddress.ToString(), out nowHash))
+            bool writeDigest = !IsTest && !_stop && _list == RibbonForm1.ListMode.送信;
+            if (writeDigest && IsSamePrevJob(prevJobFile, targetAddress.ToString(), out nowHash))
             {
-                if (MessageBox.Show(string.Format("前回送信した原稿・送信先と同じです。{0}このまま処理を続けてよろしいですか？{0}{0}なお、前回の送信完了日時は {1}でした。", Environment.NewLine, common.GetLastWriteTimeString(check2)),
+                if (MessageBox.Show(string.Format("前回送信した原稿・送信先と同じです。{0}このまま処理を続けてよろしいですか？{0}{0}なお、前回の送信完了日時は {1}でした。", Environment.NewLine, common.GetLastWriteTimeString(prevJobFile)),
                     "操作の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                 {
                     _stop = true;
-                    // Clearing flag2 keeps the digest from being written. _stop makes
+                    // Clearing writeDigest keeps the digest from being written. _stop makes
                     // btnSend_Click report the stop and return without starting the sender.
-                    flag2 = false;
+                    writeDigest = false;
                     tmpFinishTime = "処理を中止しました。";
                     try { common.DeleteFiles(common.GetOldDouhouFiles(sb.ToString())); }
                     catch (Exception ex)
@@ -612,9 +610,9 @@ namespace alleTia
             }
             try
             {
-                // Written only when flag2 survived: a non-test send run that was not stopped and
-                // was not declined at the repeat prompt. IsSamePrevJob reads it back from check2.
-                if (flag2) File.WriteAllText(check2, nowHash, Encoding.UTF8);
+                // Written only when writeDigest survived: a non-test send run that was not stopped and
+                // was not declined at the repeat prompt. IsSamePrevJob reads it back from prevJobFile.
+                if (writeDigest) File.WriteAllText(prevJobFile, nowHash, Encoding.UTF8);
             }
             catch (Exception ex)
             {
@@ -682,8 +680,8 @@ namespace alleTia
         {
             // Returns false when the user keeps the old files or deletion fails. It returns true
             // when there were none or they were deleted.
-            string[] ranking = common.GetOldDouhouFiles(folder.ToString());
-            if (ranking != null && 0 < ranking.Length)
+            string[] oldFiles = common.GetOldDouhouFiles(folder.ToString());
+            if (oldFiles != null && 0 < oldFiles.Length)
             {
                 if (MessageBox.Show(message + Environment.NewLine + "これらのファイルを削除して新しい同報ファイルを作成しますか？",
                     "操作の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
@@ -700,7 +698,7 @@ namespace alleTia
                     }
                     return false;
                 }
-                try { common.DeleteFiles(ranking); }
+                try { common.DeleteFiles(oldFiles); }
                 catch (Exception ex)
                 {
                     MessageBox.Show(
@@ -815,7 +813,7 @@ namespace alleTia
 
             try
             {
-                lbFinishTime.Text = string.Format("同報ファイル生成中... ({0}/{1})", _i, _pageMax);
+                lbFinishTime.Text = string.Format("同報ファイル生成中... ({0}/{1})", _pageInProgress, _pageMax);
                 Application.DoEvents();
                 MakeList(null, mode, sql, ref sb);
             }
@@ -875,7 +873,7 @@ namespace alleTia
             int k;
             int pagenum = 0;
 
-            lbFinishTime.Text = string.Format("同報ファイル生成中... ({0}/{1}) データ読み込み準備", _i, _pageMax);
+            lbFinishTime.Text = string.Format("同報ファイル生成中... ({0}/{1}) データ読み込み準備", _pageInProgress, _pageMax);
             Application.DoEvents();
 
             DataView dv = new DataView(_db.GetImportedData(false));
@@ -896,7 +894,7 @@ namespace alleTia
                                     for (k = 0; k < dt.Rows.Count; k++)
                                     {
                                         pagenum++;
-                                        lbFinishTime.Text = string.Format("同報ファイル生成中... ({0}/{1}) データ読み込み中（{2}）", _i, _pageMax, pagenum);
+                                        lbFinishTime.Text = string.Format("同報ファイル生成中... ({0}/{1}) データ読み込み中（{2}）", _pageInProgress, _pageMax, pagenum);
                                         Application.DoEvents();
                                         if (IsTest && TestFaxNum != "")
                                         {
@@ -1026,7 +1024,7 @@ namespace alleTia
                                                 "操作の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
                                             {
                                                 showWarning = false;
-                                                _stop = true; ;
+                                                _stop = true;
                                             }
                                             else
                                             {

@@ -558,7 +558,7 @@ namespace alleTia
 							// Passes /force to iFAXm2f.exe in the application folder, which
 							// resends the leftover files. This handler does not wait for that
 							// process.
-							System.Diagnostics.Process.Start(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "iFAXm2f.exe"), "/force");
+							System.Diagnostics.Process.Start(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), common.MAIL2FAX), "/force");
 						}
 						else
 						{
