@@ -367,13 +367,13 @@ namespace alleTia
                 else
                 {
                     // タイムアウト時間を満たすようなもっとも長い送信時間のシミュレートをする
-                    int num = (int)(Properties.Settings.Default.SplitNum);
+                    int splitNum = (int)(Properties.Settings.Default.SplitNum);
                     // Latest safe start: one hour of margin plus the time to push every batch but
                     // the first. Example: 250 rows with SplitNum 100 and Interval 600 give 3
                     // batches, so 3600 + (3 - 1) * 600 = 4800 seconds.
                     int offsetsec = 3600 + (int)(
                         (Math.Ceiling(
-                            (double)this.documentArea1.Document.Db.RowCount / (double)num) - 1.0) *
+                            (double)this.documentArea1.Document.Db.RowCount / (double)splitNum) - 1.0) *
                         (double)Properties.Settings.Default.Interval);
 
                     // 現在日時が (送信日時 - 上記計算時間) 以前なら実行
@@ -383,7 +383,7 @@ namespace alleTia
                         preview = new PreviewMail(
                             address,
                             DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"),
-                            num,
+                            splitNum,
                             (int)(Properties.Settings.Default.Interval),
                             mode,
                             ListMode.送信,
