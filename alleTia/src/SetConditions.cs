@@ -86,7 +86,7 @@ namespace alleTia
         private void SetConditions_Load(object sender, System.EventArgs e)
         {
             // コンボボックスの初期化
-            this.ResetCondtionCombobox();
+            this.ResetConditionCombobox();
 
             // イベントハンドラ
             this.cmbColumn1.SelectedIndexChanged += new EventHandler(cmbColumn_SelectedIndexChanged);
@@ -111,7 +111,7 @@ namespace alleTia
         /// <summary>
         /// 保存済み抽出条件をコンボボックスにセットする
         /// </summary>
-        private void ResetCondtionCombobox()
+        private void ResetConditionCombobox()
         {
             // When the setting is off, the saved-list combo is disabled but still filled.
             this.cmbSavedCondition.Enabled = Properties.Settings.Default.CanUseExclusiveList;
@@ -484,7 +484,7 @@ namespace alleTia
 
                 this.db.UnpateConditions( dialog.id_condition, dialog.name_condition, conditions );
                 // The list is rebuilt so the new or updated entry appears.
-                this.ResetCondtionCombobox();
+                this.ResetConditionCombobox();
             }
             dialog.Dispose();
             // The button has no DialogResult of its own (under Mono one closes the modal dialog
@@ -512,7 +512,7 @@ namespace alleTia
             {
                 int id = int.Parse( this.cmbSavedCondition.SelectedValue.ToString() );
                 this.db.DeleteConditions( id );
-                this.ResetCondtionCombobox();
+                this.ResetConditionCombobox();
             }
             // As with save, this keeps the dialog open.
             this.DialogResult = DialogResult.None;
