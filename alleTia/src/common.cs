@@ -393,7 +393,7 @@ namespace alleTia
 		/// <returns>ご指定の連絡先に送信されない理由(フラグ)</returns>
 		public static STATUS getErrorReasonValue(ref string fax, ref string str, bool IsNormal, bool Allow0x0)
 		{
-			STATUS ans = 0;
+			STATUS ans = STATUS.エラーなし;
 			string buf = null;
 
 			// ハイフン、カッコを取り除く
