@@ -164,7 +164,7 @@ namespace alleTia
 
         private bool readSheets(string FileName, string FileType, ref List<Sheet> Sheets)
         {
-            bool flag = false;
+            bool read = false;
             DataTable table = null;
             bool NoData = true;
             bool NoHeader = false;
@@ -175,18 +175,18 @@ namespace alleTia
             switch (FileType)
             {
                 case "Excel":
-                    flag = ReadFromExcel(FileName, ref table, ref NoData, ref NoHeader, ref skips); 
+                    read = ReadFromExcel(FileName, ref table, ref NoData, ref NoHeader, ref skips); 
                     break;
                 case "CSV":
-                    flag = ReadFromCSV(FileName, ref table, ref NoData, ref NoHeader, ref skips); 
+                    read = ReadFromCSV(FileName, ref table, ref NoData, ref NoHeader, ref skips); 
                     break;
                 case "Access":
-                    flag = ReadFromAccess(FileName, ref table, ref NoData, ref NoHeader, ref skips); 
+                    read = ReadFromAccess(FileName, ref table, ref NoData, ref NoHeader, ref skips); 
                     break;
                 default:
                     break;
             }
-            return flag;
+            return read;
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace alleTia
             DataTable work_table;
             DataView work_view;
             StringBuilder sb = new StringBuilder();
-            bool flag = false;
+            bool read = false;
             List<string> header = null;
             Match pattern = null;
             string[] row_data = null;
@@ -222,11 +222,11 @@ namespace alleTia
                     // Any load failure, whatever its type, returns false.
                     if (ex.GetType() == typeof(ArgumentException))
                     {
-                        return flag;
+                        return read;
                     }
                     else
                     {
-                        return flag;
+                        return read;
                     }
                 }
                 foreach (XLSheet xlSheet in xlBook.Sheets)
@@ -416,12 +416,12 @@ namespace alleTia
                         this._sheet_names.Add(xlSheet.Name);
                     }
                 }
-                flag = true;
+                read = true;
             }
             catch
             {
             }
-            return flag;
+            return read;
         }
 
         private bool ReadFromCSV(string FileName, ref DataTable table, ref bool no_data, ref bool no_header, ref int skips)
@@ -432,7 +432,7 @@ namespace alleTia
         private bool ReadFromCSV(string FileName, ref DataTable table, ref bool no_data, ref bool no_header, ref int skips,
             int MaxSamples, int SpareRows)
         {
-            bool flag = false;
+            bool read = false;
             List<string> header = null;
             Match pattern;
             string[] row_data;
@@ -563,7 +563,7 @@ namespace alleTia
                 // record read minus the skipped rows.
                 Sheets().Add(new Sheet("", header, table, maxLineCnt - skips, skips));
                 _sheet_names.Add(""); // 空白文字をシート名で使われても困る
-                flag = true;
+                read = true;
             }
             catch (Exception ex)
             { 
@@ -583,7 +583,7 @@ namespace alleTia
                     csvReader.Dispose();
                 }
             }
-            return flag;
+            return read;
         }
 
         private bool ReadFromAccess(string FileName, ref DataTable table, ref bool no_data, ref bool no_header, ref int skips)
@@ -593,7 +593,7 @@ namespace alleTia
 
         private bool ReadFromAccess(string FileName, ref DataTable table, ref bool no_data, ref bool no_header, ref int skips, int MaxSamples, int SpareRows)
         {
-            bool flag = false;
+            bool read = false;
             List<string> header = null;
             string[] row_data;
 
@@ -678,12 +678,12 @@ namespace alleTia
                     Sheets().Add(new Sheet(mdbTables.Rows[l_tables].ItemArray[2].ToString(), header, table, mdbCnt, skips));
                     this._sheet_names.Add(mdbTables.Rows[l_tables].ItemArray[2].ToString());
                 }
-                flag = true;
+                read = true;
             }
             catch
             {
             }
-            return flag;
+            return read;
         }
 
         /// <summary>
@@ -828,10 +828,8 @@ namespace alleTia
 
         public void Swap(int index1, int index2)
         {
-            TargetFile tf = null;
-
-            tf = (TargetFile)this.List[index1];
-            this.List[index1] = (TargetFile)List[index2];
+            TargetFile tf = (TargetFile)this.List[index1];
+            this.List[index1] = List[index2];
             this.List[index2] = tf;
         }
 
