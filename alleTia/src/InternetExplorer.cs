@@ -9,7 +9,7 @@ namespace alleTia
 	{
 		private MediumIL ie;
 		private SHDocVw.InternetExplorer browser;
-		private bool regacy;
+		private bool legacy;
 
 		/// <summary>
 		/// ブラウザを開く
@@ -21,14 +21,14 @@ namespace alleTia
 			{
 				//ブラウザ起動
 				browser = new SHDocVw.InternetExplorerClass();
-				regacy = true;
+				legacy = true;
 			}
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex.Message);
 				ie = new MediumIL();
 				browser = ie.IE;
-				regacy = false;
+				legacy = false;
 			}
 
 			browser.Visible = true;
@@ -45,7 +45,7 @@ namespace alleTia
 
 			try
 			{
-				if (regacy)
+				if (legacy)
 				{
 					try
 					{
