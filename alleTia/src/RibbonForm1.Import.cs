@@ -360,7 +360,7 @@ namespace alleTia
                 // 6 force header character, 7 allow 0x0, 8 a flag passed only to readCSV, 9
                 // exclusive use. Adding or reordering entries must keep these positions.
                 System.Collections.ArrayList _args = new System.Collections.ArrayList();
-                System.Collections.ArrayList[] _criterions = new System.Collections.ArrayList[5];
+                System.Collections.ArrayList[] _criteria = new System.Collections.ArrayList[5];
                 List<Sashikomi> _sashikomies = new List<Sashikomi>();
 
                 bool _isNormal;
@@ -420,17 +420,17 @@ namespace alleTia
                 // the list and sets the current group to null, so an unused first condition leaves
                 // group 0 null.
                 k = 0;
-                _criterions[k] = new System.Collections.ArrayList();
+                _criteria[k] = new System.Collections.ArrayList();
                 for (i = 0; i < 5; i++)
                 {
                     if (_mySetCondition._conditions[i].Column == 0)
                     {
-                        _criterions[k] = null;
+                        _criteria[k] = null;
                         break;
                     }
                     else
                     {
-                        _criterions[k].Add(_mySetCondition._conditions[i]);
+                        _criteria[k].Add(_mySetCondition._conditions[i]);
                         if (_mySetCondition._conditions[i].AndOr == common.CONDITION_AND_OR_VALUE.IS_ONLY)
                         {
                             break;
@@ -440,11 +440,11 @@ namespace alleTia
                             k += 1;
                             // With five conditions, k can reach 5 after the last one, so no sixth
                             // group is created.
-                            if (k < 5) { _criterions[k] = new System.Collections.ArrayList(); }
+                            if (k < 5) { _criteria[k] = new System.Collections.ArrayList(); }
                         }
                     }
                 }
-                _args.Add(_criterions);
+                _args.Add(_criteria);
                 _args.Add(_isNormal);
                 // Forcing the header character applies only in normal mode.
                 _args.Add(_isNormal && GetForceInsertChar());

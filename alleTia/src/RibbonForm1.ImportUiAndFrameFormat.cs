@@ -1046,7 +1046,7 @@ namespace alleTia
         /// <summary>
         /// 宛先データベースを切り替えてよいか（読み込み中でない、別のファイル、今のデータを閉じてよい）
         /// </summary>
-        private bool IsDbFileChangable(string filename)
+        private bool IsDbFileChangeable(string filename)
         {
             if (bwCleanup.IsBusy || Path.GetFullPath(filename) == Path.GetFullPath(documentArea1.Document.Db.DbFile))
             {

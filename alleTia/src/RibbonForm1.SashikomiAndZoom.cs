@@ -618,7 +618,7 @@ namespace alleTia
             this.ribbonButtonSaveAtesaki.Enabled = (flag && (this.documentArea1.Document.Db != null)) && ((this.documentArea1.Document.Db.GetImportedData(false) != null) && (0 < this.documentArea1.Document.Db.GetImportedData(false).Rows.Count));
         }
 
-        private void SetRibbonGroupClipbordEnabled(bool flag)
+        private void SetRibbonGroupClipboardEnabled(bool flag)
         {
             this.ribbonGroupClipbord.Enabled = flag;
             this.ribbonButtonPaste.Enabled = false;
@@ -631,7 +631,7 @@ namespace alleTia
             this.SetRibbonGroupAtesakiEnabled(flag || this.IsExpert);
             this.SetRibbonGroupPreviewEnabled(flag);
             this.SetRibbonGroupSashikomiEnabled(flag);
-            this.SetRibbonGroupClipbordEnabled(flag);
+            this.SetRibbonGroupClipboardEnabled(flag);
             this.SetRibbonGroupFrameEnabled(flag);
             this.SetRibbonGroupSendFaxEnabled(flag);
             this.ribbonComboBoxZoom.Enabled = flag;

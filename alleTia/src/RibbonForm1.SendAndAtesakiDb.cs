@@ -227,7 +227,7 @@ namespace alleTia
                     // is already loaded.
                     if (this.ribbonButtonOpenAtesaki.Enabled && this.documentArea1.Document != null && this.documentArea1.Document.Db != null)
                     {
-                        if (this.IsDbFileChangable(filename))
+                        if (this.IsDbFileChangeable(filename))
                         {
                             this.changeDbFile(this.documentArea1.Document.Db.DbFile, filename);
                             this.panelGuide.Refresh();
