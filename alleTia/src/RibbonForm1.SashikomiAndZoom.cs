@@ -134,24 +134,24 @@ namespace alleTia
         {
             bool loaded = false;
             // The last folder is remembered only after a successful load.
-            OpenFileDialog dialog1 = new OpenFileDialog();
-            dialog1.FileName = "";
-            dialog1.InitialDirectory = Settings.Default.PrevSashikomiFolder;
-            dialog1.Filter = GetSashikomiFileFilterWithOverlayExtension(true);
-            dialog1.FilterIndex = 0;
-            dialog1.Title = "差し込み枠ファイルを指定してください";
-            dialog1.RestoreDirectory = true;
-            dialog1.CheckFileExists = true;
-            if (dialog1.ShowDialog() == DialogResult.OK)
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.FileName = "";
+            dialog.InitialDirectory = Settings.Default.PrevSashikomiFolder;
+            dialog.Filter = GetSashikomiFileFilterWithOverlayExtension(true);
+            dialog.FilterIndex = 0;
+            dialog.Title = "差し込み枠ファイルを指定してください";
+            dialog.RestoreDirectory = true;
+            dialog.CheckFileExists = true;
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                loaded = this.LoadSashikomi(dialog1.FileName);
+                loaded = this.LoadSashikomi(dialog.FileName);
                 if (loaded)
                 {
-                    Settings.Default.PrevSashikomiFolder = Path.GetDirectoryName(dialog1.FileName);
-                    this.recentDocuments.Update(dialog1.FileName);
+                    Settings.Default.PrevSashikomiFolder = Path.GetDirectoryName(dialog.FileName);
+                    this.recentDocuments.Update(dialog.FileName);
                 }
             }
-            dialog1.Dispose();
+            dialog.Dispose();
             return loaded;
         }
 
@@ -202,25 +202,25 @@ namespace alleTia
             {
                 fileNameWithoutExtension = Path.GetFileNameWithoutExtension(this.documentArea1.Document.Filename);
             }
-            SaveFileDialog dialog1 = new SaveFileDialog();
-            dialog1.FileName = fileNameWithoutExtension + ".fmf2";
-            dialog1.InitialDirectory = Settings.Default.PrevSashikomiFolder;
-            dialog1.Filter = GetSashikomiFileFilter();
-            dialog1.FilterIndex = 0;
-            dialog1.Title = "保存先のファイルを指定してください";
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.FileName = fileNameWithoutExtension + ".fmf2";
+            dialog.InitialDirectory = Settings.Default.PrevSashikomiFolder;
+            dialog.Filter = GetSashikomiFileFilter();
+            dialog.FilterIndex = 0;
+            dialog.Title = "保存先のファイルを指定してください";
             // The folder the user picks is kept, and becomes PrevSashikomiFolder only when the
             // save succeeds.
-            dialog1.RestoreDirectory = false;
-            dialog1.OverwritePrompt = true;
-            dialog1.CheckPathExists = true;
-            if (dialog1.ShowDialog() == DialogResult.OK)
+            dialog.RestoreDirectory = false;
+            dialog.OverwritePrompt = true;
+            dialog.CheckPathExists = true;
+            if (dialog.ShowDialog() == DialogResult.OK)
             {
-                this.documentArea1.Document.Filename = dialog1.FileName;
+                this.documentArea1.Document.Filename = dialog.FileName;
                 saved = this.DoSaveSashikomi();
                 if (saved)
                 {
-                    Settings.Default.PrevSashikomiFolder = Path.GetDirectoryName(dialog1.FileName);
-                    this.recentDocuments.Update(dialog1.FileName);
+                    Settings.Default.PrevSashikomiFolder = Path.GetDirectoryName(dialog.FileName);
+                    this.recentDocuments.Update(dialog.FileName);
                 }
             }
             return saved;
@@ -338,20 +338,20 @@ namespace alleTia
                     {
                         // Each frame gets a status. Only the first problem found is shown to the
                         // user, so one load never produces a stack of message boxes.
-                        Dictionary<int, Document.SashikomiStatus> dictionary = this.documentArea1.Document.ValidateSashikomi(graphics);
-                        foreach (int index in dictionary.Keys)
+                        Dictionary<int, Document.SashikomiStatus> statuses = this.documentArea1.Document.ValidateSashikomi(graphics);
+                        foreach (int index in statuses.Keys)
                         {
-                            if (dictionary[index] == Document.SashikomiStatus.枠サイズオーバー)
+                            if (statuses[index] == Document.SashikomiStatus.枠サイズオーバー)
                             {
                                 MessageBox.Show(this, "インポートされている宛先データが収まらない差し込み枠があります。差し込み枠の設定を修正してください。", "操作の確認", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
                             }
-                            if (dictionary[index] == Document.SashikomiStatus.設定なし)
+                            if (statuses[index] == Document.SashikomiStatus.設定なし)
                             {
                                 MessageBox.Show(this, "未設定の差し込み枠があります。差し込み枠の設定を修正してください。", "操作の確認", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
                             }
-                            if (dictionary[index] == Document.SashikomiStatus.差し込み枠数オーバー)
+                            if (statuses[index] == Document.SashikomiStatus.差し込み枠数オーバー)
                             {
                                 MessageBox.Show(this, "利用可能な差し込み枠数をオーバーしています。差し込み枠の設定を修正してください。", "操作の確認", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
@@ -359,9 +359,9 @@ namespace alleTia
                         }
                         // Every frame is still marked, so each non-Within frame is flagged invalid
                         // even though only one message was shown.
-                        foreach (int index in dictionary.Keys)
+                        foreach (int index in statuses.Keys)
                         {
-                            (this.documentArea1.Document.Items[index] as DrawRectangle).IsValid = dictionary[index] == Document.SashikomiStatus.エラーなし;
+                            (this.documentArea1.Document.Items[index] as DrawRectangle).IsValid = statuses[index] == Document.SashikomiStatus.エラーなし;
                         }
                     }
                     this.documentArea1.Document.Filename = filename;
