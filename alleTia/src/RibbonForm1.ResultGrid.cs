@@ -251,25 +251,25 @@ namespace alleTia
                 List<string> _param = new List<string>();
                 List<string> _param2 = new List<string>();
                 bool flg_canceledSashikomi = false;
-                int rdsrRow = c1db.Row;
+                int editRow = c1db.Row;
                 // A row whose 整理番号 is empty or not an integer gets Index 0, and Index 0 is then
                 // handled as a new row to insert rather than an existing one to update.
-                if (!int.TryParse(IgnoreDBNull(c1db[rdsrRow, "整理番号"]),out Index))
+                if (!int.TryParse(IgnoreDBNull(c1db[editRow, "整理番号"]),out Index))
                 {
                     Index = 0;
                 }
-                faxNoEntered = IgnoreDBNull(c1db[rdsrRow, "FAX番号"]);
+                faxNoEntered = IgnoreDBNull(c1db[editRow, "FAX番号"]);
                 faxNoOld = faxNoEntered;
                 // For a new row (Index 0), the old send flag counts as true and the old status as
                 // 0, so the counters treat the row as previously sendable and error-free.
-                bool oldFlag = Index == 0 || bool.Parse(c1db[rdsrRow, "送信フラグ"].ToString());
-                STATUS oldStatus = (STATUS)(Index == 0 ? 0 : int.Parse(c1db[rdsrRow, "エラー"].ToString()));
+                bool oldFlag = Index == 0 || bool.Parse(c1db[editRow, "送信フラグ"].ToString());
+                STATUS oldStatus = (STATUS)(Index == 0 ? 0 : int.Parse(c1db[editRow, "エラー"].ToString()));
 
                 STATUS _status = STATUS.エラーなし;
 
                 if (c1db.Columns.Count > 5)
                 {
-                    _param.Add(IgnoreDBNull(c1db[rdsrRow, "項目1"]));
+                    _param.Add(IgnoreDBNull(c1db[editRow, "項目1"]));
                 }
 
                 switch (e.ColIndex)
@@ -300,9 +300,9 @@ namespace alleTia
                     default:
                         if (e.ColIndex > 4)
                         {
-                            _param.Add(IgnoreDBNull(c1db[rdsrRow, e.ColIndex]));
+                            _param.Add(IgnoreDBNull(c1db[editRow, e.ColIndex]));
                             common.convertName(_param, 1);
-                            c1db[rdsrRow, e.ColIndex] = _param[1];
+                            c1db[editRow, e.ColIndex] = _param[1];
                         }
                         break;
                 }
@@ -316,8 +316,8 @@ namespace alleTia
                     // matches and whose status is NONE. If any exist, the duplicate setting and
                     // the 項目1 match below decide between DUPE and CHECK.
                     strSb.AppendFormat("ハイフン無し='{0}' and 整理番号<>{1} and エラー={2}", Regex.Replace(faxNoEntered, "[^0-9]+", ""), Index, (int)STATUS.エラーなし);
-                    DataTable dT = documentArea1.Document.Db.GetRows(strSb.ToString());
-                    if (dT.Rows.Count != 0)
+                    DataTable sameFaxRows = documentArea1.Document.Db.GetRows(strSb.ToString());
+                    if (sameFaxRows.Rows.Count != 0)
                     {
                         if (cmbDupeCondition.SelectedIndex == 1)
                         {
@@ -325,12 +325,12 @@ namespace alleTia
                         }
                         if (c1db.Columns.Count > 5)
                         {
-                            for (int rowIndex = 0; rowIndex < dT.Rows.Count; rowIndex++)
+                            for (int rowIndex = 0; rowIndex < sameFaxRows.Rows.Count; rowIndex++)
                             {
                                 // A match on 項目1 as well as on the number overrides DUPE with
                                 // CHECK. _param[0] holds 項目1 only when there are more than five
                                 // columns, which is the same test that guards this loop.
-                                if (dT.Rows[rowIndex]["項目1"].ToString() == _param[0])
+                                if (sameFaxRows.Rows[rowIndex]["項目1"].ToString() == _param[0])
                                 {
                                     _status_dupe = STATUS.UnknownError;
                                     break;
@@ -357,7 +357,7 @@ namespace alleTia
                                 // on. For example, grid column 7 gives i - 4 = 3, so it reads 項目3.
                                 for (int i = 5; i < c1db.Columns.Count; i++)
                                 {
-                                    _param.Add(IgnoreDBNull(c1db[rdsrRow, string.Format("項目{0}", (i - 4))]));
+                                    _param.Add(IgnoreDBNull(c1db[editRow, string.Format("項目{0}", (i - 4))]));
                                 }
                             }
                             // Each data field is checked against the number in turn, and the
@@ -374,7 +374,7 @@ namespace alleTia
                         _status |= STATUS.除外番号;
                     }
 
-                    object[] _objs = ((DataRowView)c1db[rdsrRow]).Row.ItemArray;
+                    object[] _objs = ((DataRowView)c1db[editRow]).Row.ItemArray;
 
                     StringBuilder strSb_colName = new StringBuilder();
                     _param.Clear();
@@ -385,7 +385,7 @@ namespace alleTia
                     {
                         strSb_colName.Length = 0;
                         strSb_colName.AppendFormat("項目{0}", (i + 1));
-                        _param.Add(IgnoreDBNull(c1db[rdsrRow, strSb_colName.ToString()]));
+                        _param.Add(IgnoreDBNull(c1db[editRow, strSb_colName.ToString()]));
                         // Grid column e.ColIndex maps to field i = ColIndex - 5. For example, grid
                         // column 6 maps to i = 1, which is 項目2.
                         if (i == e.ColIndex - 5)
@@ -394,7 +394,7 @@ namespace alleTia
                         }
                         else
                         {
-                            _param2.Add(IgnoreDBNull(c1db[rdsrRow, strSb_colName.ToString()]));
+                            _param2.Add(IgnoreDBNull(c1db[editRow, strSb_colName.ToString()]));
                         }
                     }
 
@@ -539,7 +539,7 @@ namespace alleTia
                         }
                     }
 
-                    ((DataRowView)c1db[rdsrRow]).Row.ItemArray = _objs;
+                    ((DataRowView)c1db[editRow]).Row.ItemArray = _objs;
 
                     if (!flg_canceledSashikomi)
                     {
