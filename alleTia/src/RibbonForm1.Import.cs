@@ -802,12 +802,12 @@ namespace alleTia
                             }
                     }
                 }
-                // The duplicate mode decides which passes run. In the FAX-plus-item-1 mode, the
+                // The duplicate mode decides which passes run. In the FAX-number mode, the
                 // item-1 pass runs only when a header column exists, and a FAX-only pass always
                 // follows. Every updated row is counted as an error.
                 switch ((int)((System.Collections.ArrayList)e.Argument)[3])
                 {
-                    case (int)common.DataOverlayMode.ファックス番号と項目１が同じ行を重複とみなす:
+                    case (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす:
                         if (blnAddedHeaderChar)
                         {
                             nTotalErrorCount += update宛先(true);
@@ -815,7 +815,7 @@ namespace alleTia
                         nTotalErrorCount += update宛先(false);
                         break;
 
-                    case (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす:
+                    case (int)common.DataOverlayMode.ファックス番号と項目１が同じ行を重複とみなす:
                         nTotalErrorCount += update宛先(blnAddedHeaderChar);
                         break;
 
