@@ -41,7 +41,7 @@ namespace alleTia
             cmbArray = new ComboBox[] { cmbFAX2, cmbAtena1, cmbAtena2, cmbAtena3, cmbFAX };
 
             // 重複の扱いは、宛先データベースの既定（dupe_condition=1）と同じ「FAX番号重複データを除外」から始める
-            cmbDupeCondition.SelectedIndex = 1;
+            cmbDupeCondition.SelectedIndex = (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす;
 
             // 宛先ファイル一覧：種類のアイコンと（短くした）ファイル名
             tfTargets = new TargetFiles();

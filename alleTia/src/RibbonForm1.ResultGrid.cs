@@ -319,7 +319,7 @@ namespace alleTia
                     DataTable sameFaxRows = documentArea1.Document.Db.GetRows(strSb.ToString());
                     if (sameFaxRows.Rows.Count != 0)
                     {
-                        if (cmbDupeCondition.SelectedIndex == 1)
+                        if (cmbDupeCondition.SelectedIndex == (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす)
                         {
                             _status_dupe = STATUS.FAX番号重複;
                         }
@@ -543,7 +543,7 @@ namespace alleTia
 
                     if (!flg_canceledSashikomi)
                     {
-                        if (cmbDupeCondition.SelectedIndex != 0 && faxNoEntered != "")
+                        if (cmbDupeCondition.SelectedIndex != (int)common.DataOverlayMode.重複を探さずにすべて上書きする && faxNoEntered != "")
                         {
                             // Only a change to the number (column 2) or to 項目1 (column 5) can
                             // change duplicate groups. A number change re-scans both the group it
@@ -552,9 +552,9 @@ namespace alleTia
                             {
                                 if (e.ColIndex == 2)
                                 {
-                                    updateDupe(Index, Regex.Replace(faxNoOld, "[^0-9]*", ""), _objs.Length > 5 ? _objs[5].ToString() : "", cmbDupeCondition.SelectedIndex == 1);
+                                    updateDupe(Index, Regex.Replace(faxNoOld, "[^0-9]*", ""), _objs.Length > 5 ? _objs[5].ToString() : "", cmbDupeCondition.SelectedIndex == (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす);
                                 }
-                                updateDupe(Index, Regex.Replace(faxNoEntered, "[^0-9]*", ""), _objs.Length > 5 ? _objs[5].ToString() : "", cmbDupeCondition.SelectedIndex == 1);
+                                updateDupe(Index, Regex.Replace(faxNoEntered, "[^0-9]*", ""), _objs.Length > 5 ? _objs[5].ToString() : "", cmbDupeCondition.SelectedIndex == (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす);
                             }
                         }
                         // The send flag is written last, after updateDupe, so updateDupe does not
@@ -649,9 +649,9 @@ namespace alleTia
                     }
                 }
 
-                if (cmbDupeCondition.SelectedIndex != 0)
+                if (cmbDupeCondition.SelectedIndex != (int)common.DataOverlayMode.重複を探さずにすべて上書きする)
                 {
-                    updateDupe(ref conn, ref cmd, Index, nohyphen, data1, cmbDupeCondition.SelectedIndex == 1);
+                    updateDupe(ref conn, ref cmd, Index, nohyphen, data1, cmbDupeCondition.SelectedIndex == (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす);
                 }
             }
             catch { }
