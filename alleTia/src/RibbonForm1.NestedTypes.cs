@@ -247,7 +247,7 @@ namespace alleTia
 					pin.Pressed = pinned;
 					// The toggle's pressed state is the only record of the pin; Pinned reads it
 					// back from here.
-					pin.PressedChanged += (e, h) =>
+					pin.PressedChanged += (sender, e) =>
 					{
 						SetPinImage();
 					};
@@ -263,7 +263,7 @@ namespace alleTia
 					ToolTip = fullFileName;
 
 					// クリックハンドラーを登録
-					Click += (e, h) => loadDocument(FullFileName);
+					Click += (sender, e) => loadDocument(FullFileName);
 				}
 
 				/// <summary>
