@@ -175,12 +175,12 @@ namespace alleTia
 			/// <summary>
 			/// FAX番号重複データを除外（読み込みでは項目１も同じ行を先に「重複データ」にしてから、残りを FAX番号だけで調べる）
 			/// </summary>
-			ファックス番号と項目１が同じ行を重複とみなす = 1,
+			ファックス番号が同じ行を重複とみなす = 1,
 
 			/// <summary>
 			/// FAX＋ヘッダー文字の重複データを除外（ヘッダー文字の列が無ければ FAX番号だけで調べる）
 			/// </summary>
-			ファックス番号が同じ行を重複とみなす = 2
+			ファックス番号と項目１が同じ行を重複とみなす = 2
 		}
 
 		/// <summary>
@@ -393,7 +393,7 @@ namespace alleTia
 		/// <returns>ご指定の連絡先に送信されない理由(フラグ)</returns>
 		public static STATUS getErrorReasonValue(ref string fax, ref string str, bool IsNormal, bool Allow0x0)
 		{
-			STATUS ans = 0;
+			STATUS ans = STATUS.エラーなし;
 			string buf = null;
 
 			// ハイフン、カッコを取り除く

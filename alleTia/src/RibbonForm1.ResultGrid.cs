@@ -71,18 +71,18 @@ namespace alleTia
             // SetDataBinding.
             C1.Win.C1TrueDBGrid.SortDirEnum[] ColumnSortDirection = new C1.Win.C1TrueDBGrid.SortDirEnum[c1dbResult.Columns.Count];
 
-            int frstRow = c1dbResult.FirstRow;
+            int firstRow = c1dbResult.FirstRow;
 
             for (colIdx = 0; colIdx < c1dbResult.Columns.Count; colIdx++)
             {
                 ColumnSortDirection[colIdx] = c1dbResult.Columns[colIdx].SortDirection;
             }
-            int crtRowSav = c1dbResult.Col;
-            int crtColSav = c1dbResult.Row;
+            int crtColSav = c1dbResult.Col;
+            int crtRowSav = c1dbResult.Row;
 
             c1dbResult.SetDataBinding(documentArea1.Document.Db.ResultTable, documentArea1.Document.Db.ResultTable.TableName, true);
-            c1dbResult.Col = crtRowSav;
-            c1dbResult.Row = crtColSav;
+            c1dbResult.Col = crtColSav;
+            c1dbResult.Row = crtRowSav;
             // Db.Cursor is 1-based, while the grid row is 0-based.
             documentArea1.Document.Db.Cursor = c1dbResult.Row + 1;
 
@@ -97,7 +97,7 @@ namespace alleTia
             // example when the list got shorter, so it falls back to the top.
             try
             {
-                c1dbResult.FirstRow = frstRow;
+                c1dbResult.FirstRow = firstRow;
             }
             catch
             {
@@ -200,7 +200,7 @@ namespace alleTia
             Console.WriteLine("c1dbResult_BeforeColEdit");
             // An empty send-flag cell counts as true here. That is the same default AfterColEdit
             // uses for a new row.
-            _old_flag_send = (((object)c1db[c1db.Row, "送信フラグ"]).ToString() == "" || bool.Parse(((object)c1db[c1db.Row, "送信フラグ"]).ToString()));
+            _old_flag_send = (c1db[c1db.Row, "送信フラグ"].ToString() == "" || bool.Parse(c1db[c1db.Row, "送信フラグ"].ToString()));
 
             switch (e.Column.Name)
             {
@@ -213,7 +213,7 @@ namespace alleTia
                 case "送信フラグ":
                     // The send flag is editable when the row's status is 0 or shares at least one
                     // bit with SendFlagEditableStatus, as AfterColEdit allows.
-                    if ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) > 0) && ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) & SendFlagEditableStatus) == 0))
+                    if ((int.Parse(c1db[c1db.Row, "エラー"].ToString()) > 0) && ((int.Parse(c1db[c1db.Row, "エラー"].ToString()) & SendFlagEditableStatus) == 0))
                     {
                         e.Cancel = true;
                     }
@@ -224,7 +224,7 @@ namespace alleTia
             {
                 // The value saved here is what AfterColEdit compares against and restores on
                 // rollback. Cancelled edits leave the previous value in place.
-                oldCellValue = ((object)c1db[c1db.Row, e.Column.Name]).ToString();
+                oldCellValue = c1db[c1db.Row, e.Column.Name].ToString();
             }
         }
 
@@ -234,7 +234,7 @@ namespace alleTia
 
             // An edit that leaves the cell text equal to the value saved in BeforeColEdit is
             // treated as no change, and nothing is re-checked or written.
-            if (((object)c1db.Columns[e.ColIndex].CellValue(c1db.Row)).ToString() == oldCellValue)
+            if (c1db.Columns[e.ColIndex].CellValue(c1db.Row).ToString() == oldCellValue)
             {
                 return;
             }
@@ -250,26 +250,26 @@ namespace alleTia
                 string faxNoEntered, faxNoOld;
                 List<string> _param = new List<string>();
                 List<string> _param2 = new List<string>();
-                bool flg_canceledSahsikomi = false;
-                int rdsrRow = c1db.Row;
+                bool flg_canceledSashikomi = false;
+                int editRow = c1db.Row;
                 // A row whose 整理番号 is empty or not an integer gets Index 0, and Index 0 is then
                 // handled as a new row to insert rather than an existing one to update.
-                if (!int.TryParse(IgnoreDBNull(c1db[rdsrRow, "整理番号"]),out Index))
+                if (!int.TryParse(IgnoreDBNull(c1db[editRow, "整理番号"]),out Index))
                 {
                     Index = 0;
                 }
-                faxNoEntered = IgnoreDBNull(c1db[rdsrRow, "FAX番号"]);
+                faxNoEntered = IgnoreDBNull(c1db[editRow, "FAX番号"]);
                 faxNoOld = faxNoEntered;
                 // For a new row (Index 0), the old send flag counts as true and the old status as
                 // 0, so the counters treat the row as previously sendable and error-free.
-                bool oldFlag = Index == 0 || bool.Parse(((object)c1db[rdsrRow, "送信フラグ"]).ToString());
-                STATUS oldStatus = (STATUS)(Index == 0 ? 0 : int.Parse(((object)c1db[rdsrRow, "エラー"]).ToString()));
+                bool oldFlag = Index == 0 || bool.Parse(c1db[editRow, "送信フラグ"].ToString());
+                STATUS oldStatus = (STATUS)(Index == 0 ? 0 : int.Parse(c1db[editRow, "エラー"].ToString()));
 
-                STATUS _status = (STATUS)0;
+                STATUS _status = STATUS.エラーなし;
 
                 if (c1db.Columns.Count > 5)
                 {
-                    _param.Add(IgnoreDBNull(c1db[rdsrRow, "項目1"]));
+                    _param.Add(IgnoreDBNull(c1db[editRow, "項目1"]));
                 }
 
                 switch (e.ColIndex)
@@ -282,7 +282,7 @@ namespace alleTia
                         // The send flag can only be turned on for rows with status 0 or a status
                         // that shares a bit with SendFlagEditableStatus. Otherwise the cell is
                         // forced back to false and the save is skipped.
-                        if ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) > 0) && ((int.Parse(((object)c1db[c1db.Row, "エラー"]).ToString()) & SendFlagEditableStatus) == 0))
+                        if ((int.Parse(c1db[c1db.Row, "エラー"].ToString()) > 0) && ((int.Parse(c1db[c1db.Row, "エラー"].ToString()) & SendFlagEditableStatus) == 0))
                         {
                                 c1db.Columns[e.ColIndex].Value = false;
                                 return;
@@ -300,39 +300,37 @@ namespace alleTia
                     default:
                         if (e.ColIndex > 4)
                         {
-                            _param.Add(IgnoreDBNull(c1db[rdsrRow, e.ColIndex]));
+                            _param.Add(IgnoreDBNull(c1db[editRow, e.ColIndex]));
                             common.convertName(_param, 1);
-                            c1db[rdsrRow, e.ColIndex] = _param[1];
+                            c1db[editRow, e.ColIndex] = _param[1];
                         }
                         break;
                 }
 
                 try
                 {
-                    STATUS _status_dupe = (STATUS)0;
+                    STATUS _status_dupe = STATUS.エラーなし;
 
-                    StringBuilder strSb;
-
-                    strSb = new StringBuilder();
+                    StringBuilder strSb = new StringBuilder();
                     // This looks for other rows (整理番号 not equal to Index) whose digits-only number
                     // matches and whose status is NONE. If any exist, the duplicate setting and
                     // the 項目1 match below decide between DUPE and CHECK.
                     strSb.AppendFormat("ハイフン無し='{0}' and 整理番号<>{1} and エラー={2}", Regex.Replace(faxNoEntered, "[^0-9]+", ""), Index, (int)STATUS.エラーなし);
-                    DataTable dT = documentArea1.Document.Db.GetRows(strSb.ToString());
-                    if (dT.Rows.Count != 0)
+                    DataTable sameFaxRows = documentArea1.Document.Db.GetRows(strSb.ToString());
+                    if (sameFaxRows.Rows.Count != 0)
                     {
-                        if (cmbDupeCondition.SelectedIndex == 1)
+                        if (cmbDupeCondition.SelectedIndex == (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす)
                         {
                             _status_dupe = STATUS.FAX番号重複;
                         }
                         if (c1db.Columns.Count > 5)
                         {
-                            for (int rowIndex = 0; rowIndex < dT.Rows.Count; rowIndex++)
+                            for (int rowIndex = 0; rowIndex < sameFaxRows.Rows.Count; rowIndex++)
                             {
                                 // A match on 項目1 as well as on the number overrides DUPE with
                                 // CHECK. _param[0] holds 項目1 only when there are more than five
                                 // columns, which is the same test that guards this loop.
-                                if (dT.Rows[rowIndex]["項目1"].ToString() == _param[0])
+                                if (sameFaxRows.Rows[rowIndex]["項目1"].ToString() == _param[0])
                                 {
                                     _status_dupe = STATUS.UnknownError;
                                     break;
@@ -359,7 +357,7 @@ namespace alleTia
                                 // on. For example, grid column 7 gives i - 4 = 3, so it reads 項目3.
                                 for (int i = 5; i < c1db.Columns.Count; i++)
                                 {
-                                    _param.Add(IgnoreDBNull(c1db[rdsrRow, string.Format("項目{0}", (i - 4))]));
+                                    _param.Add(IgnoreDBNull(c1db[editRow, string.Format("項目{0}", (i - 4))]));
                                 }
                             }
                             // Each data field is checked against the number in turn, and the
@@ -376,7 +374,7 @@ namespace alleTia
                         _status |= STATUS.除外番号;
                     }
 
-                    object[] _objs = ((DataRowView)c1db[rdsrRow]).Row.ItemArray;
+                    object[] _objs = ((DataRowView)c1db[editRow]).Row.ItemArray;
 
                     StringBuilder strSb_colName = new StringBuilder();
                     _param.Clear();
@@ -387,7 +385,7 @@ namespace alleTia
                     {
                         strSb_colName.Length = 0;
                         strSb_colName.AppendFormat("項目{0}", (i + 1));
-                        _param.Add(IgnoreDBNull(c1db[rdsrRow, strSb_colName.ToString()]));
+                        _param.Add(IgnoreDBNull(c1db[editRow, strSb_colName.ToString()]));
                         // Grid column e.ColIndex maps to field i = ColIndex - 5. For example, grid
                         // column 6 maps to i = 1, which is 項目2.
                         if (i == e.ColIndex - 5)
@@ -396,7 +394,7 @@ namespace alleTia
                         }
                         else
                         {
-                            _param2.Add(IgnoreDBNull(c1db[rdsrRow, strSb_colName.ToString()]));
+                            _param2.Add(IgnoreDBNull(c1db[editRow, strSb_colName.ToString()]));
                         }
                     }
 
@@ -435,17 +433,17 @@ namespace alleTia
                                             // The first Overflow or Error found stops the scan.
                                             // The choice made for that one slot decides whether
                                             // the whole change is kept.
-                                            flg_canceledSahsikomi = (DialogResult.No == MessageBox.Show(this, string.Format("既に設定されている差し込み枠に文字が収まりません。このまま変更してよろしいですか？{0}{0}　はい ⇒ データを変更します（差し込み枠の修正が必要です）。{0}　いいえ ⇒ データは変更されません。", Environment.NewLine), "操作の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk));
+                                            flg_canceledSashikomi = (DialogResult.No == MessageBox.Show(this, string.Format("既に設定されている差し込み枠に文字が収まりません。このまま変更してよろしいですか？{0}{0}　はい ⇒ データを変更します（差し込み枠の修正が必要です）。{0}　いいえ ⇒ データは変更されません。", Environment.NewLine), "操作の確認", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk));
                                             break;
                                         }
                                         if (result[key] == BizDraw.Core.Document.SashikomiStatus.差し込み枠数オーバー)
                                         {
                                             MessageBox.Show(this, "既に設定されている差し込み枠に収まりません。この操作はキャンセルされます。", "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                                            flg_canceledSahsikomi = true;
+                                            flg_canceledSashikomi = true;
                                             break;
                                         }
                                     }
-                                    if (flg_canceledSahsikomi)
+                                    if (flg_canceledSashikomi)
                                     {
                                         documentArea1.Document.Db.UpdateRow(Index.ToString(), faxNoEntered, _param2, (int)_status, oldFlag);
                                     }
@@ -479,7 +477,7 @@ namespace alleTia
                         {
                             MessageBox.Show(this, string.Format("差し込み枠が設定されている状態で送信対象件数が0になるような変更はできません。{0}この操作はキャンセルされます。", Environment.NewLine), "申し訳ございません", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             oldFlag = true;
-                            flg_canceledSahsikomi = true;
+                            flg_canceledSashikomi = true;
                             documentArea1.Document.Db.UpdateRow(Index.ToString(), faxNoOld, _param2, (int)oldStatus, oldFlag);
                         }
                         else
@@ -529,7 +527,7 @@ namespace alleTia
 
                     // On rejection, the grid row goes back to the old number, status and fields,
                     // but it keeps the oldFlag computed above.
-                    if (flg_canceledSahsikomi)
+                    if (flg_canceledSashikomi)
                     {
                         _objs[1] = Regex.Replace(faxNoOld, "[^0-9]*", "");
                         _objs[2] = faxNoOld;
@@ -541,11 +539,11 @@ namespace alleTia
                         }
                     }
 
-                    ((DataRowView)c1db[rdsrRow]).Row.ItemArray = _objs;
+                    ((DataRowView)c1db[editRow]).Row.ItemArray = _objs;
 
-                    if (!flg_canceledSahsikomi)
+                    if (!flg_canceledSashikomi)
                     {
-                        if (cmbDupeCondition.SelectedIndex != 0 && faxNoEntered != "")
+                        if (cmbDupeCondition.SelectedIndex != (int)common.DataOverlayMode.重複を探さずにすべて上書きする && faxNoEntered != "")
                         {
                             // Only a change to the number (column 2) or to 項目1 (column 5) can
                             // change duplicate groups. A number change re-scans both the group it
@@ -554,9 +552,9 @@ namespace alleTia
                             {
                                 if (e.ColIndex == 2)
                                 {
-                                    updateDupe(Index, Regex.Replace(faxNoOld, "[^0-9]*", ""), _objs.Length > 5 ? _objs[5].ToString() : "", cmbDupeCondition.SelectedIndex == 1);
+                                    updateDupe(Index, Regex.Replace(faxNoOld, "[^0-9]*", ""), _objs.Length > 5 ? _objs[5].ToString() : "", cmbDupeCondition.SelectedIndex == (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす);
                                 }
-                                updateDupe(Index, Regex.Replace(faxNoEntered, "[^0-9]*", ""), _objs.Length > 5 ? _objs[5].ToString() : "", cmbDupeCondition.SelectedIndex == 1);
+                                updateDupe(Index, Regex.Replace(faxNoEntered, "[^0-9]*", ""), _objs.Length > 5 ? _objs[5].ToString() : "", cmbDupeCondition.SelectedIndex == (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす);
                             }
                         }
                         // The send flag is written last, after updateDupe, so updateDupe does not
@@ -614,7 +612,7 @@ namespace alleTia
             OleDbConnection conn = null;
             OleDbCommand cmd = null;
 
-            int colIdx;
+            int rowIdx;
 
             try
             {
@@ -627,33 +625,33 @@ namespace alleTia
                 documentArea1.Document.Db.OpenDb(ref conn, ref cmd);
 
                 // The loop variable here indexes SelectedRows, not columns.
-                for (colIdx = 0; colIdx < c1db.SelectedRows.Count; colIdx++)
+                for (rowIdx = 0; rowIdx < c1db.SelectedRows.Count; rowIdx++)
                 {
-                    documentArea1.Document.Db.DeleteRow(ref conn, ref cmd, ((object)c1db[c1db.SelectedRows[colIdx], "整理番号"]).ToString());
+                    documentArea1.Document.Db.DeleteRow(ref conn, ref cmd, c1db[c1db.SelectedRows[rowIdx], "整理番号"].ToString());
 
-                    Index.Add(int.Parse(((object)c1db[c1db.SelectedRows[colIdx], "整理番号"]).ToString()));
-                    nohyphen.Add(((object)c1db[c1db.SelectedRows[colIdx], "ハイフン無し"]).ToString());
+                    Index.Add(int.Parse(c1db[c1db.SelectedRows[rowIdx], "整理番号"].ToString()));
+                    nohyphen.Add(c1db[c1db.SelectedRows[rowIdx], "ハイフン無し"].ToString());
                     if (c1db.Columns.Count > 5)
                     {
-                        data1.Add(((object)c1db[c1db.SelectedRows[colIdx], 5]).ToString());
+                        data1.Add(c1db[c1db.SelectedRows[rowIdx], 5].ToString());
                     }
 
                     DataNum--;
                     // Counters are adjusted per row and later replaced by the re-count in
                     // setNumText.
-                    if (int.Parse(((object)c1db[c1db.SelectedRows[colIdx], "エラー"]).ToString()) == (int)STATUS.FAX番号なし)
+                    if (int.Parse(c1db[c1db.SelectedRows[rowIdx], "エラー"].ToString()) == (int)STATUS.FAX番号なし)
                     {
                         NoFaxNum--;
                     }
-                    else if (int.Parse(((object)c1db[c1db.SelectedRows[colIdx], "エラー"]).ToString()) != (int)STATUS.エラーなし)
+                    else if (int.Parse(c1db[c1db.SelectedRows[rowIdx], "エラー"].ToString()) != (int)STATUS.エラーなし)
                     {
                         ErrorNum--;
                     }
                 }
 
-                if (cmbDupeCondition.SelectedIndex != 0)
+                if (cmbDupeCondition.SelectedIndex != (int)common.DataOverlayMode.重複を探さずにすべて上書きする)
                 {
-                    updateDupe(ref conn, ref cmd, Index, nohyphen, data1, cmbDupeCondition.SelectedIndex == 1);
+                    updateDupe(ref conn, ref cmd, Index, nohyphen, data1, cmbDupeCondition.SelectedIndex == (int)common.DataOverlayMode.ファックス番号が同じ行を重複とみなす);
                 }
             }
             catch { }
@@ -743,11 +741,11 @@ namespace alleTia
             {
                 try
                 {
-                    int c1dbEntJ = c1dbResult.Columns.Count;
+                    int columnCount = c1dbResult.Columns.Count;
                     // Pass 1 runs only when there are data fields. It takes rows with the same
                     // number and the same 項目1, moves DUPE to CHECK, and leaves the lowest id_row
                     // without CHECK, so that row counts as the original.
-                    if (c1dbEntJ > 5 && data1.Count > 0)
+                    if (columnCount > 5 && data1.Count > 0)
                     {
                         Index.Clear();
                         status.Clear();
@@ -775,7 +773,7 @@ namespace alleTia
                         if (status.Count > 0)
                         {
                             //重複要確認を除去
-                            status[0] = (STATUS)(status[0] - (int)STATUS.UnknownError);
+                            status[0] = status[0] - (int)STATUS.UnknownError;
                         }
 
                         for (int i = 0; i < Index.Count; i++)
@@ -799,7 +797,7 @@ namespace alleTia
                 // their own 項目1.
                 try
                 {
-                    int c1dbEntered = c1dbResult.Columns.Count;
+                    int columnCount = c1dbResult.Columns.Count;
                     //アチラ側の処理
                     Index.Clear();
                     status.Clear();
@@ -835,7 +833,7 @@ namespace alleTia
                     if (status.Count > 0)
                     {
                         //重複要確認を除去
-                        status[0] = (STATUS)(status[0] - (int)STATUS.FAX番号重複);
+                        status[0] = status[0] - (int)STATUS.FAX番号重複;
 
                         if (data12.Count > 0)
                         {
@@ -888,10 +886,10 @@ namespace alleTia
                                             // The first row loses CHECK. It gets DUPE when there
                                             // are no data fields (fewer than six columns) or when
                                             // number duplicates count as errors.
-                                            _new_status[0] = (STATUS)((int)_new_status[0] - (int)STATUS.UnknownError | ((c1dbEntered < 6 || doCheckNumDupe) ? (int)STATUS.FAX番号重複 : 0)); //データ項目が実装されていなければ「重複チェックNG」で扱う
+                                            _new_status[0] = (STATUS)((int)_new_status[0] - (int)STATUS.UnknownError | ((columnCount < 6 || doCheckNumDupe) ? (int)STATUS.FAX番号重複 : 0)); //データ項目が実装されていなければ「重複チェックNG」で扱う
 
                                             qry.Length = 0;
-                                            qry.AppendFormat("update t_row as r set r.status={0} where r.id_import={1} and r.id_row={2}", (int)_new_status[0], documentArea1.Document.Db.Import.IdImport, (int)_new_Index[0]);
+                                            qry.AppendFormat("update t_row as r set r.status={0} where r.id_import={1} and r.id_row={2}", (int)_new_status[0], documentArea1.Document.Db.Import.IdImport, _new_Index[0]);
                                             setCommand(cmd, qry.ToString());
                                             cmd.ExecuteNonQuery();
                                         }
@@ -904,7 +902,7 @@ namespace alleTia
                     for (int i = 0; i < Index.Count; i++)
                     {
                         //データ項目が実装されていなければ「重複チェックNG」で扱う
-                        if (c1dbEntered >= 6 && !doCheckNumDupe && (status[i] & STATUS.FAX番号重複) == STATUS.FAX番号重複)
+                        if (columnCount >= 6 && !doCheckNumDupe && (status[i] & STATUS.FAX番号重複) == STATUS.FAX番号重複)
                         {
                             status[i] = status[i] - (int)STATUS.FAX番号重複;
                         }
@@ -929,9 +927,9 @@ namespace alleTia
             if ((((C1.Win.C1TrueDBGrid.C1TrueDBGrid)sender).DataSource != null))
             {
                 // An empty status cell is skipped, because int.Parse would throw on it.
-                if (((object)c1dbResult[e.Row, "エラー"]).ToString() != "")
+                if (c1dbResult[e.Row, "エラー"].ToString() != "")
                 {
-                    if (int.Parse(((object)c1dbResult[e.Row, "エラー"]).ToString()) > 0)
+                    if (int.Parse(c1dbResult[e.Row, "エラー"].ToString()) > 0)
                     {
                         e.CellStyle.ForeColor = c1dbResult.Styles["ErrorRow"].ForeColor;
                         e.CellStyle.Font = c1dbResult.Styles["ErrorRow"].Font;
