@@ -1168,7 +1168,8 @@ namespace AtesakiDb
             try
             {
                 cmd.CommandText = "select max(id_row) from t_row";
-                // An empty table gives DBNull, whose text does not parse, so maxIdRow falls back to 0.
+                // An empty table gives DBNull, whose text does not parse, so maxIdRow falls back
+                // to 0.
                 if (!int.TryParse(cmd.ExecuteScalar().ToString(), out maxIdRow))
                 {
                     maxIdRow = 0;

@@ -610,8 +610,9 @@ namespace alleTia
             }
             try
             {
-                // Written only when writeDigest survived: a non-test send run that was not stopped and
-                // was not declined at the repeat prompt. IsSamePrevJob reads it back from prevJobFile.
+                // Written only when writeDigest survived: a non-test send run that was not stopped
+                // and was not declined at the repeat prompt. IsSamePrevJob reads it back from
+                // prevJobFile.
                 if (writeDigest) File.WriteAllText(prevJobFile, nowHash, Encoding.UTF8);
             }
             catch (Exception ex)
